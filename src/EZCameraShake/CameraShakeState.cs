@@ -1,0 +1,13 @@
+namespace EZCameraShake
+{
+  /// <summary>
+  /// Inactive is last, so default(CameraShakeState) is FadingIn, not Inactive.
+  /// </summary>
+  public enum CameraShakeState
+  {
+    FadingIn,
+    FadingOut,
+    Sustained,
+    Inactive,
+  }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.Purchasing;
+
+/// <summary>
+/// Empty component with no members.
+/// </summary>
+public class Shop : MonoBehaviour
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Has no members; the component only marks an object.
+/// </summary>
+public class researchPooler : MonoBehaviour {
+
+}
