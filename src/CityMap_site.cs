@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using System.Linq;
 using System.Collections.Generic;
 using GameDataEditor;
-using UnibillHelper;
 using UnityEngine.SceneManagement;
 
 public class CityMap_site : MonoBehaviour

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using GameDataEditor;
-using UnibillHelper;
 using UnityEngine.SceneManagement;
 
 public class CityMap_specialBig : MonoBehaviour

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using System.Text;
 using System.Linq;
-using SimpleJSON;
 using System.Security.Cryptography;
 
 public class CoroutineManager : MonoBehaviour {

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using DG.Tweening;
-using TalroDor.Ads;
 
 /// <summary>
 /// Welcome-back dialog: shows offline earnings, pays them out once, and lets the player reshuffle

@@ -196,7 +196,7 @@ public class GameManager_Lucky : TalroDorHelper
     private void SpawnNewCube()
     {   
         cube_spawned = true;
-        go = cubePooler.current.getPooledObject();
+        go = cubePooler.current.getPooledObject(false);
         go.name = "Cube(Clone)";
         go.SetActive(true);
         go.transform.rotation = Quaternion.identity;

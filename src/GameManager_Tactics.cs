@@ -7,7 +7,6 @@ using System.Linq;
 using DG.Tweening;
 using UnityEngine.UI;
 
-using tower;
 #if UNITY_ANALYTICS
 using UnityEngine.Analytics;
 #endif

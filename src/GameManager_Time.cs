@@ -123,7 +123,7 @@ public class GameManager_Time : TalroDorHelper
         this.buildingColor = this.colorFrom;
         this.buildingColorDark = this.buildingColor * 0.7f;
 
-        this.cubePooler.current.deactivateAllCubes();
+        cubePooler.current.deactivateAllCubes();
 
         this.helper.uiMenuManager.camera_main.orthographicSize = 2f;
         this.cameraContainer.transform.position = new Vector3(10.05f, (14.48f), -10.05f);
@@ -223,7 +223,7 @@ public class GameManager_Time : TalroDorHelper
     {
         cube_spawned = true;
 
-        this.go = this.cubePooler.current.getPooledObject(false);
+        this.go = cubePooler.current.getPooledObject(false);
 
         go.name = "Cube(Clone)";
         go.transform.rotation = Quaternion.identity;

@@ -5,49 +5,149 @@ using UnityEngine;
 using UnityEngine.UI;
 using GameDataEditor;
 
-public class Prestige : MonoBehaviour
+public partial class Prestige : MonoBehaviour
 {
 
-    public Helper2 helper;
-    public List<Transform> allPrestigeUpgradesEntries;
-    public Transform menuContentPrestige;
-    public List<GDErevPrestigeUpgradesData> allPrestigeUpgrades;
-    public GameObject moreThan10Dialog;
-    PrestigeEntry currentPrestigeUpgrade;
-    PromoEntry currentPromoUpgrade;
+    /// <summary>
+    /// Collects what a prestige keeps besides the wishes and love upgrades: the currencies and
+    /// investors, boosts and inventory, promotions and tasks (saved just before), and the player's
+    /// settings, statistics, achievements, purchases, game modes, secretary, wallet, birds and
+    /// blueprints. The run itself (money, floors, basements, upgrades, researches, charger) is only
+    /// added by resetKeepExtra and resetKeepCitizens for a full player state. Only stored keys are
+    /// collected, so nothing missing is written back with a made-up value.
+    /// </summary>
+    void resetKeepMisc()
+    {
+        resetKeepLoveSpecialSave();
+        resetKeepWalletNotes();
+        resetKeepBirds();
+        resetKeepBlueprints();
 
-    //Promotions    
-    public List<Transform> allPromotionEntries;
-    public Transform menuContentPromo;
-    public Dictionary<int, List<GDErevPromoUpgradesData>> allPromoUpgrades;
-    public Text text_promoAvailable;
+        //Currencies and investors
+        keepInts("gold", "heart", "adskips", "wheelSpinsLeft", "wheelMultiplier", "promo_material", "gold_keepProgress", "curBricks",
+            "prestige_bonus", "prestige_bonus_event", "randomEvent_luckyCount");
+        keepStrings("key", "prestige_current_investors", "prestige_love_special_save", "achievement_array", "diaryContent");
 
-    public GameObject upgrade_dialog;
-    public Text text_dialog_title;
-    public Text text_dialog_level;
-    public GameObject upgrade_content;
-    public GameObject upgrade_locked;
-    public GameObject upgrade_ready;
-    public GameObject upgrade_max;
-    public Text text_content_title;
-    public Text text_content_count;
-    public Text text_content_production;
-    public Text text_content_campaign;
-    public Text text_content_footer;
-    public GameObject buyButton_promo;
-    public Text text_buyButton_promo;
-    public Text text_buyButton_promo_unit;
-    public GameObject buyButton_gold;
-    public Text text_buyButton_gold;
-    public PromoEntry currentPromoEntry;
+        //Boosts and inventory
+        keepInts("boost_cash_time", "boost_expansion_time", "boost_vip_time", "boost_ad_counter", "boost_ad_rewardCounter",
+            "vip_chance_svip", "vip_chance_svip_extra", "vip_attracted_svip", "vip_factor_svip", "timeSaver_timeSum");
+        keepStrings("vip_active_invitation", "vip_active_vip");
+        keepFloats("boost_cash_multiplier", "vip_modifier", "speedUp_regeneration_speed");
+        foreach (string kind in new string[] { "2x1h", "2x12h", "10x1h", "10x12h", "25x1h", "25x12h", "100x1h", "100x12h" })
+        {
+            keepInts("boost_" + kind + "_count");
+        }
+        foreach (string kind in new string[] { "2h", "12h", "1d", "2d", "7d", "14d" })
+        {
+            keepInts("timeSaver_" + kind + "_count");
+        }
+        keepInts("speedUp_current_number", "speedUp_max_number");
 
-    //Prestige Reset
-    public List<GDErevWishesUpgradesData> keepWishes;
-    public List<GDErevLoveUpgradesData> keepLove;
-    public Dictionary<string, int> keepMisc_int;
-    public Dictionary<string, string> keepMisc_string;
-    public Dictionary<string, float> keepMisc_float;
-    public Dictionary<string, double> keepMisc_double;
+        //Promotions
+        keepInts("promo_unlocked_count");
+        if (allPromoUpgrades != null)
+        {
+            foreach (List<GDErevPromoUpgradesData> group in allPromoUpgrades.Values)
+            {
+                foreach (GDErevPromoUpgradesData data in group)
+                {
+                    keepInts("promo_" + data.Name + "_level", "promo_" + data.Name + "_counter", "promo_" + data.Name + "_unlocked");
+                    keepStrings("promo_" + data.Name + "_save");
+                }
+            }
+        }
+
+        //Tasks
+        keepInts("task_tutorialDone", "task_declineCounter", "task_currentTask_progress", "task_currentTask_tutorial_progress",
+            "task_currentTask_timeLeft_running", "task_currentTask_timeLeft_waiting", "task_currentTask_timeLeft_ready",
+            "task_complete_floor", "task_complete_tower", "task_complete_city", "task_complete_wishes", "task_complete_researches");
+        keepStrings("task_status", "task_currentTaskString", "task_currentTask", "task_nextTask", "task_currentTask_tutorial_name");
+
+        //Settings, hints, achievements, statistics
+        keepInts("settings_music", "settings_sound", "settings_lefthand", "settings_prestige", "settings_baseLoss", "settings_adSkips",
+            "settings_stacking", "settings_notifications", "settings_updates", "settings_extremeMode");
+        keepInts("hint_gotAd", "hint_gotAdBonus", "hint_gotAllHints", "hint_gotBlueprint01", "hint_gotBlueprint02", "hint_gotGamemode",
+            "hint_gotHighSociety", "hint_gotHome01", "hint_gotHome03", "hint_gotInvestors01", "hint_gotResearchBirds",
+            "hint_gotShuffleButton", "hint_gotTower01", "hint_gotTower02", "hint_gotTurboCharger", "hint_gotWallet");
+        keepInts("ach_blue_studied", "ach_blue_unlocked", "ach_build_row50", "ach_build_row100", "ach_build_row150", "ach_build_row200",
+            "ach_citizens", "ach_high_society", "ach_money", "ach_task_success", "ach_task_success100", "ach_task_success_row");
+        keepInts("statistics_birdsClicked", "statistics_blueprints_total_owned", "statistics_buildingBlueprint", "statistics_buildingLevels",
+            "statistics_buildingManually", "statistics_buildingManually_hold", "statistics_buildingManually_lucky",
+            "statistics_buildingManually_tactics", "statistics_buildingManually_time", "statistics_buildingPerfect",
+            "statistics_chargerCharges", "statistics_chargerStarted", "statistics_heartsSpent", "statistics_highSocietyBuildings",
+            "statistics_logins", "statistics_playthroughs", "statistics_prestigeRestarts", "statistics_quickbuyUsed",
+            "statistics_shuffles", "statistics_speedUps", "statistics_spins", "statistics_takSuccessful", "statistics_taskStarted",
+            "statistics_walletOpend", "playtime_all", "playtime_startTime");
+        keepStrings("statistics_idleTime", "statistics_prestigeInvestors", "statistics_researchIdeas", "statistics_researchTime");
+
+        //Purchases, presents, daily and release rewards, rating
+        keepInts("purchase_keepProgress", "purchase_specialOffer01", "purchase_specialOffer02", "purchase_specialOffer03",
+            "purchase_specialOffer04", "purchase_specialOffer05", "purchase_specialOffer06", "purchase_specialOffer07",
+            "purchase_boostSpecialOffer01", "purchase_monthlyOffer_september20", "purchase_monthlyOffer_october20",
+            "present_choice20", "present_golden20", "present_newyear20", "present_thankyou1", "present_valentine20");
+        keepInts("dailyReward_boost_days", "dailyReward_boost_size_base", "dailyReward_boost_size_current", "dailyReward_day_collected",
+            "dailyReward_time", "releaseReward_collected", "releaseReward_time", "rating_eventCounter", "notification_event_love2");
+        keepStrings("dailyReward_nextReward", "dailyReward_status", "releaseReward_status", "rating_status");
+
+        //Game modes
+        keepStrings("mode_currentGamemode");
+        keepInts("BEST_SCORE");
+        foreach (string mode in new string[] { "regular", "hold", "time", "tactics", "lucky" })
+        {
+            keepInts("mode_" + mode + "_unlocked", "mode_" + mode + "_tokens", "mode_" + mode + "_bonus",
+                "mode_" + mode + "_perfect_count", "mode_" + mode + "_perfect_level", "BEST_SCORE_" + mode);
+        }
+
+        //Secretary, wallet, shuffle unlocks
+        keepStrings("friendshipJanine", "janine_question_past", "outfit_currentOutfit", "wallet_titleName", "wallet_eventTitles");
+        keepInts("janine_friendship", "janine_act_bowling", "janine_act_movie", "janine_question_count", "janine_question_ready",
+            "outfit_hasChoosen", "wallet_titleNumber", "firstVisitWallet");
+        for (int i = 1; i <= 3; i++)
+        {
+            keepStrings("janine_timer_status_" + i);
+            keepInts("janine_timer_time_" + i);
+        }
+        foreach (string outfit in new string[] { "bee", "chic", "christmas", "diligent", "easter", "friendly", "halloween", "icy",
+            "lovely", "musically", "skilled", "smart", "speedy", "sporty", "valentine" })
+        {
+            keepInts("outfit_janine_" + outfit);
+        }
+        keepInts("shuffle_Decimal Movement", "shuffle_Decimal Movement II", "shuffle_Luck Chance", "shuffle_Luck Chance II",
+            "shuffle_Shuffle Event Rewards", "shuffle_Shuffle Offline Income", "shuffle_Unlimited Shuffles");
+    }
+
+    void keepInts(params string[] keys)
+    {
+        foreach (string key in keys)
+        {
+            if (PlayerPrefs.HasKey(key))
+            {
+                keepMisc_int[key] = PlayerPrefs.GetInt(key);
+            }
+        }
+    }
+
+    void keepStrings(params string[] keys)
+    {
+        foreach (string key in keys)
+        {
+            if (PlayerPrefs.HasKey(key))
+            {
+                keepMisc_string[key] = PlayerPrefs.GetString(key);
+            }
+        }
+    }
+
+    void keepFloats(params string[] keys)
+    {
+        foreach (string key in keys)
+        {
+            if (PlayerPrefs.HasKey(key))
+            {
+                keepMisc_float[key] = PlayerPrefs.GetFloat(key);
+            }
+        }
+    }
 
     void resetKeepLoveSpecialSave()
     {

@@ -2,7 +2,6 @@ using DG.Tweening;
 using GameDataEditor;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityStandardAssets.CinematicEffects;
 using ReadWriteCsv;
 
 /// <summary>

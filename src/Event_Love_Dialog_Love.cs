@@ -1,0 +1,180 @@
+using UnityEngine;
+using DG.Tweening;
+using UnityEngine.UI;
+using GameDataEditor;
+
+/// <summary>
+/// Event dialog. event_love_active is 0 when never started, 1 when active and 2 when switched
+/// off by the player.
+/// </summary>
+public class Event_Love_Dialog_Love : MonoBehaviour {
+
+	public Helper2 helper;
+	public GameObject dialog;
+
+	public GameObject button_event;
+
+	public GameObject graphic_melnitz_dialog;
+	public GameObject graphic_melnitz_achievement;
+	public Text text_dialog_title, text_dialog_description;
+
+	public Toggle toggle;
+
+	public GameObject eventAvatar;
+
+	public bool startAutomatic;
+
+	public void Start(){
+		// The dialog opens by itself only once, and only after the tutorial is done.
+		if (helper.loveTime && PlayerPrefs.GetInt ("event_love_dialogSeen", 0) == 0 && PlayerPrefs.GetInt ("task_tutorialDone", 0) >= 1) {
+			Invoke ("openDialog", 2f);
+		}
+	}
+
+	/// <summary>
+	/// The first start (status 0) clears every saved event value; later calls only apply the stored
+	/// on or off state.
+	/// </summary>
+	public void startEvent(){
+		startAutomatic = true;
+		int eventStatus = PlayerPrefs.GetInt ("event_love_active", 0);
+
+		if (eventStatus == 0) {
+			PlayerPrefs.SetInt ("event_love_active", 1);
+			eventStatus = 1;
+
+			PlayerPrefs.SetInt ("event_startOverCounter", 0);
+
+			PlayerPrefs.SetInt ("event_presentsOpened", 0);
+			PlayerPrefs.SetInt ("event_presentsOpened_lifetime", 0);
+
+			PlayerPrefs.SetInt ("outfit_hasChoosen", 0);
+
+			// reset special offer
+			PlayerPrefs.DeleteKey ("purchase_specialOffer04");
+			PlayerPrefs.DeleteKey ("event_offer_special04_mod");
+
+			// Both reward lists are reset from their data, so every row is locked again.
+			foreach (GDErevLoveRewardsData data in GDEDataManager.GetAllItems<GDErevLoveRewardsData> ()) {
+				PlayerPrefs.DeleteKey ("event_reward_" + data.Category);
+			}
+
+			helper.eventData.resetRewardData_complete ();
+
+			foreach (GDErevLetterRewardsData data in GDEDataManager.GetAllItems<GDErevLetterRewardsData> ()) {
+				// The outfit row stays unlocked when the player already owns the outfit.
+				if (data.Category == "outfit" && PlayerPrefs.GetInt ("outfit_janine_valentine", 0) == 1) {
+					continue;
+				}
+				PlayerPrefs.DeleteKey ("event_love_reward_" + data.Category);
+			}
+
+			PlayerPrefs.DeleteKey ("event_love_dialogSeen");
+			PlayerPrefs.DeleteKey ("event_love_coupleLove");
+			PlayerPrefs.DeleteKey ("event_love_letters");
+			PlayerPrefs.DeleteKey ("event_love_candle_counter");
+			PlayerPrefs.DeleteKey ("event_love_wink_counter");
+			PlayerPrefs.DeleteKey ("event_love_hug_counter");
+			PlayerPrefs.DeleteKey ("event_love_kiss_counter");
+			PlayerPrefs.DeleteKey ("event_love_dinner_counter");
+			PlayerPrefs.DeleteKey ("event_love_dinner_efficiency");
+			PlayerPrefs.DeleteKey ("event_love_dinner_reward");
+			PlayerPrefs.DeleteKey ("event_love_multiplier");
+			PlayerPrefs.DeleteKey ("event_love_multiplier2");
+			PlayerPrefs.DeleteKey ("event_love_relationshipStatus");
+			PlayerPrefs.DeleteKey ("event_love_diaryContent_female");
+			PlayerPrefs.DeleteKey ("event_love_diaryContent_male");
+			PlayerPrefs.DeleteKey ("event_love_reward_exchange_used1");
+			PlayerPrefs.DeleteKey ("event_love_reward_exchange_used2");
+			for (int i = 1; i <= 3; i++) {
+				PlayerPrefs.DeleteKey ("event_love_shop_status_" + i);
+				PlayerPrefs.DeleteKey ("event_love_shop_time_" + i);
+			}
+			PlayerPrefs.Save ();
+
+			// The lists are rebuilt after the keys are deleted, so they read the cleared state.
+			helper.dialogLovePresentRewards.startFromHelper ();
+			helper.dialogLoveLetterRewards.startFromHelper ();
+
+			helper.dialogLovePresentRewards.startOverObject.SetActive (false);
+
+			helper.flagManager.setFlag ("love_shop");
+		}
+
+		if (eventStatus == 1) {
+			toggleChanged (true);
+		}
+
+		if (eventStatus == 2) {
+			toggleChanged (false);
+		}
+
+		button_event.SetActive(true);
+	}
+
+	/// <summary>
+	/// Saves the state as 1 or 2 so the next startEvent applies it instead of resetting the event.
+	/// </summary>
+	public void toggleChanged(bool newValue){
+
+		toggle.isOn = newValue;
+
+		helper.loveActive = newValue;
+
+		// show/hide podiumbutton
+		helper.eventData.podiumEventClickable.SetActive(newValue);
+
+		// hide tower when active
+		if(helper.uiMenuManager.menuKind=="tower"){
+			helper.uiMenuManager.triggerButton("tower");
+		}
+
+		if (helper.loveActive) {
+			PlayerPrefs.SetInt ("event_love_active", 1);
+			text_dialog_title.text = "Love event is active";
+			text_dialog_description.text = "You can deactivate it, if you don't want to\nopen presents.";
+
+			// The outfit is set by the toggle itself, or on automatic start while no outfit has
+			// been chosen.
+			if (!startAutomatic || PlayerPrefs.GetInt ("outfit_hasChoosen", 0) == 0) {
+				helper.dialogOutfit.setOutfit ("valentine", "outside");
+			}
+		}
+
+		if (!helper.loveActive) {
+			PlayerPrefs.SetInt ("event_love_active", 2);
+			text_dialog_title.text = "Love event is inactive";
+			text_dialog_description.text = "You can activate it, if you like to open\nmore presents.";
+
+			if (!startAutomatic || PlayerPrefs.GetInt ("outfit_hasChoosen", 0) == 0) {
+				helper.dialogOutfit.setOutfit ("regular", "outside");
+			}
+		}
+
+		// Turning them off and on again restarts their enable logic.
+		graphic_melnitz_dialog.SetActive (false);
+		graphic_melnitz_dialog.SetActive (true);
+
+		graphic_melnitz_achievement.SetActive (false);
+		graphic_melnitz_achievement.SetActive (true);
+
+		startAutomatic = false;
+
+		helper.prestige.setTotalPrestigeBonus ();
+	}
+
+	public void openDialog(){
+		PlayerPrefs.SetInt ("event_love_dialogSeen", 1);
+		dialog.SetActive (true);
+		eventAvatar.transform.DOScale (new Vector3 (1.05f, 1.1f), 0.25f).SetLoops (4, LoopType.Yoyo);
+	}
+
+	public void OnEnable(){
+
+		helper.uiMenuManager.openCloseEventDialog (true);
+
+		helper.flagManager.removeFlag ("love_menuButton");
+
+	}
+
+}
