@@ -687,6 +687,8 @@ public class TaskManagerReal : MonoBehaviour
         print("#task# timeUp_running " + currentTask.kind);
 
         helper.notifyManager.cancelNotification_task();
+        // The achievement popup has its own layout for a failed task.
+        helper.triggerAchievement("failed", "Task failed", currentTask.description);
         helper.googleManager.achievement_task_success_row(false);
         helper.analytics.logEvent_task("failed", currentTask.kind, currentTask.timeLimitString);
 

@@ -178,13 +178,45 @@ namespace UnityEngine
         public int[] triangles { get; set; } = new int[0];
         public void RecalculateNormals() { }
         public void RecalculateBounds() { }
+        internal override Object CloneAsset()
+        {
+            return new Mesh { name = name, vertices = (Vector3[])vertices.Clone(), uv = (Vector2[])uv.Clone(), triangles = (int[])triangles.Clone() };
+        }
+        // The unit cube the slabs use: 4 vertices on each of its 6 faces.
+        internal static Mesh Cube()
+        {
+            var v = new Vector3[24];
+            int i = 0;
+            for (int axis = 0; axis < 3; axis++)
+                for (int side = -1; side <= 1; side += 2)
+                    for (int k = 0; k < 4; k++)
+                    {
+                        var p = new Vector3();
+                        p[axis] = side * 0.5f;
+                        p[(axis + 1) % 3] = (k & 1) == 0 ? -0.5f : 0.5f;
+                        p[(axis + 2) % 3] = (k & 2) == 0 ? -0.5f : 0.5f;
+                        v[i++] = p;
+                    }
+            return new Mesh { name = "Cube", vertices = v, uv = new Vector2[24] };
+        }
     }
 
+    // As in Unity, reading .mesh gives this filter its own copy of the shared mesh (a cube unless one was set).
     public class MeshFilter : Component
     {
-        Mesh m;
-        public Mesh mesh { get { if (m == null) m = new Mesh(); return m; } set { m = value; } }
-        public Mesh sharedMesh { get { return m; } set { m = value; } }
+        Mesh shared;
+        bool owns;
+        public Mesh mesh
+        {
+            get
+            {
+                if (!owns) { shared = shared == null ? Mesh.Cube() : (Mesh)shared.CloneAsset(); owns = true; }
+                return shared;
+            }
+            set { shared = value; owns = true; }
+        }
+        public Mesh sharedMesh { get { if (shared == null) shared = Mesh.Cube(); return shared; } set { shared = value; owns = false; } }
+        internal override void AfterClone() { owns = false; }
     }
 
     public class Texture : Object

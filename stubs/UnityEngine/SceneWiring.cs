@@ -65,6 +65,7 @@ namespace UnityEngine
             if (IsScript(t))
             {
                 foreach (var s in scripts) if (t.IsInstanceOfType(s)) return s;
+                if (t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
             }
             var child = Child(name, owner);
             if (t == typeof(Transform)) return child.transform;

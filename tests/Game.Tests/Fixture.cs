@@ -1,0 +1,31 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is one static world, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    /// <summary>Each test starts from an empty world, an empty prefs file and the game's data loaded.</summary>
+    public abstract class GameTest : IDisposable
+    {
+        protected readonly string prefsFile = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N") + ".json");
+
+        protected GameTest()
+        {
+            Environment.SetEnvironmentVariable("GAME_PREFS", prefsFile);
+            Engine.Reset();
+            PlayerPrefs.Reload();
+            EasyMobile.InAppPurchasing.AnswerPaidForTest = false;
+            GameDataEditor.GDEDataManager.Init("gde_data", false);
+        }
+
+        public void Dispose()
+        {
+            Engine.Reset();
+            if (File.Exists(prefsFile)) File.Delete(prefsFile);
+        }
+    }
+}
