@@ -534,13 +534,14 @@ public partial class Helper2 : TalroDorHelper {
 	}
 
 	/// <summary>
-	/// Energy is the count of buildings left. A full bar stops the refill countdown, as the offline
-	/// refill does; coming back from 0 raises the home and play flags, as the countdown does.
+	/// Energy is the count of buildings left; the rewards refill it, so it never goes past the full
+	/// bar. A full bar stops the refill countdown, as the offline refill does; coming back from 0
+	/// raises the home and play flags, as the countdown does.
 	/// </summary>
 	void setBalanceEnergy(int amount){
 		int max = gEnergy + PlayerPrefs.GetInt ("knowhow_energy", 0);
 		int old = PlayerPrefs.GetInt ("buildings_left", max);
-		int now = old + amount;
+		int now = Math.Min (old + amount, Math.Max (old, max));
 		PlayerPrefs.SetInt ("buildings_left", now);
 		if (now >= max) {
 			canvasManager.stopBuildingTime ();

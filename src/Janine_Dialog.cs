@@ -65,7 +65,7 @@ public class Janine_Dialog : MonoBehaviour
     public void calculateFrienshipGrowth ()
     {
         int growth = 0;
-        OutfitEntry[] outfits = helper.dialogOutfit.dialogObject.GetComponentsInChildren<OutfitEntry>(true);
+        OutfitEntry[] outfits = helper.dialogOutfit.GetComponentsInChildren<OutfitEntry>(true);
         for (int i = 0; i < outfits.Length; i++) {
             if (outfits[i].kind == "regular" || PlayerPrefs.GetInt("outfit_janine_" + outfits[i].kind, 0) == 1) {
                 growth += outfits[i].friendship_gain;

@@ -101,8 +101,7 @@ public static class Program
         // The home screen: header, menu, score and round results of the canvas.
         Under(canvas, "header", "header_buildings header_citizens header_income header_balance header_balance_suffix header_balance_per_second " +
             "header_gold header_heart header_build_time header_build_left header_expansion header_expansion_suffix header_expansion_per_second header_build_icon header_speed_boost");
-        var uiMenu = Under(canvas, "uiMenu", "menuButtons menuTexts buttonStart playButton");
-        canvas.uiMenu = uiMenu.AddComponent<CanvasGroup>();
+        Under(canvas, "uiMenu", "menuButtons menuTexts buttonStart playButton");
         Under(canvas, "menuTexts", "menu_district_name menu_buildings_left");
         Under(canvas, "scoreContainer", "STACK scoreText bestText bestText_leaderboard result_newCitizens_container details_container result_allBricks_container result_newBricks_container");
         Under(canvas, "result_newCitizens_container", "result_newCitizens");
@@ -160,7 +159,11 @@ public static class Program
             s.gold_price = new[] { 10, 50, 80, 150 }[i];
             return s;
         }).ToArray();
-        birds.shop_menuContent = Rows<Shop_Birds>(Obj("Birds", shop.transform).transform, "Shop_Cosmetics", Count<GDErevBirdsData>() - 1);
+        int kindsOfBirds = GDEDataManager.GetAllItems<GDErevBirdsData>().Count(b => !b.Extra);
+        birds.shop_menuContent = Rows<Shop_Birds>(Obj("Birds", shop.transform).transform, "Shop_Cosmetics", kindsOfBirds - 1);
+        var birdDialog = Obj("BirdDialog", canvas.transform, false);
+        birds.dialog_menuContent = Rows<BirdDialogEntry>(birdDialog.transform, "Bird", kindsOfBirds);
+        Rows<BirdDialogEntry>(birdDialog.transform, "Extra", Count<GDErevBirdsData>() - kindsOfBirds);
 
         var wallet = Make<Wallet>("Wallet", canvas.transform);
         wallet.wallet_entry_container = Obj("Entries", wallet.transform);
@@ -271,10 +274,11 @@ public static class Program
         ui.menu_more_settings = canvas.GetComponentInChildren<Dialog_Settings>(true).gameObject;
         ui.menu_more_rate = canvas.GetComponentInChildren<Dialog_Rate>(true).gameObject;
         ui.dialog_store_wheel = canvas.GetComponentInChildren<WheelManager>(true).gameObject;
+        ui.dialog_store_bird = birdDialog;
         ui.menu_more_secretary = janine.gameObject;
         helper.welcomeBackMenu = canvas.GetComponentInChildren<Dialog_WelcomeBack>(true).gameObject;
         FirstOf<AnalyticsManager>().dialog_newAppVersion = canvas.GetComponentInChildren<Dialog_NewVersion>(true).gameObject;
-        Hide(ui, "menu_more menu_ad dialog_store_bird menu_more_settings menu_more_rate menu_more_tasks menu_more_share menu_more_feedback");
+        Hide(ui, "menu_more menu_ad menu_more_settings menu_more_rate menu_more_tasks menu_more_share menu_more_feedback");
         Hide(helper, "achievementPopup cheatMenuObject VSSHARE");
 
         Engine.EndSceneLoad();
@@ -345,39 +349,32 @@ public static class Program
         }
     }
 
-    // A parent object on the script's object for the named fields: the GameObject field of that
-    // name (made if empty), then a child per field carrying the field's component.
+    // What the scene gives a field of s: a child of parent (the script's object by default) named
+    // after the field, carrying the field's component; a GameObject or a button also an Image.
+    static GameObject Part(Component s, string name, Transform parent = null)
+    {
+        var f = s.GetType().GetField(name);
+        if (f == null) throw new MissingFieldException(s.GetType().Name, name);
+        var v = f.GetValue(s);
+        if (v != null) return v as GameObject ?? ((Component)v).gameObject;
+        var g = Obj(name, parent ?? s.transform);
+        if (f.FieldType == typeof(GameObject) || typeof(Selectable).IsAssignableFrom(f.FieldType)) g.AddComponent<Image>();
+        f.SetValue(s, f.FieldType == typeof(GameObject) ? g : f.FieldType == typeof(Transform) ? g.transform : (object)g.AddComponent(f.FieldType));
+        return g;
+    }
+
+    // The named fields of s as children of one parent: s's field of that name, or a new child.
     static GameObject Under(Component s, string parent, string fields)
     {
-        var pf = s.GetType().GetField(parent);
-        var p = pf != null && pf.FieldType == typeof(GameObject) ? (GameObject)pf.GetValue(s) : null;
-        if (p == null)
-        {
-            p = Obj(parent, s.transform);
-            if (pf != null && pf.FieldType == typeof(GameObject)) pf.SetValue(s, p);
-        }
-        foreach (var name in fields.Split(' '))
-        {
-            var f = s.GetType().GetField(name);
-            if (f == null) throw new MissingFieldException(s.GetType().Name, name);
-            if (f.GetValue(s) != null) continue;
-            var g = Obj(name, p.transform);
-            f.SetValue(s, f.FieldType == typeof(GameObject) ? (object)g : g.AddComponent(f.FieldType));
-        }
+        var p = s.GetType().GetField(parent) != null ? Part(s, parent) : Obj(parent, s.transform);
+        foreach (var name in fields.Split(' ')) Part(s, name, p.transform);
         return p;
     }
 
-    // The named GameObject fields start hidden (made first if empty).
+    // The named fields of s start hidden.
     static void Hide(Component s, string fields)
     {
-        foreach (var name in fields.Split(' '))
-        {
-            var f = s.GetType().GetField(name);
-            if (f == null) throw new MissingFieldException(s.GetType().Name, name);
-            var g = f.GetValue(s) as GameObject;
-            if (g == null) f.SetValue(s, g = Obj(name, s.transform));
-            g.SetActive(false);
-        }
+        foreach (var name in fields.Split(' ')) Part(s, name).SetActive(false);
     }
 
     // A pooled burst: a container script with five pieces (Image, Rigidbody2D and the piece script each).

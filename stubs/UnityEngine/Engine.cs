@@ -12,6 +12,7 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Component> comps = new List<Component>();
+        static readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();
         static List<GameObject> loadedObjects = new List<GameObject>();
         static List<Component> loadedComps = new List<Component>();
         static bool loading;
@@ -50,6 +51,7 @@ namespace UnityEngine
             c.go = g;
             g.components.Add(c);
             comps.Add(c);
+            if (c is MonoBehaviour mb) scripts.Add(mb);
             if (loading) loadedComps.Add(c);
         }
         internal static void Replace(Component old, Component n)
@@ -99,6 +101,10 @@ namespace UnityEngine
             }
             return null;
         }
+        static Hooks HooksOf(Behaviour b)
+        {
+            return (Hooks)(b.hooks ?? (b.hooks = HooksOf(b.GetType())));
+        }
         static Hooks HooksOf(Type t)
         {
             Hooks h;
@@ -147,7 +153,7 @@ namespace UnityEngine
         {
             var b = c as Behaviour;
             if (b == null || loading || building > 0 || b.destroyed) return;
-            var h = HooksOf(b.GetType());
+            var h = HooksOf(b);
             if (!b.awoken && b.go.activeInHierarchy)
             {
                 b.awoken = true;
@@ -201,14 +207,13 @@ namespace UnityEngine
             frameCount++;
             Input.BeginFrame();
 
-            var snap = new List<MonoBehaviour>();
-            foreach (var c in comps.ToArray()) if (c is MonoBehaviour mb && Alive(mb)) snap.Add(mb);
+            var snap = scripts.ToArray();
             foreach (var b in snap)
-                if (b.running && !b.started && Alive(b)) { b.started = true; Call(b, HooksOf(b.GetType()).Start); }
+                if (b.running && !b.started && Alive(b)) { b.started = true; Call(b, HooksOf(b).Start); }
             foreach (var b in snap)
-                if (b.running && b.started && Alive(b)) Call(b, HooksOf(b.GetType()).FixedUpdate);
+                if (b.running && b.started && Alive(b)) Call(b, HooksOf(b).FixedUpdate);
             foreach (var b in snap)
-                if (b.running && b.started && Alive(b)) Call(b, HooksOf(b.GetType()).Update);
+                if (b.running && b.started && Alive(b)) Call(b, HooksOf(b).Update);
 
             RunInvokes();
             RunCoroutines(false);
@@ -223,6 +228,7 @@ namespace UnityEngine
             if (reloadRequested) Reload();
             objects.RemoveAll(g => g.destroyed);
             comps.RemoveAll(c => c.destroyed);
+            scripts.RemoveAll(c => c.destroyed);
         }
 
         public static void RunFor(float seconds)
@@ -235,26 +241,26 @@ namespace UnityEngine
         {
             if (go == null || !go.activeInHierarchy) return;
             foreach (var c in go.components.ToArray())
-                if (c is MonoBehaviour mb && Alive(mb)) Call(mb, HooksOf(mb.GetType()).MouseDown);
+                if (c is MonoBehaviour mb && Alive(mb)) Call(mb, HooksOf(mb).MouseDown);
         }
 
         public static void Quit()
         {
             var live = new List<MonoBehaviour>();
-            foreach (var c in comps.ToArray()) if (c is MonoBehaviour mb && Alive(mb) && mb.running) live.Add(mb);
+            foreach (var mb in scripts.ToArray()) if (Alive(mb) && mb.running) live.Add(mb);
             foreach (var b in live)
             {
-                var h = HooksOf(b.GetType());
+                var h = HooksOf(b);
                 if (h.PauseBool != null) Call(b, h.PauseBool, true); else Call(b, h.Pause);
             }
-            foreach (var b in live) if (Alive(b)) Call(b, HooksOf(b.GetType()).Quit);
+            foreach (var b in live) if (Alive(b)) Call(b, HooksOf(b).Quit);
             PlayerPrefs.Save();
         }
 
         public static void Reset()
         {
             foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
-            objects.Clear(); comps.Clear();
+            objects.Clear(); comps.Clear(); scripts.Clear();
             loadedObjects.Clear(); loadedComps.Clear();
             loading = false; building = 0; reloadRequested = false; QuitRequested = false;
             foreach (var co in coroutines) co.done = true;
@@ -326,7 +332,7 @@ namespace UnityEngine
         {
             var b = c as Behaviour;
             if (b == null || b.destroyed) return;
-            var h = HooksOf(b.GetType());
+            var h = HooksOf(b);
             if (b.running) { b.running = false; Call(b, h.OnDisable); }
             if (b.awoken) { b.awoken = false; Call(b, h.OnDestroy); }
         }
@@ -481,7 +487,7 @@ namespace UnityEngine
                     }
                 }
                 root.name = srcRoot.name + "(Clone)";
-                foreach (var p in pairs) { CopyFields(p.Key, p.Value, map); p.Value.AfterClone(); }
+                foreach (var p in pairs) { CopyFields(p.Key, p.Value, map, 0); p.Value.AfterClone(); }
                 if (parent != null)
                 {
                     root.tr.parentTr = parent;
@@ -512,7 +518,7 @@ namespace UnityEngine
         static readonly object Skip = new object();
 
         // Unity copies serialized fields (public ones) of scripts; the engine's own components keep all their data.
-        static void CopyFields(object src, object dst, Dictionary<object, object> map)
+        static void CopyFields(object src, object dst, Dictionary<object, object> map, int depth)
         {
             for (var t = src.GetType(); t != null && !IsEngineBase(t) && t != typeof(object); t = t.BaseType)
             {
@@ -521,7 +527,7 @@ namespace UnityEngine
                 {
                     if (f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
                     if (!engine && (!f.IsPublic || f.FieldType.IsInterface || f.FieldType == typeof(object))) continue;
-                    var v = CopyValue(f.GetValue(src), map, engine, 0);
+                    var v = CopyValue(f.GetValue(src), map, engine, depth);
                     if (v != Skip) f.SetValue(dst, v);
                 }
             }
@@ -554,7 +560,7 @@ namespace UnityEngine
             {
                 var n = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
                     ? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
-                CopyFields(v, n, map);
+                CopyFields(v, n, map, depth + 1);
                 return n;
             }
             return shallow ? v : Skip;

@@ -100,6 +100,7 @@ namespace UnityEngine
     {
         internal bool enabledFlag = true;
         internal bool awoken, running, started;
+        internal object hooks;
 
         public bool enabled
         {

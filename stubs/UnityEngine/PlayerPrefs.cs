@@ -21,7 +21,7 @@ namespace UnityEngine
             WriteIndented = true, NumberHandling = System.Text.Json.Serialization.JsonNumberHandling.AllowNamedFloatingPointLiterals
         };
 
-        public static string FilePath
+        internal static string FilePath
         {
             get
             {
