@@ -7,7 +7,7 @@ using System;
 using EasyMobile;
 using GameDataEditor;
 
-public class ShopRevamp : MonoBehaviour {
+public partial class ShopRevamp : MonoBehaviour {
 
 	public Helper2 helper;
 	bool dailyGoldTimer_running;

@@ -29,3 +29,20 @@ namespace Game.Tests
         }
     }
 }
+
+namespace Game.Tests
+{
+    /// <summary>Builds the scene through the program's start and lets it come up, as a player waits for the home screen.</summary>
+    public abstract class SceneTest : GameTest
+    {
+        protected readonly Helper2 helper;
+
+        protected SceneTest()
+        {
+            Engine.SceneBuilder = Program.BuildScene;
+            Program.BuildScene();
+            Engine.RunFor(3f);
+            helper = GameObject.Find("GameManager").GetComponent<Helper2>();
+        }
+    }
+}
