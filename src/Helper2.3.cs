@@ -225,6 +225,8 @@ public partial class Helper2 : TalroDorHelper {
 
 		prestige.setTotalPrestigeBonus ();
 		cityMap.startFromHelper ();
+		// The map's sites read their customer levels from this table (GDEManager.Start leaves it out).
+		gdeManager.getCitymapProgress ();
 	}
 
 	/// <summary>
@@ -245,6 +247,9 @@ public partial class Helper2 : TalroDorHelper {
 		}
 		dialogJanine.calculateFrienshipGrowth ();
 		setMoveUpPointsButtonText ();
+		// The header shows the loaded money and stars from the start, as after any change.
+		canvasManager.SetHeaderValue ("balance");
+		canvasManager.SetHeaderValue ("expansion");
 		checkInternetConnection ();
 
 		StartCoroutine (initializeAllMenus ());

@@ -290,8 +290,8 @@ public partial class Prestige : MonoBehaviour
             GDErevBlueprints2Data blueprint = helper.blueprintManager.allBlueprints2[index];
             keepMisc_int["rev_blueprint_" + blueprint.Ident + "_status"] = PlayerPrefs.GetInt("rev_blueprint_" + blueprint.Ident + "_status", 0);
             // A missing remaining-uses value defaults to the blueprint's full Life, parsed from
-            // text; a non-numeric Life throws here.
-            keepMisc_int["rev_blueprint_" + blueprint.Ident + "_remainingUses"] = PlayerPrefs.GetInt("rev_blueprint_" + blueprint.Ident + "_remainingUses", int.Parse(blueprint.Life));
+            // text; "Persistent" means unlimited (-1, as in BlueprintEntry2).
+            keepMisc_int["rev_blueprint_" + blueprint.Ident + "_remainingUses"] = PlayerPrefs.GetInt("rev_blueprint_" + blueprint.Ident + "_remainingUses", blueprint.Life == "Persistent" ? -1 : int.Parse(blueprint.Life));
         }
 
         var allBlueUpgrades = GDEDataManager.GetAllItems<GDErevBlueUpgradesData>();

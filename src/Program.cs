@@ -54,6 +54,7 @@ public static class Program
             helper.gameObject.AddComponent<GameManager_Time>(), helper.gameObject.AddComponent<GameManager_Tactics>(), helper.gameObject.AddComponent<GameManager_Lucky>() };
         var cameraContainer = Obj("cameraContainer");
         var camera = Make<Camera>("Main Camera", cameraContainer.transform);
+        camera.gameObject.tag = "MainCamera";
         var cubeStart = Obj("cubeStart");
         cubeStart.AddComponent<Renderer>();
         var hand = Obj("handOpject", canvas.transform, false);
@@ -70,6 +71,19 @@ public static class Program
             Set(g, "handText", handText);
             Set(g, "materialBackground", background);
             Set(g, "materialForeground", foreground);
+        }
+        // The modes' own panels on the canvas, hidden until their round shows them.
+        var time = (GameManager_Time)gms[2];
+        Under(time, "timeUI", "targetUI resultUI");
+        Under(time, "targetUI", "text_target_header text_target_time");
+        Under(time, "resultUI", "text_result_header text_result_time text_result_description");
+        Under(gms[3], "tacticsUI", "text_position text_position_header text_stack text_shuffles text_swaps");
+        Under(gms[4], "luckyUI", "image_left image_left2 text_left_header text_left_number text_left_action image_middle_result text_middle_result " +
+            "text_middle_left text_middle_right text_middle_action image_right image_right2 text_right_header text_right_number text_right_action");
+        foreach (var (g, panel) in new[] { (gms[2], "timeUI"), (gms[3], "tacticsUI"), (gms[4], "luckyUI") })
+        {
+            Part(g, panel).transform.SetParent(canvas.transform, false);
+            Hide(g, panel);
         }
         var podium = Obj("cubePodium");
         podium.AddComponent<Renderer>();
@@ -89,14 +103,14 @@ public static class Program
         var kinds = "pigeon sparrow crow seagull vulture butterfly hummingbird parakeet parrot toucan butterfly2 bat".Split(' ');
         foreach (var k in kinds) Set(birds, k, Make<FlockChild>(k, prefabs.transform));
         birds.landingSpotPrefab = Make<LandingSpot>("LandingSpot", prefabs.transform);
+        birds.landingSpotPrefab.gameObject.AddComponent<BoxCollider>();
         birds.birdsMain = Make<FlockController>("birdsMain", birds.transform);
         birds.birdsBackground = Make<FlockController>("birdsBackground", birds.transform);
         birds.birdsMain._childPrefab = birds.birdsBackground._childPrefab = birds.pigeon;
         birds.spotsCubeStart = Make<LandingSpotController>("spotsCubeStart", birds.transform);
         birds.spotsGame = Make<LandingSpotController>("spotsGame", birds.transform);
         birds.landingSpotController = birds.spotsCubeStart;
-        for (int i = 0; i < 3; i++) Make<LandingSpot>("Spot " + (i + 1), birds.spotsCubeStart.transform);
-        Make<LandingSpot>("Spot", birds.spotsGame.transform);
+        for (int i = 0; i < 4; i++) Make<LandingSpot>("Spot " + (i + 1), (i < 3 ? birds.spotsCubeStart : birds.spotsGame).transform).gameObject.AddComponent<BoxCollider>();
 
         // The home screen: header, menu, score and round results of the canvas.
         Under(canvas, "header", "header_buildings header_citizens header_income header_balance header_balance_suffix header_balance_per_second " +
@@ -121,11 +135,15 @@ public static class Program
         tower.menuContent = content.transform;
         tower.luxuryEntry = Make<LuxuryEntry>("Luxury", content.transform).gameObject;
         // Floors are listed top down: the last "Tower" child is floor 1.
+        TowerEntry above = null;
         for (int i = Count<GDEtowerData>(); i >= 1; i--)
         {
             var floor = Make<TowerEntry>("Tower " + i, content.transform);
             floor.buildingLevel = i;
+            floor.nextFloor = above; // citizens move up to the floor above
+            above = floor;
             Obj("Avatar", floor.transform);
+            Part(floor, "progressBar").AddComponent<Image>(); // the charger recolours the bar
         }
         tower.basement = Obj("Basement", tower.transform);
         for (int i = 1; i <= Count<GDEbasementData>(); i++)
@@ -133,9 +151,10 @@ public static class Program
             var b = Make<BasementEntry>("Base " + i, tower.basement.transform);
             b.buildingLevel = i;
             Obj("Avatar (1)", b.transform);
+            Part(b, "progressBar").AddComponent<Image>();
         }
         Make<ChargerEntry>("Charger", tower.transform);
-        Make<MoveUpMenu>("MoveUpMenu", tower.transform);
+        Hide(Make<MoveUpMenu>("MoveUpMenu", tower.transform), "moveUpMenu");
 
         var upgrades = Make<MenuRevamp>("Upgrades", canvas.transform);
         var yourself = Obj("Yourself", upgrades.transform);
@@ -152,6 +171,16 @@ public static class Program
 
         var shop = Make<ShopRevamp>("Shop", canvas.transform);
         shop.dr_menuContent = Rows<DailyRewardEntry>(Obj("DailyRewards", shop.transform).transform, "Day", Count<GDErevDailyRewardData>());
+        // Each day is a tinted card: DailyRewardEntry colours the parent of image_background (the row).
+        foreach (Transform day in shop.dr_menuContent) day.gameObject.AddComponent<Image>();
+        Hide(shop, "dr_dialog rr_dialog safetyDialog goldNeededDialog internetNeededDialog");
+        // The store scrolls vertically under a masked viewport; SnapToChild centres a section of its content there.
+        shop.scrollRect = Make<ScrollRect>("Scroll View", shop.transform);
+        shop.scrollRect.gameObject.AddComponent<RectTransform>();
+        shop.scrollRect.horizontal = false;
+        shop.scrollRect.content = Make<RectTransform>("Content", Make<Mask>("Viewport", shop.scrollRect.transform).transform);
+        shop.scrollRect.content.sizeDelta = new Vector2(100, 3000);
+        foreach (var section in "snap_gold snap_boosts snap_timeSaver".Split(' ')) Part(shop, section, shop.scrollRect.content);
         shop.timeSavers = "2h 12h 1d 2d".Split(' ').Select((k, i) =>
         {
             var s = Make<Shop_TimeSaver>("TimeSaver " + k, shop.transform);
@@ -164,12 +193,21 @@ public static class Program
         var birdDialog = Obj("BirdDialog", canvas.transform, false);
         birds.dialog_menuContent = Rows<BirdDialogEntry>(birdDialog.transform, "Bird", kindsOfBirds);
         Rows<BirdDialogEntry>(birdDialog.transform, "Extra", Count<GDErevBirdsData>() - kindsOfBirds);
+        // Texts that belong to a menu or dialog, not to the home screen.
+        foreach (var f in "text_header_scareTime text_header_maxTime text_header_modifier text_header_offlineTime text_header_birdCount".Split(' ')) Part(birds, f, birdDialog.transform);
+        foreach (var f in "text_buildings text_city text_wishes text_love text_research".Split(' ')) Part(FirstOf<CounterManager>(), f, upgrades.transform);
+        Part(helper, "moveUpPointsButtonText", tower.transform);
 
         var wallet = Make<Wallet>("Wallet", canvas.transform);
         wallet.wallet_entry_container = Obj("Entries", wallet.transform);
-        for (int i = 0; i < 10; i++) Kids(Obj("Entry " + (i + 1), wallet.wallet_entry_container.transform), "0/0:Image", "1:Image", "1/0:Text", "2/0/1/0:Text");
+        // A page holds the largest wallet section (wishes, or the love story's family and sculptures); a note per row of three.
+        int page = GDEDataManager.GetAllItems<GDErevWishesUpgradesData>().Select(x => x.WalletSection)
+            .Concat(GDEDataManager.GetAllItems<GDErevLoveUpgradesData>().Select(x => x.WalletSection).Where(x => x == "family dummy" || x == "sculpture"))
+            .GroupBy(x => x).Max(x => x.Count());
+        for (int i = 0; i < page; i++) Kids(Obj("Entry " + (i + 1), wallet.wallet_entry_container.transform), ":Image", "0/0:Image", "1:Image", "1/0:Text", "2/0/1/0:Text");
         wallet.wallet_note_container = Obj("Notes", wallet.transform);
-        for (int i = 0; i < 3; i++) Kids(Obj("Note " + (i + 1), wallet.wallet_note_container.transform), "0/0/0:Image", "0/0/1:Text", "0/1:Text");
+        for (int i = 0; i < page / 3; i++) Kids(Obj("Note " + (i + 1), wallet.wallet_note_container.transform), ":Image", "0/0/0:Image", "0/0/1:Text", "0/1:Text");
+        Hide(wallet, "titleDropdown"); // opened by the title button
 
         var blueprints = Make<BlueprintManager>("Blueprints", canvas.transform);
         blueprints.menuContentBlueprint = Rows<BlueprintEntry2>(Obj("Owned", blueprints.transform).transform, "Blueprint", 24);
@@ -180,37 +218,63 @@ public static class Program
         prestige.menuContentPrestige = Rows<PrestigeEntry>(Obj("Upgrades", prestige.transform).transform, "Prestige", Count<GDErevPrestigeUpgradesData>());
         prestige.menuContentPromo = Rows<PromoEntry>(Obj("Promotion", prestige.transform).transform, "Promo", Count<GDErevPromoData>());
         prestige.towerMenu = tower.gameObject;
+        Hide(prestige, "confirmDialog under100Dialog moreThan10Dialog waitDialog upgrade_dialog");
 
         var shuffle = Make<ShuffleManager>("Shuffle", canvas.transform);
         var cityMap = Make<CityMap>("CityMap", canvas.transform, false);
         cityMap.menuContent = Obj("Sites", cityMap.transform).transform;
         for (int r = 1; r <= 3; r++)
             for (int c = 1; c <= 3; c++)
-            {
-                var site = Make<CityMap_site>(r + "." + c, cityMap.menuContent);
-                site.background = Make<Image>("background", site.transform);
-                site.background.gameObject.AddComponent<Outline>();
-            }
+                Make<CityMap_site>(r + "." + c, cityMap.menuContent);
         for (int i = 0; i < 8; i++) cityMap.go_selection_buildings.Add(Make<CityMap_select>("Select " + (i + 1), cityMap.transform).transform);
+        // Sites and choices frame their background with an Outline.
+        foreach (var x in cityMap.GetComponentsInChildren<MonoBehaviour>(true).Where(x => x is CityMap_site || x is CityMap_select))
+            Part(x, "background").AddComponent<Outline>();
+        // The grid: each site links to its four neighbours; the centre is a free site, the others need a link.
+        var sites = cityMap.menuContent.Cast<Transform>().Select(t => t.GetComponent<CityMap_site>()).ToArray();
+        for (int i = 0; i < sites.Length; i++)
+        {
+            if (i >= 3) sites[i].neighbors_north.Add(sites[i - 3]);
+            if (i < 6) sites[i].neighbors_south.Add(sites[i + 3]);
+            if (i % 3 > 0) sites[i].neighbors_west.Add(sites[i - 1]);
+            if (i % 3 < 2) sites[i].neighbors_east.Add(sites[i + 1]);
+        }
+        sites[4].neededConnectionsCounter = 0;
+        sites[4].bool_isInitialAvailable = true;
 
         // Managers with a part on the home screen.
         var flags = Make<FlagManager>("FlagManager", canvas.transform);
         var tasks = Make<TaskManager>("TaskManager", canvas.transform);
-        Make<TaskManagerReal>("TaskManagerReal", canvas.transform);
+        // A panel's texts sit inside it, so they show and hide with it.
+        var tasksReal = Make<TaskManagerReal>("TaskManagerReal", canvas.transform);
+        foreach (var m in new MonoBehaviour[] { tasks, tasksReal })
+        {
+            Under(m, "taskObject", "text_counter text_description");
+            Under(m, "newTask_dialogObject", "text_newTask_dialogDescription text_newTask_dialogReward newTask_timeLimit");
+            Under(m, "runningWaitingObject", "runningObject waitingObject");
+            Under(m, "runningObject", "text_running_task text_running_reward");
+        }
+        Under(tasks, "taskObject", "background_normal descriptionObject shimmerObject");
+        Under(tasks, "tutorial_dialogObject", "text_tutorial_dialogDescription text_tutorial_dialogReward");
+        Under(tasksReal, "runningObject", "text_running_time");
+        Under(tasksReal, "waitingObject", "text_waiting_time");
+        Hide(tasks, "tutorial_dialogObject newTask_dialogObject runningWaitingObject");
+        Hide(tasksReal, "taskObject newTask_dialogObject runningWaitingObject");
         var tutorial = Make<TutorialManager>("TutorialManager", canvas.transform);
         var hints = Make<HintReminder>("HintReminder", canvas.transform);
         foreach (var k in ("firstVisit tower01 tower02 tower03 home01 home02 home03 home04 blueprint01 blueprint02 research01 prestige01 friendship " +
             "rate ad adBonus highSociety turboCharger researchBirds beta01 beta02 beta03 beta04 gamemode release01").Split(' '))
             Obj(k, hints.transform, false);
         tutorial.hintReminder = hints;
-        foreach (var t in new[] { typeof(QuestionManager), typeof(SpeedUpManager), typeof(QuoteManager), typeof(TooltipManager), typeof(BuildResultMenu) })
+        tutorial.basement = tower.basement;
+        tutorial.towerEntry = content.transform.GetChild(content.transform.childCount - 1).GetComponent<TowerEntry>(); // floor 1
+        foreach (var t in new[] { typeof(QuestionManager), typeof(SpeedUpManager), typeof(QuoteManager), typeof(TooltipManager) })
             Make(t, t.Name, canvas.transform);
-        var result = canvas.GetComponentInChildren<BuildResultMenu>();
-        result.menuContent = Obj("Floors", result.transform).transform;
-        for (int i = 11; i >= 1; i--) Kids(Obj("Con " + i, result.menuContent), "0:Image", "1:Image", "2:Image", "3:Text", "4:Text");
+        Under(FirstOf<QuestionManager>(), "questionDialog", "scrollRect text_question").SetActive(false);
+        Under(FirstOf<SpeedUpManager>(), "speedUpButton", "text_number");
 
         // Dialogs, hidden until opened.
-        var dialogs = new[] { typeof(Dialog_WelcomeBack), typeof(Dialog_Settings), typeof(Dialog_Rate), typeof(Dialog_Gamemode), typeof(Dialog_Inventory),
+        var dialogs = new[] { typeof(BuildResultMenu), typeof(Dialog_WelcomeBack), typeof(Dialog_Settings), typeof(Dialog_Rate), typeof(Dialog_Gamemode), typeof(Dialog_Inventory),
             typeof(Dialog_Outfit), typeof(Dialog_Diary), typeof(Janine_Dialog), typeof(WheelManager), typeof(Dialog_NewVersion),
             typeof(Dialog_Child), typeof(Dialog_BiggestWish), typeof(Dialog_HappyEnding), typeof(Dialog_Marriage),
             typeof(Dialog_Halloween), typeof(Dialog_HalloweenRewards), typeof(Dialog_HalloweenRewards2),
@@ -220,6 +284,9 @@ public static class Program
             typeof(Event_Bee_Dialog_Bee), typeof(Event_Bee_Dialog_Rewards), typeof(Event_Bee_Dialog_Rewards2),
             typeof(Event_Ice_Dialog_Icecream), typeof(Event_Ice_Dialog_Rewards), typeof(Event_Ice_Dialog_Rewards2) };
         foreach (var t in dialogs) Make(t, t.Name, canvas.transform, false);
+        var result = canvas.GetComponentInChildren<BuildResultMenu>(true);
+        result.menuContent = Obj("Floors", result.transform).transform;
+        for (int i = 11; i >= 1; i--) Kids(Obj("Con " + i, result.menuContent), "0:Image", "1:Image", "2:Image", "3:Text", "4:Text");
         var modes = canvas.GetComponentInChildren<Dialog_Gamemode>(true);
         foreach (var m in "regular:0 hold:3 time:6 tactics:12 lucky:20".Split(' '))
         {
@@ -248,13 +315,102 @@ public static class Program
         }
         inventory.iconContainer = Obj("icons", inventory.transform).transform;
         foreach (var k in "2x1h 2x12h 10x1h 10x12h 25x1h 25x12h 100x1h 100x12h".Split(' ')) Obj(k, inventory.iconContainer);
+        Hide(inventory, "entry_active board_object overwriteDialog vip_dialog"); // shown while a VIP stays / when asked
         var janine = canvas.GetComponentInChildren<Janine_Dialog>(true);
-        janine.go_aDialog = Make<Janine_QuestionDialog>("QuestionDialog", janine.transform, false).gameObject;
+        // The quiz opens over any screen (the random event starts it), so it sits on the canvas, not in her dialog.
+        janine.go_aDialog = Make<Janine_QuestionDialog>("QuestionDialog", canvas.transform, false).gameObject;
         janine.allTimers = new List<Janine_Timers> { Make<Janine_Timers>("bowling", janine.transform), Make<Janine_Timers>("movie", janine.transform) };
+        // The 8-hour gift is present 1, the 36-hour gift present 4 (Janine_Timers.collectPresent); the factors are a guess.
+        janine.allTimers[0].present_number = 1;
+        janine.allTimers[0].present_factor = 0.25f;
+        janine.allTimers[1].present_number = 4;
+        janine.allTimers[1].present_factor = 1f;
+        foreach (var timer in janine.allTimers) Hide(timer, "presentDialog");
+        var events = FirstOf<EventManager>();
+        Under(events, "randomMenu", "text_quote text_title text_news text_shuffleNumber text_shuffleLimit text_button01 text_button02 shuffleObject shuffleGold luckObject go_doubleUp");
+        Under(events, "luckObject", "text_luckText");
+        Under(events, "go_doubleUp", "text_doubleUp_description text_doubleUp_multi1 text_doubleUp_multi2");
+        Hide(events, "randomMenu luckObject");
         Set(hints, "hint_child", canvas.GetComponentInChildren<Dialog_Child>(true).gameObject);
         Set(hints, "hint_biggestWish", canvas.GetComponentInChildren<Dialog_BiggestWish>(true).gameObject);
         Set(hints, "hint_happyEnding", canvas.GetComponentInChildren<Dialog_HappyEnding>(true).gameObject);
         Set(hints, "hint_marriage", canvas.GetComponentInChildren<Dialog_Marriage>(true).gameObject);
+        // The story dialogs write their lines into texts[]: two for a marriage, five for a birth.
+        var marriage = canvas.GetComponentInChildren<Dialog_Marriage>(true);
+        marriage.texts = Enumerable.Range(1, 2).Select(i => Make<Text>("Text " + i, marriage.transform)).ToArray();
+        var birth = canvas.GetComponentInChildren<Dialog_Child>(true);
+        birth.texts = Enumerable.Range(1, 5).Select(i => Make<Text>("Text " + i, birth.transform)).ToArray();
+
+        // Seasonal events: the rows of each reward list (found by name under menuContent, one per data item) and the
+        // gift shops of the second lists.
+        EventRows<Dialog_HalloweenRewards, Event_HW_DialogEntry>("Hallo", Count<GDErevHalloweenRewardsData>());
+        EventRows<Dialog_HalloweenRewards2, Event_HW_DialogEntry2>("Hallo", Count<GDErevHalloween2RewardsData>());
+        EventRows<Event_XMas_Dialog_Rewards, Event_XMas_Presents_DialogEntry>("Christ", Count<GDErevChristmasRewardsData>());
+        EventRows<Event_XMas_Dialog_Rewards2, Event_XMas_Cookies_DialogEntry>("Christ", Count<GDErevCookieRewardsData>());
+        EventRows<Event_Love_Dialog_Rewards, Event_Love_Presents_DialogEntry>("Love", Count<GDErevLoveRewardsData>());
+        EventRows<Event_Love_Dialog_Rewards2, Event_Love_Letters_DialogEntry>("Love", Count<GDErevLetterRewardsData>());
+        EventRows<Event_East_Dialog_Rewards, Event_East_DialogEntry>("Event", Count<GDErevEasterRewardsData>());
+        EventRows<Event_East_Dialog_Rewards2, Event_East_DialogEntry2>("Event", Count<GDErevEggRewardsData>());
+        EventRows<Event_Bee_Dialog_Rewards, Event_Bee_DialogEntry>("Event", Count<GDErevBeeRewardsData>());
+        EventRows<Event_Bee_Dialog_Rewards2, Event_Bee_DialogEntry2>("Event", Count<GDErevHoneyRewardsData>());
+        EventRows<Event_Ice_Dialog_Rewards, Event_Ice_DialogEntry>("Event", Count<GDErevIceRewardsData>());
+        EventRows<Event_Ice_Dialog_Rewards2, Event_Ice_DialogEntry2>("Event", Count<GDErevIce2RewardsData>());
+        EventShops<Dialog_HalloweenRewards2, Event_HW_Special_Shop>("go_allTrucks", "go_truck");
+        EventShops<Event_XMas_Dialog_Rewards2, Event_XMas_Special_Baker>("go_allTrucks", "go_truck");
+        EventShops<Event_Love_Dialog_Rewards2, Event_Love_Special_Gifts>("go_allTrucks", "go_truck");
+        EventShops<Event_Ice_Dialog_Rewards2, Event_Ice_Special_Truck>("go_allTrucks", "go_truck");
+        EventShops<Event_Bee_Dialog_Rewards2, Event_Bee_Special_Hive>(null, "go_hive");
+        var eggs = EventShops<Event_East_Dialog_Rewards2, Event_East_Egg_Present>("go_allPresents", "go_present");
+        eggs.go_rooster = Make<Event_East_Egg_Rooster>("go_rooster", eggs.transform).gameObject;
+        // An egg order and an egg present list their eggs as children "egg1".."egg9", each with its count text.
+        var eggLists = new[] { eggs.go_present1, eggs.go_present2, eggs.go_present3 }.Select(p => Part(p.GetComponent<Event_East_Egg_Present>(), "eggContainer").transform);
+        foreach (var list in eggLists.Append(Part(eggs, "order_eggContainer").transform))
+            for (int i = 1; i <= 9; i++) Kids(Obj("egg" + i, list), "0:Text");
+        // Bee exchangers and second jar are shown and hidden with their panel; the sweets refiller and the
+        // ice rows write into texts below their images.
+        var bees = FirstOf<Event_Bee_Dialog_Rewards2>();
+        foreach (var f in "image_exchange image_exchange2 image_jar2".Split(' ')) Part(bees, f, Obj(f + " panel", bees.transform).transform);
+        Kids(Part(FirstOf<Dialog_HalloweenRewards2>(), "image_refiller"), "0:Text");
+        foreach (Transform row in FirstOf<Event_Ice_Dialog_Rewards2>().menuContent) Under(row.GetComponent<Event_Ice_DialogEntry2>(), "image_bgLeft", "text_unlock text_title");
+        Hide(FirstOf<Event_Ice_Dialog_Rewards2>(), "go_toppingsDialog"); // opened by a delivery once toppings are unlocked
+        // The surprise rounds of the secret rewards, beside the lists.
+        EventSurprise<Event_XMas_Dialog_Rewards, Event_XMas_Dialog_Surprise>();
+        EventSurprise<Event_Love_Dialog_Rewards, Event_Love_Dialog_Surprise>();
+        EventSurprise<Event_East_Dialog_Rewards, Event_East_Dialog_Surprise>();
+        EventSurprise<Event_Bee_Dialog_Rewards, Event_Bee_Dialog_Surprise>();
+        FirstOf<Dialog_HalloweenRewards>().surpriseDialog = Obj("Dialog_HalloweenSurprise", canvas.transform, false);
+        // The podium's present spawners (shown by the present events) and pumpkin spawners (Halloween): each keeps one
+        // to tap at its spot; later ones are copies of the plain or a rarer, richer kind.
+        var eventData = FirstOf<Event_Generic_Data>();
+        eventData.podiumEventClickable = Obj("podiumEventClickable", podium.transform, false);
+        var presentKinds = new[] { "orig", "special01", "special02", "special03", "special04" }.Select(k => Clickable<Event_Generic_PresentObject>("Present " + k, prefabs.transform)).ToArray();
+        for (int i = 1; i <= 3; i++)
+        {
+            var s = Make<Event_Generic_Spawner>("Event_Generic_PresentContainer (" + i + ")", eventData.podiumEventClickable.transform);
+            s.containerPosition = Obj("Position", s.transform).transform;
+            s.target = Clickable<Event_Generic_PresentObject>("Present", s.containerPosition).transform;
+            s.replace = s.replace_orig = presentKinds[0].transform;
+            for (int k = 1; k <= 4; k++) Set(s, "replace_special0" + k, presentKinds[k].transform);
+        }
+        var halloween = FirstOf<Dialog_Halloween>();
+        halloween.podiumPumpkins = Obj("podiumPumpkins", podium.transform, false);
+        halloween.pumpkinSpawner = eventData.podiumEventClickable_hw = Obj("pumpkinSpawner", halloween.podiumPumpkins.transform, false);
+        var pumpkinKinds = new[] { "orig", "special01", "special02", "special03" }.Select(k => Clickable<BreakableObject>("Pumpkin " + k, prefabs.transform)).ToArray();
+        for (int i = 1; i <= 3; i++)
+        {
+            var s = Make<Event_HW_PumpkinSpawner>("Pumpkin Container (" + i + ")", halloween.pumpkinSpawner.transform);
+            s.containerPosition = Obj("Position", s.transform).transform;
+            var pumpkin = Clickable<BreakableObject>("Pumpkin", s.containerPosition);
+            pumpkin.pumpkinScript = s; // the scene's first pumpkin knows its spawner; clones are told on spawning
+            s.target = pumpkin.transform;
+            s.replace = s.replace_orig = pumpkinKinds[0].transform;
+            for (int k = 1; k <= 3; k++) Set(s, "replace_special0" + k, pumpkinKinds[k].transform);
+        }
+
+        // The rating's five stars; the settings' own dialogs start hidden.
+        var rate = FirstOf<Dialog_Rate>();
+        rate.stars = Enumerable.Range(1, 5).Select(i => Make<Image>("Star " + i, rate.transform)).ToArray();
+        Hide(FirstOf<Dialog_Settings>(), "dialog_notReady dialog_funFacts dialog_newGameExtreme dialog_googlePlay pleaseWait dialog_check");
 
         // The navigation: the menus and dialogs that the menu buttons and scripts open.
         var ui = Make<UIMenuManager>("UIMenuManager", canvas.transform);
@@ -279,7 +435,12 @@ public static class Program
         helper.welcomeBackMenu = canvas.GetComponentInChildren<Dialog_WelcomeBack>(true).gameObject;
         FirstOf<AnalyticsManager>().dialog_newAppVersion = canvas.GetComponentInChildren<Dialog_NewVersion>(true).gameObject;
         Hide(ui, "menu_more menu_ad menu_more_settings menu_more_rate menu_more_tasks menu_more_share menu_more_feedback");
+        Under(helper, "achievementPopup", "achievement_normal achievement_title achievement_failed");
+        foreach (var g in new[] { helper.achievement_normal, helper.achievement_title })
+            for (int i = 0; i < 3; i++) Make<Text>("Text " + (i + 1), g.transform);
         Hide(helper, "achievementPopup cheatMenuObject VSSHARE");
+        Hide(FirstOf<AdsManager>(), "waitingDialog"); // shown while an ad loads
+        Hide(FirstOf<boostCash>(), "boostTowerMenu waitingDialog"); // the cash boost menu opens from the tower
 
         Engine.EndSceneLoad();
     }
@@ -289,6 +450,8 @@ public static class Program
     static GameObject Obj(string name, Transform parent = null, bool active = true)
     {
         var g = new GameObject(name);
+        // What sits on the canvas is UI, on a RectTransform.
+        if (parent != null && parent.root.GetComponent<CanvasManager>() != null) g.AddComponent<RectTransform>();
         if (parent != null) g.transform.SetParent(parent, false);
         g.SetActive(active);
         return g;
@@ -331,14 +494,53 @@ public static class Program
         return content;
     }
 
-    // Children at index paths ("1/0:Text" = child 0 of child 1), each carrying its component.
+    // An event reward list's rows under its menuContent.
+    static void EventRows<TDialog, TEntry>(string prefix, int n) where TDialog : Component where TEntry : Component
+    {
+        Rows<TEntry>(Part(FirstOf<TDialog>(), "menuContent").transform, prefix, n);
+    }
+
+    // The three gift shops of an event's second list (fields <field>1..3, numbered), under their panel if it has one.
+    static TDialog EventShops<TDialog, TShop>(string panel, string field) where TDialog : Component where TShop : Component
+    {
+        var d = FirstOf<TDialog>();
+        var parent = panel == null ? d.transform : Part(d, panel).transform;
+        for (int i = 1; i <= 3; i++)
+        {
+            var s = Make<TShop>(field + i, parent);
+            Set(s, "present_number", i);
+            Set(d, field + i, s.gameObject);
+        }
+        return d;
+    }
+
+    // The surprise round a present list's secret reward opens (beside the list, which may be closed); it closes itself
+    // when the time is up.
+    static void EventSurprise<TDialog, TSurprise>() where TDialog : Component where TSurprise : Component
+    {
+        var d = FirstOf<TDialog>();
+        var s = Make<TSurprise>(typeof(TSurprise).Name, d.transform.parent, false);
+        Set(s, "dialog", s.gameObject);
+        Set(d, "surpriseDialog", s.gameObject);
+    }
+
+    // A present or pumpkin to tap: its script, the collider it switches off when broken, the open animation.
+    static T Clickable<T>(string name, Transform parent) where T : Component
+    {
+        var c = Make<T>(name, parent);
+        Set(c, "col", c.gameObject.AddComponent<BoxCollider>());
+        c.gameObject.AddComponent<Animation>();
+        return c;
+    }
+
+    // Children at index paths ("1/0:Text" = child 0 of child 1, ":Image" = the object itself), each carrying its component.
     static void Kids(GameObject g, params string[] specs)
     {
         foreach (var spec in specs)
         {
             var t = g.transform;
             var path = spec.Split(':');
-            foreach (var step in path[0].Split('/'))
+            foreach (var step in path[0].Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 int i = int.Parse(step);
                 while (t.childCount <= i) Obj("Child " + t.childCount, t);

@@ -1,7 +1,8 @@
 // Stand-in for the bird flocking asset (FlockController, FlockChild, LandingSpotController,
 // LandingSpot, with the game's local additions GetFlockChild2, ScareAllAndHide, reInitialize and
-// destroyBirds). Nothing is drawn or animated: a flock is a list of spawned birds, and a landing
-// spot holds the bird that flies to it, lands after a short flight and flies off when scared.
+// destroyBirds, and the count of landed birds kept on the game's Birds). Nothing is drawn or
+// animated: a flock is a list of spawned birds, and a landing spot holds the bird that flies to it,
+// lands after a short flight and flies off when scared.
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -73,10 +74,43 @@ public class LandingSpotController : MonoBehaviour
     // Higher is a faster landing; a flight to a spot takes 1 / _landingSpeedModifier seconds.
     public float _landingSpeedModifier = 0.5f;
     public float _snapLandDistance = 0.1f;
+    // Seconds after which free spots call birds again, as the asset's auto catch does (a respawned
+    // flock or a scare leaves them empty).
+    public float _autoCatchDelay = 10f;
+    float nextCatch;
+    Birds birds;
 
     void Start()
     {
         reInitialize();
+        nextCatch = Time.time + _autoCatchDelay;
+    }
+
+    // The game's local edit: Birds.landedBirds is how many birds sit on the home spots
+    // (spotsCubeStart), the count its scare boost and auto scare read; it is updated once a frame,
+    // so a scare still reads the birds that sat there.
+    void Update()
+    {
+        if (Time.time >= nextCatch)
+        {
+            nextCatch = Time.time + _autoCatchDelay;
+            reInitialize();
+        }
+        if (birds == null)
+            birds = FindObjectOfType<Birds>();
+        if (birds == null || birds.spotsCubeStart != this)
+            return;
+        int landed = 0;
+        foreach (LandingSpot spot in GetComponentsInChildren<LandingSpot>())
+        {
+            if (spot.landed)
+                landed++;
+        }
+        if (landed != birds.landedBirds)
+        {
+            birds.landedBirds = landed;
+            birds.checkAutoScare();
+        }
     }
 
     // Calls birds to every active spot that has none.

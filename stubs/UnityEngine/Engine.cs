@@ -259,6 +259,10 @@ namespace UnityEngine
 
         public static void Reset()
         {
+            // The world ends as a scene unloads: OnDisable/OnDestroy run, so scripts drop their
+            // subscriptions to the SDKs' static events (store, ads, sign-in) before the next world.
+            foreach (var g in objects.ToArray())
+                if (!g.destroyed) foreach (var c in g.components.ToArray()) EndBehaviour(c);
             foreach (var g in objects) { g.destroyed = true; foreach (var c in g.components) c.destroyed = true; }
             objects.Clear(); comps.Clear(); scripts.Clear();
             loadedObjects.Clear(); loadedComps.Clear();

@@ -100,7 +100,7 @@ namespace UnityEngine
         {
             foreach (var g in Engine.Tree(this))
             {
-                if (!includeInactive && !g.activeInHierarchy) continue;
+                if (!includeInactive && !ActiveBelow(g)) continue;
                 var c = g.GetComponent<T>();
                 if (c != null) return c;
             }
@@ -111,8 +111,14 @@ namespace UnityEngine
         {
             var list = new List<T>();
             foreach (var g in Engine.Tree(this))
-                if (includeInactive || g.activeInHierarchy) list.AddRange(g.GetComponents<T>());
+                if (includeInactive || ActiveBelow(g)) list.AddRange(g.GetComponents<T>());
             return list.ToArray();
+        }
+        // A child counts as active when it and its parents below this object are; this object's own state doesn't matter.
+        bool ActiveBelow(GameObject g)
+        {
+            for (; g != this; g = g.transform.parent.gameObject) if (!g.activeSelf) return false;
+            return true;
         }
         public T GetComponentInParent<T>()
         {

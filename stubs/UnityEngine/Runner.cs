@@ -1,6 +1,7 @@
 // Stands in for the player's screen and fingers (no Unity counterpart by this name): reads commands one
 // a line, runs frames of the game clock between them and writes what the screen shows.
 //   call <Class>.<method> [argument]   a scene button: that public method on the scene's object of that class
+//                                      (or on its GameObject, e.g. SetActive false; <Class> may also name an object)
 //   set <object> <value>               a Toggle's isOn, a Slider's or Dropdown's value
 //   tap [x y]                          press and release at a screen point (default: the middle)
 //   click <object>                     OnMouseDown on that object's scripts
@@ -20,10 +21,10 @@ namespace UnityEngine
 {
     public static class Runner
     {
-        // Game time before the first command (the intro, as a player waits for the home screen) and
-        // frames after every command.
+        // Game time before the first command (the intro, as a player waits for the home screen), and
+        // after every other command but wait (a moment for the screen to react).
         const float StartUp = 3f;
-        const int Settle = 3;
+        const float Settle = 0.5f;
         static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 
         public static void Run(TextReader input, TextWriter output)
@@ -41,7 +42,7 @@ namespace UnityEngine
                 if (cmd == "quit") break;
                 try { Do(cmd, rest, output); }
                 catch (Exception e) { output.WriteLine("! " + cmd + ": " + Describe(e)); }
-                for (int i = 0; i < Settle && !Engine.QuitRequested; i++) Engine.Frame();
+                if (cmd != "wait" && !Engine.QuitRequested) Engine.RunFor(Settle);
                 output.Flush();
             }
             Engine.Quit();
@@ -80,8 +81,18 @@ namespace UnityEngine
             foreach (var g in Engine.AllGameObjects)
                 foreach (var c in g.GetComponents<Component>())
                     if (c.GetType().Name == cls && (obj == null || (!obj.gameObject.activeInHierarchy && g.activeInHierarchy))) obj = c;
-            if (obj == null) { output.WriteLine("! no object of class " + cls); return; }
+            // A button can also target a GameObject (SetActive): the script's own, or an object by name.
+            var go = obj != null ? obj.gameObject : FindObject(cls);
+            if (go == null) { output.WriteLine("! no object of class " + cls); return; }
+            string answer = obj == null ? "no method" : Invoke(obj, method, arg, output, target);
+            if (answer == "no method") answer = Invoke(go, method, arg, output, target);
+            if (answer == "no method") output.WriteLine("! no method " + target);
+            else if (answer == "bad argument") output.WriteLine("! " + target + " takes no such argument: " + (arg ?? "(none)"));
+        }
 
+        // Calls the public method of that name whose parameter fits arg ("" once called), else says why not.
+        static string Invoke(object obj, string method, string arg, TextWriter output, string target)
+        {
             int argc = arg == null ? 0 : 1;
             bool named = false;
             foreach (var m in obj.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
@@ -99,12 +110,12 @@ namespace UnityEngine
                 }
                 object r;
                 try { r = m.Invoke(obj, args); }
-                catch (TargetInvocationException e) { output.WriteLine("! " + target + ": " + Describe(e.InnerException ?? e)); return; }
+                catch (TargetInvocationException e) { output.WriteLine("! " + target + ": " + Describe(e.InnerException ?? e)); return ""; }
                 if (r is IEnumerator routine && obj is MonoBehaviour mb) mb.StartCoroutine(routine);
                 else if (m.ReturnType != typeof(void)) output.WriteLine(r == null ? "null" : Convert.ToString(r, Inv));
-                return;
+                return "";
             }
-            output.WriteLine(named ? "! " + target + " takes no such argument: " + (arg ?? "(none)") : "! no method " + target);
+            return named ? "bad argument" : "no method";
         }
 
         static bool Parse(string s, Type t, out object v)
@@ -205,6 +216,13 @@ namespace UnityEngine
             return PlayerPrefs.GetFloat(key).ToString("R", Inv);
         }
 
-        static string Describe(Exception e) { return e.GetType().Name + ": " + e.Message; }
+        // The exception and the script line it came from.
+        static string Describe(Exception e)
+        {
+            string at = "";
+            foreach (var l in (e.StackTrace ?? "").Split('\n'))
+                if (l.Contains(" in ") && !l.Contains("UnityEngine.")) { at = " (" + System.IO.Path.GetFileName(l.Substring(l.LastIndexOf(" in ") + 4).Trim()) + ")"; break; }
+            return e.GetType().Name + ": " + e.Message + at;
+        }
     }
 }

@@ -2,7 +2,6 @@
 // Inspector wiring of each script's public fields. Engine.EndSceneLoad calls Fill after the start has
 // made the objects and before any Awake; what the start set is kept, the rest is filled here.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine.UI;
@@ -40,7 +39,7 @@ namespace UnityEngine
         {
             foreach (var f in mb.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
-                if (f.IsInitOnly || f.IsNotSerialized || !IsScript(f.DeclaringType)) continue;
+                if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || !IsScript(f.DeclaringType)) continue;
                 if (Unwired.Contains(f.DeclaringType.Name + "." + f.Name)) continue;
                 if (f.GetValue(mb) != null) continue;
                 var made = Make(f.FieldType, f.Name, mb);
@@ -50,9 +49,12 @@ namespace UnityEngine
 
         static object Make(Type t, string name, MonoBehaviour owner)
         {
+            // What Unity serializes comes out of the scene: a string as "", a list or array of a
+            // serializable element as empty; anything else keeps its null.
             if (t == typeof(string)) return "";
-            if (t.IsArray && t.GetArrayRank() == 1) return Array.CreateInstance(t.GetElementType(), 0);
-            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(t);
+            if (t.IsArray && t.GetArrayRank() == 1) return Serialized(t.GetElementType()) ? Array.CreateInstance(t.GetElementType(), 0) : null;
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+                return Serialized(t.GetGenericArguments()[0]) ? Activator.CreateInstance(t) : null;
             if (t == typeof(GameObject))
             {
                 var g = Child(name, owner);
@@ -64,7 +66,11 @@ namespace UnityEngine
             if (t.IsAbstract || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour)) return null;
             if (IsScript(t))
             {
-                foreach (var s in scripts) if (t.IsInstanceOfType(s)) return s;
+                // The scene's object of that class: an active one before an inactive one.
+                MonoBehaviour found = null;
+                foreach (var s in scripts)
+                    if (t.IsInstanceOfType(s) && (found == null || (!found.gameObject.activeInHierarchy && s.gameObject.activeInHierarchy))) found = s;
+                if (found != null) return found;
                 if (t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
             }
             var child = Child(name, owner);
@@ -76,9 +82,19 @@ namespace UnityEngine
             return c;
         }
 
+        static bool Serialized(Type t)
+        {
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
+            bool marked = t.IsDefined(typeof(SerializableAttribute), false);
+            if (t.IsValueType) return t.Namespace == "UnityEngine" || marked;
+            return marked && !t.IsGenericType && !(t.Namespace ?? "").StartsWith("System");
+        }
+
         static GameObject Child(string name, MonoBehaviour owner)
         {
+            // Scene parts are UI: they sit on a RectTransform.
             var g = new GameObject(name);
+            g.AddComponent<RectTransform>();
             g.transform.SetParent(owner.transform, false);
             return g;
         }

@@ -1,0 +1,391 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The seasonal events (jobs 31–37), switched on as the remote config does, and the services (38–42).</summary>
+    public class EventTests : SceneTest
+    {
+        int Gold { get { return PlayerPrefs.GetInt("gold", 0); } }
+
+        [Fact]
+        public void TappedPresentCountsAndAnAdPartyIsUsedUpPresentByPresent()
+        {
+            helper.christmasTime = true;
+            helper.dialogChristmas.startEvent();
+            EasyMobile.GameServices.Init();
+            Engine.RunFor(100);
+            Object.FindObjectOfType<AdsManager>().showRewardedAd("genericParty");
+            Assert.Equal(100, PlayerPrefs.GetInt("event_party"));
+            var present = Object.FindObjectOfType<Event_Generic_PresentObject>().gameObject;
+            Engine.SendMouseDown(present); // the welcome-back reward is not claimed yet
+            Engine.Frame();
+            Assert.Equal(0, PlayerPrefs.GetInt("event_presentsOpened"));
+
+            helper.claimedWelcomeReward = true;
+            Engine.SendMouseDown(present);
+            Engine.RunFor(3);
+
+            Assert.Equal(1, PlayerPrefs.GetInt("event_presentsOpened"));
+            Assert.Equal(99, PlayerPrefs.GetInt("event_party"));
+            Assert.Equal(1, EasyMobile.GameServices.Scores["Christmas Presents"]);
+        }
+
+        [Fact]
+        public void SquashingTheTenthPumpkinUnlocksTheFirstHalloweenReward()
+        {
+            helper.dialogHalloween.startHalloween();
+            helper.claimedWelcomeReward = true;
+            PlayerPrefs.SetInt("event_halloween_pumpkinsKilled", 9);
+            Engine.RunFor(100);
+
+            Engine.SendMouseDown(Object.FindObjectOfType<BreakableObject>().gameObject);
+            Engine.Frame();
+
+            Assert.True(helper.halloweenActive);
+            Assert.Equal(10, PlayerPrefs.GetInt("event_halloween_pumpkinsKilled"));
+            Assert.Equal(1, PlayerPrefs.GetInt("event_halloween_reward_pumpkin1"));
+            Assert.True(helper.dialogHalloweenRewards.reward_pumpkin1);
+            Assert.Equal("10/25", helper.dialogHalloweenRewards.text_pumpkinCounterHome.text);
+        }
+
+        [Fact]
+        public void AfterTheSecretRewardStartingOverResetsTheCountAndDoublesEachPumpkin()
+        {
+            helper.dialogHalloween.startHalloween();
+            helper.claimedWelcomeReward = true;
+            PlayerPrefs.SetInt("event_halloween_pumpkinsKilled", 1499);
+            Engine.RunFor(100);
+            Engine.SendMouseDown(Object.FindObjectOfType<BreakableObject>().gameObject);
+            Engine.Frame();
+            var rewards = helper.dialogHalloweenRewards;
+            Assert.True(rewards.startOverObject.activeSelf);
+            Assert.Equal("MAX", rewards.nextUnlock);
+
+            rewards.startOver();
+            Assert.Equal(1, PlayerPrefs.GetInt("event_halloween_startOverCounter"));
+            Assert.False(rewards.reward_pumpkin1);
+            Assert.Equal("0/10", rewards.text_pumpkinCounterHome.text);
+            Engine.RunFor(100);
+            Engine.SendMouseDown(Object.FindObjectsOfType<BreakableObject>().First(p => p.pumpkinScript != null).gameObject);
+            Engine.Frame();
+            Assert.Equal(2, PlayerPrefs.GetInt("event_halloween_pumpkinsKilled"));
+        }
+
+        [Fact]
+        public void SweetsForCostumedKidsCountKidsAndTheTenthKidPaysGold()
+        {
+            helper.dialogHalloween.startHalloween();
+            var kids = helper.dialogHalloweenRewards2;
+            PlayerPrefs.SetInt("event_hw_sweetsD", 2); // a chocolate is worth 8
+            kids.clickable_Currency("D");
+            kids.clickable_Currency("D");
+            kids.clickable_Currency("D"); // none left
+            Assert.Equal(1, PlayerPrefs.GetInt("event_hw_kids"));
+            Assert.EndsWith("Got sweets: <b>6/25</b>", kids.text_kidsFlavour.text);
+
+            PlayerPrefs.SetInt("event_hw_sweetsA", 759);
+            kids.toggle3Changed(true); // give all
+            kids.clickable_Currency("A");
+            Engine.RunFor(3);
+            Assert.Equal(10, PlayerPrefs.GetInt("event_hw_kids")); // goals 10, 25, 40 … 145
+            Assert.Equal(0, PlayerPrefs.GetInt("event_hw_sweetsA"));
+            Assert.Equal(10, Gold);
+        }
+
+        [Fact]
+        public void SweetsDispenserPaysDoubleForAnAdAndThenWaitsFourHours()
+        {
+            helper.dialogHalloween.startHalloween();
+            PlayerPrefs.SetInt("event_hw_reward_shop1", 1);
+            var kids = helper.dialogHalloweenRewards2;
+            kids.gameObject.SetActive(true); // the player opens the sweets dialog
+            var dispenser = kids.go_truck1.GetComponent<Event_HW_Special_Shop>();
+            dispenser.openPresent();
+            Assert.True(dispenser.presentDialog.activeSelf);
+            int candies = int.Parse(dispenser.text_reward_iceA.text);
+
+            Object.FindObjectOfType<AdsManager>().showRewardedAd("halloweenDoubleUp");
+            Engine.RunFor(3);
+            Assert.Equal(2 * candies, PlayerPrefs.GetInt("event_hw_sweetsA"));
+            Assert.Equal("WaitTicking", PlayerPrefs.GetString("event_hw_shop_status_1"));
+            Assert.StartsWith("Ready in 03:59:", dispenser.text_present.text);
+            dispenser.openPresent(); // not ready yet
+            Assert.False(dispenser.presentDialog.activeSelf);
+        }
+
+        [Fact]
+        public void FeedingSantaCookiesRaisesHappinessAndPaysTheFirstReward()
+        {
+            helper.christmasTime = true;
+            helper.dialogChristmas.startEvent();
+            PlayerPrefs.SetInt("event_christmas_cookies", 10);
+            var santa = helper.dialogChristmasCookieRewards;
+            santa.toggle3Changed(true); // feed all
+            santa.clickable_giveHappiness("cookies");
+            Engine.RunFor(3);
+
+            Assert.Equal(1, PlayerPrefs.GetInt("event_christmas_active"));
+            Assert.Equal(10, PlayerPrefs.GetInt("event_christmas_santaHappiness"));
+            Assert.Equal(0, PlayerPrefs.GetInt("event_christmas_cookies"));
+            Assert.Equal(1, PlayerPrefs.GetInt("event_christmas_reward_gold10"));
+            Assert.Equal(10, Gold);
+            Assert.Equal("Jar of Joy\n1/100 Happiness", santa.text_jar_button.text);
+        }
+
+        [Fact]
+        public void ChristmasSurpriseGivesACookiePerClickAndAWaffleEvery33UntilTimeIsUp()
+        {
+            helper.christmasTime = true;
+            helper.dialogChristmas.startEvent();
+            var surprise = helper.dialogChristmasPresentRewards.surpriseDialog;
+            surprise.SetActive(true); // opened by the secret present reward
+            for (int i = 0; i < 33; i++) surprise.GetComponent<Event_XMas_Dialog_Surprise>().startPressing();
+            Engine.RunFor(7);
+
+            Assert.False(surprise.activeSelf);
+            Assert.Equal(33, PlayerPrefs.GetInt("event_christmas_cookies"));
+            Assert.Equal(1, PlayerPrefs.GetInt("event_christmas_waffles"));
+        }
+
+        [Fact]
+        public void LoveLettersRaiseCoupleLoveAndWriteTheFirstDiaryPage()
+        {
+            helper.loveTime = true;
+            helper.dialogLove.startEvent();
+            PlayerPrefs.SetInt("event_love_letters", 20);
+            var love = helper.dialogLoveLetterRewards;
+            love.toggle3Changed(true);
+            love.clickable_giveLove("letter");
+            love.openStory("female");
+            Engine.RunFor(3);
+
+            Assert.Equal(20, PlayerPrefs.GetInt("event_love_coupleLove"));
+            Assert.Equal("Pen pals", PlayerPrefs.GetString("event_love_relationshipStatus"));
+            Assert.EndsWith("Dear Harry, ...", love.diary_dialogText.text);
+            Assert.Equal(10, Gold);
+        }
+
+        [Fact]
+        public void EggExchangePaysGoldAndRaisesItsPriceUntilEggsRunShort()
+        {
+            helper.easterTime = true;
+            helper.dialogEaster.startEvent();
+            var eggs = helper.dialogEastEggRewards;
+            eggs.gameObject.SetActive(true);
+            Engine.Frame();
+            PlayerPrefs.SetInt("event_easter_reward_exchange", 1);
+            PlayerPrefs.SetInt("event_easter_egg_count_8", 2);
+
+            eggs.clickable_exchangeEggs(8);
+            eggs.clickable_exchangeEggs(8); // now costs 2, one egg left
+            eggs.addEggpoints(2);
+            Engine.RunFor(3);
+
+            Assert.Equal(1, PlayerPrefs.GetInt("event_easter_egg_count_8"));
+            Assert.Equal(1, PlayerPrefs.GetInt("event_easter_reward_exchange_used_8"));
+            Assert.Equal(30, PlayerPrefs.GetInt("event_easter_eggPoints"));
+            Assert.Equal(1, PlayerPrefs.GetInt("event_easter_reward_spins3"));
+            Assert.Equal(20, Gold); // 10 for the exchange, 10 for 10 egg points
+        }
+
+        [Fact]
+        public void BeesMakeHoneyThatUnlocksTheFirstHoneyReward()
+        {
+            helper.beeTime = true;
+            helper.dialogBee.startEvent();
+            PlayerPrefs.SetInt("event_bee_bees", 10);
+            var hive = helper.dialogBeeHoneyRewards;
+            hive.toggle3Changed(true);
+            hive.clickable_Currency("bee");
+            Engine.RunFor(3);
+
+            Assert.Equal(1, PlayerPrefs.GetInt("event_bee20_active"));
+            Assert.Equal(0, PlayerPrefs.GetInt("event_bee_bees"));
+            Assert.Equal(10, PlayerPrefs.GetInt("event_bee_honey"));
+            Assert.Equal(1, PlayerPrefs.GetInt("event_bee_reward_gold10"));
+            Assert.Equal(10, Gold);
+        }
+
+        [Fact]
+        public void DeliveringIceScoresScoopsAndToppingsBoostTheDelivery()
+        {
+            helper.icecreamTime = true;
+            helper.dialogIcecream.startEvent();
+            var ice = helper.dialogIceScoopRewards;
+            PlayerPrefs.SetInt("event_icecream_iceA", 10);
+            ice.clickable_Currency("A");
+            Assert.Equal(10, PlayerPrefs.GetInt("event_icecream_scoops"));
+            Assert.Equal(1, PlayerPrefs.GetInt("event_icecream_iceD"));
+
+            PlayerPrefs.SetInt("event_icecream_reward_toppings10", 1);
+            PlayerPrefs.SetInt("event_icecream_toppings", 2);
+            PlayerPrefs.SetInt("event_icecream_iceA", 10);
+            ice.clickable_Currency("A"); // opens the toppings dialog instead of delivering
+            Assert.Equal(10, PlayerPrefs.GetInt("event_icecream_scoops"));
+            ice.topping_addTopping();
+            ice.topping_addTopping();
+            ice.topping_addTopping(); // none left
+            ice.topping_deliver();
+            Engine.RunFor(3);
+
+            Assert.Equal(10 + 14, PlayerPrefs.GetInt("event_icecream_scoops")); // 10 × 1.2 × 1.2
+            Assert.Equal(0, PlayerPrefs.GetInt("event_icecream_toppings"));
+            Assert.False(ice.go_toppingsDialog.activeSelf);
+            Assert.Equal(0, PlayerPrefs.GetInt("event_icecream_iceA"));
+            Assert.Equal(10, Gold);
+        }
+
+        [Fact]
+        public void SettingsAreSavedAndANewGameKeepsOnlyGoldAndPlaythroughs()
+        {
+            var settings = helper.dialogSettings;
+            settings.toggleChanged_music(false);
+            settings.toggleChanged_stacking(true);
+            Assert.Equal(1, PlayerPrefs.GetInt("settings_music"));
+            Assert.True(settings.fastStacking);
+            PlayerPrefs.SetInt("gold", 55);
+            PlayerPrefs.SetInt("statistics_playthroughs", 2);
+            PlayerPrefs.SetInt("heart", 7);
+
+            settings.start_newGame();
+            Engine.RunFor(3);
+
+            var fresh = GameObject.Find("GameManager").GetComponent<Helper2>();
+            Assert.NotSame(helper, fresh);
+            Assert.Equal(55, PlayerPrefs.GetInt("gold"));
+            Assert.Equal(2, PlayerPrefs.GetInt("statistics_playthroughs"));
+            Assert.Equal(0, PlayerPrefs.GetInt("heart"));
+            Assert.True(fresh.dialogSettings.toggle_music.isOn);
+            Assert.False(fresh.dialogSettings.fastStacking);
+        }
+
+        [Fact]
+        public void ExtremeNewGameMakesEverythingDearerAfterTheReload()
+        {
+            helper.dialogSettings.start_newGameExtreme();
+            Engine.RunFor(3);
+
+            var fresh = GameObject.Find("GameManager").GetComponent<Helper2>();
+            Assert.Equal(1, PlayerPrefs.GetInt("settings_extremeMode"));
+            Assert.Equal(3.333, fresh.gUpgradeMod, 3);
+        }
+
+        [Fact]
+        public void CloudSaveThenLoadBringsTheSavedStateBack()
+        {
+            helper.uiMenuManager.triggerButton_dialog("settings");
+            var settings = helper.dialogSettings;
+            settings.google_signInOut();
+            PlayerPrefs.SetInt("playtime_all", 4000);
+            PlayerPrefs.SetInt("gold", 123);
+            PlayerPrefs.SetString("key", "7");
+            settings.google_showDialog();
+            Engine.RunFor(3);
+            settings.google_game_save();
+            settings.checkIgnore(); // "Are you sure?"
+            Engine.RunFor(1);
+
+            PlayerPrefs.SetInt("gold", 0);
+            PlayerPrefs.SetString("key", "0");
+            PlayerPrefs.SetInt("unsaved", 1);
+            settings.google_game_load();
+            settings.checkIgnore();
+            Engine.RunFor(6);
+
+            Assert.NotSame(helper, GameObject.Find("GameManager").GetComponent<Helper2>());
+            Assert.Equal(123, PlayerPrefs.GetInt("gold"));
+            Assert.Equal("7", PlayerPrefs.GetString("key"));
+            Assert.False(PlayerPrefs.HasKey("unsaved"));
+        }
+
+        [Fact]
+        public void CloudButtonsOnlyTellAPlayerWhoIsNotSignedIn()
+        {
+            EasyMobile.GameServices.SignOut();
+            helper.uiMenuManager.triggerButton_dialog("settings");
+            var settings = helper.dialogSettings;
+            settings.google_game_save();
+            Assert.Equal("Not signed in.", settings.text_pleaseWait.text);
+            Assert.False(settings.dialog_check.activeSelf);
+        }
+
+        [Fact]
+        public void AMillionDollarsUnlocksTheFirstMoneyAchievementOnTheNextTick()
+        {
+            EasyMobile.GameServices.Init();
+            helper.setBalance(2e6, "Dollar");
+            Engine.RunFor(4);
+
+            Assert.Contains("Million Dollar Baby ", EasyMobile.GameServices.UnlockedAchievements);
+            Assert.Equal(2, PlayerPrefs.GetInt("ach_money"));
+        }
+
+        [Fact]
+        public void AchievementPopupsQueueAndShowOneAfterTheOther()
+        {
+            helper.triggerAchievement("Pumpkin Reward", "squashed 10 pumpkins", "Unlocked the reward");
+            helper.triggerAchievement("Santa Reward", "happy santa", "Unlocked another");
+            Engine.Frame();
+            var texts = helper.achievement_normal.GetComponentsInChildren<Text>();
+            Assert.Equal("Pumpkin Reward", texts[0].text);
+            Assert.Equal("Santa Reward~happy santa~Unlocked another", PlayerPrefs.GetString("achievement_array"));
+
+            Engine.RunFor(10); // shown for six seconds, then the next one
+            Assert.Equal("Santa Reward", texts[0].text);
+            Assert.Equal("Happy Santa", texts[1].text);
+            Assert.Equal("", PlayerPrefs.GetString("achievement_array"));
+        }
+
+        [Fact]
+        public void RemoteConfigStartsHalloweenAndEndsStaleEventsOnceTheTutorialIsDone()
+        {
+            PlayerPrefs.SetInt("event_christmas_active", 1);
+            helper.gotAllHints = true;
+            helper.analytics.remoteConfig_start();
+
+            Assert.True(helper.halloweenTime);
+            Assert.True(helper.halloweenActive);
+            Assert.Equal(1, PlayerPrefs.GetInt("event_halloween20_active"));
+            Assert.True(helper.dialogHalloween.pumpkinSpawner.activeInHierarchy);
+            Assert.False(helper.christmasTime);
+            Assert.Equal(0, PlayerPrefs.GetInt("event_christmas_active"));
+            Assert.False(helper.analytics.dialog_newAppVersion.activeSelf); // the running version is the latest
+        }
+
+        [Fact]
+        public void RatingFewStarsAsksForFeedbackAndManyStarsRatesForGood()
+        {
+            var rate = helper.dialogRate;
+            rate.gameObject.SetActive(true);
+            rate.setContent();
+            rate.touchedStar(2);
+            Assert.Equal("Send Feedback", rate.text_button02.text);
+            rate.hitButton(2);
+            Assert.Equal("later", PlayerPrefs.GetString("rating_status"));
+            Assert.False(rate.gameObject.activeSelf);
+
+            rate.touchedStar(5);
+            Assert.Equal(rate.stars[4].color, rate.stars[0].color);
+            rate.hitButton(2);
+            Assert.Equal("never", PlayerPrefs.GetString("rating_status"));
+            rate.hitButton("later"); // a later "not now" keeps it
+            Assert.Equal("never", PlayerPrefs.GetString("rating_status"));
+        }
+
+        [Fact]
+        public void QuittingSchedulesComeBackNotificationsUnlessTheyAreSwitchedOff()
+        {
+            System.Func<int> comeBacks = () => EasyMobile.Notifications.Pending.Count(n => n.content.title.Contains("rich") || n.content.title.Contains("miss you"));
+            Engine.Quit();
+            Assert.Equal(3, comeBacks());
+
+            helper.notifyManager.cancelNotification_comeBack();
+            helper.dialogSettings.toggleChanged_notifications(false);
+            Engine.Quit();
+            Assert.Equal(0, comeBacks());
+        }
+    }
+}
