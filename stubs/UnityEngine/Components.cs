@@ -30,7 +30,17 @@ namespace UnityEngine
         bool owns;
 
         public bool enabled { get; set; } = true;
-        public bool isVisible { get { return true; } }
+        // Seen when its position falls inside the main camera's screen (or there is no camera).
+        public bool isVisible
+        {
+            get
+            {
+                var cam = Camera.main;
+                if (cam == null) return true;
+                var s = cam.WorldToScreenPoint(transform.position);
+                return s.x >= 0 && s.x <= Screen.width && s.y >= 0 && s.y <= Screen.height;
+            }
+        }
         public Material sharedMaterial { get { return shared; } set { shared = value; owns = false; } }
         // As in Unity, reading .material gives this renderer its own copy of the shared material.
         public Material material
@@ -81,16 +91,6 @@ namespace UnityEngine
         {
             var l = Quaternion.Inverse(transform.rotation) * (p - transform.position);
             return new Vector3((l.x / (orthographicSize * aspect) + 1f) * 0.5f * Screen.width, (l.y / orthographicSize + 1f) * 0.5f * Screen.height, l.z);
-        }
-        public Vector3 ScreenToWorldPoint(Vector3 s)
-        {
-            var l = new Vector3((s.x / Screen.width * 2f - 1f) * orthographicSize * aspect, (s.y / Screen.height * 2f - 1f) * orthographicSize, s.z);
-            return transform.position + transform.rotation * l;
-        }
-        public Vector3 WorldToViewportPoint(Vector3 p)
-        {
-            var s = WorldToScreenPoint(p);
-            return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
         }
     }
 

@@ -215,6 +215,7 @@ namespace UnityEngine
             foreach (var b in snap)
                 if (b.running && b.started && Alive(b)) Call(b, HooksOf(b).Update);
 
+            Fall();
             RunInvokes();
             RunCoroutines(false);
             if (Tick != null)
@@ -229,6 +230,18 @@ namespace UnityEngine
             objects.RemoveAll(g => g.destroyed);
             comps.RemoveAll(c => c.destroyed);
             scripts.RemoveAll(c => c.destroyed);
+        }
+
+        // The only physics: a body with gravity falls, without collisions (the cut-off pieces of a slab).
+        static void Fall()
+        {
+            float dt = (float)deltaTime;
+            foreach (var c in comps.ToArray())
+                if (c is Rigidbody rb && Alive(rb) && !rb.isKinematic && rb.gameObject.activeInHierarchy)
+                {
+                    if (rb.useGravity) rb.velocity += new Vector3(0f, -9.81f, 0f) * dt;
+                    rb.transform.position += rb.velocity * dt;
+                }
         }
 
         public static void RunFor(float seconds)
@@ -422,12 +435,6 @@ namespace UnityEngine
             foreach (var i in invokes)
                 if (ReferenceEquals(i.owner, owner) && (name == null || i.name == name)) i.cancelled = true;
             invokes.RemoveAll(i => i.cancelled);
-        }
-        internal static bool IsInvoking(MonoBehaviour owner, string name)
-        {
-            foreach (var i in invokes)
-                if (!i.cancelled && ReferenceEquals(i.owner, owner) && (name == null || i.name == name)) return true;
-            return false;
         }
         static void RunInvokes()
         {

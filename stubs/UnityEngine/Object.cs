@@ -55,8 +55,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if (IsAlive(obj)) Engine.DeferDestroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { if (IsAlive(obj)) Engine.DestroyNow(obj, true); }
-        public static void DontDestroyOnLoad(Object target) { }
 
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
         public static T[] FindObjectsOfType<T>() where T : Object

@@ -57,8 +57,6 @@ namespace UnityEngine
 
         public void Rotate(Vector3 eulers) { localRot = localRot * Quaternion.Euler(eulers); }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-        public void Translate(Vector3 d) { localPos += d; }
-        public void Translate(float x, float y, float z) { localPos += new Vector3(x, y, z); }
 
         public Transform parent { get { return parentTr; } set { SetParent(value, true); } }
         public Transform root { get { var t = this; while (t.parentTr != null) t = t.parentTr; return t; } }
@@ -88,16 +86,12 @@ namespace UnityEngine
             for (var t = this; t != null; t = t.parentTr) if (t == p) return true;
             return false;
         }
-        public int GetSiblingIndex() { return parentTr == null ? 0 : parentTr.children.IndexOf(this); }
-        public void SetSiblingIndex(int index)
+        public void SetAsLastSibling()
         {
             if (parentTr == null) return;
-            var list = parentTr.children;
-            list.Remove(this);
-            list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
+            parentTr.children.Remove(this);
+            parentTr.children.Add(this);
         }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
 
         // Direct children by name; "a/b" walks down a path.
         public Transform Find(string n)

@@ -157,7 +157,7 @@ namespace Game.Tests
             helper.dialogLove.startEvent();
             PlayerPrefs.SetInt("event_love_letters", 20);
             var love = helper.dialogLoveLetterRewards;
-            love.toggle3Changed(true);
+            love.toggle3Changed(true); // give all
             love.clickable_giveLove("letter");
             love.openStory("female");
             Engine.RunFor(3);
@@ -174,7 +174,7 @@ namespace Game.Tests
             helper.easterTime = true;
             helper.dialogEaster.startEvent();
             var eggs = helper.dialogEastEggRewards;
-            eggs.gameObject.SetActive(true);
+            eggs.gameObject.SetActive(true); // the player opens the egg dialog
             Engine.Frame();
             PlayerPrefs.SetInt("event_easter_reward_exchange", 1);
             PlayerPrefs.SetInt("event_easter_egg_count_8", 2);
@@ -198,7 +198,7 @@ namespace Game.Tests
             helper.dialogBee.startEvent();
             PlayerPrefs.SetInt("event_bee_bees", 10);
             var hive = helper.dialogBeeHoneyRewards;
-            hive.toggle3Changed(true);
+            hive.toggle3Changed(true); // use all
             hive.clickable_Currency("bee");
             Engine.RunFor(3);
 
@@ -356,22 +356,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void EveryEleventhRewardAsksForARating()
+        {
+            for (int i = 0; i < 11; i++) helper.dialogRate.checkForRating(false);
+            Engine.RunFor(1.5f);
+
+            Assert.True(helper.hintReminder.transform.Find("rate").gameObject.activeSelf);
+            Assert.Equal(0, PlayerPrefs.GetInt("rating_eventCounter"));
+        }
+
+        [Fact]
         public void RatingFewStarsAsksForFeedbackAndManyStarsRatesForGood()
         {
             var rate = helper.dialogRate;
             rate.gameObject.SetActive(true);
             rate.setContent();
             rate.touchedStar(2);
+            Assert.NotEqual(rate.stars[1].color, rate.stars[2].color);
             Assert.Equal("Send Feedback", rate.text_button02.text);
             rate.hitButton(2);
             Assert.Equal("later", PlayerPrefs.GetString("rating_status"));
             Assert.False(rate.gameObject.activeSelf);
 
             rate.touchedStar(5);
-            Assert.Equal(rate.stars[4].color, rate.stars[0].color);
-            rate.hitButton(2);
+            rate.hitButton(2); // "Rate Now!"
             Assert.Equal("never", PlayerPrefs.GetString("rating_status"));
-            rate.hitButton("later"); // a later "not now" keeps it
+            rate.setContent();
+            rate.hitButton(2); // "Not Now" no longer changes it
             Assert.Equal("never", PlayerPrefs.GetString("rating_status"));
         }
 
@@ -379,13 +390,14 @@ namespace Game.Tests
         public void QuittingSchedulesComeBackNotificationsUnlessTheyAreSwitchedOff()
         {
             System.Func<int> comeBacks = () => EasyMobile.Notifications.Pending.Count(n => n.content.title.Contains("rich") || n.content.title.Contains("miss you"));
-            Engine.Quit();
-            Assert.Equal(3, comeBacks());
-
-            helper.notifyManager.cancelNotification_comeBack();
+            int before = comeBacks();
             helper.dialogSettings.toggleChanged_notifications(false);
             Engine.Quit();
-            Assert.Equal(0, comeBacks());
+            Assert.Equal(before, comeBacks());
+
+            helper.dialogSettings.toggleChanged_notifications(true);
+            Engine.Quit();
+            Assert.Equal(3, comeBacks()); // after 2, 5 and 10 days, replacing any older ones
         }
     }
 }

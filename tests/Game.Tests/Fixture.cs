@@ -18,6 +18,7 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_PREFS", prefsFile);
             Engine.Reset();
             PlayerPrefs.Reload();
+            Helper2.timeDiff = 0; // the game keeps the offline seconds in a static
             EasyMobile.InAppPurchasing.AnswerPaidForTest = false;
             GameDataEditor.GDEDataManager.Init("gde_data", false);
         }

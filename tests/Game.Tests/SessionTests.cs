@@ -6,15 +6,8 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>The session around the rounds: launch and saving, coming back, menus, energy and the build modes.</summary>
-    public class SessionTests : SceneTest, IDisposable
+    public class SessionTests : SceneTest
     {
-        // The offline seconds are static in the game; a new process starts them at 0.
-        void IDisposable.Dispose()
-        {
-            Helper2.timeDiff = 0;
-            Dispose();
-        }
-
         // Seconds since 1970 in local time, as the game stamps lastTimeSaved.
         static int Now() { return (int)(DateTime.Now - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Local)).TotalSeconds; }
 
