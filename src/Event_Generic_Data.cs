@@ -51,6 +51,13 @@ public class Event_Generic_Data : MonoBehaviour
         PlayerPrefs.SetInt("event_presentsOpened_lifetime", presentsOpened_lifetime);
 
         helper.googleManager.present_clicked = true;
+
+        // The running event's present list unlocks what the new total reaches.
+        if (helper.christmasActive) helper.dialogChristmasPresentRewards.checkForReward(presentsOpened);
+        if (helper.loveActive) helper.dialogLovePresentRewards.checkForReward(presentsOpened);
+        if (helper.easterActive) helper.dialogEastPresentRewards.checkForReward(presentsOpened);
+        if (helper.beeActive) helper.dialogBeePresentRewards.checkForReward(presentsOpened);
+        if (helper.icecreamActive) helper.dialogIcePresentRewards.checkForReward(presentsOpened);
     }
 
     public void activateRewards()

@@ -73,6 +73,22 @@ public class Event_Love_Dialog_Rewards : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// killed is the running total of opened presents; each active row compares it with its own
+	/// unlock threshold.
+	/// </summary>
+	public void checkForReward(int killed)
+	{
+		for(int i = 0; i < allUIEntries.Count; i++)
+		{
+			Transform entry = allUIEntries[i];
+			if(entry.gameObject.activeSelf)
+				entry.GetComponent<Event_Love_Presents_DialogEntry>().checkForReward(killed);
+		}
+		getNextReward();
+		text_counterHome.text = killed + "/" + nextUnlock;
+	}
+
 	public void showStartOver()
 	{
 		print("showStartOver");

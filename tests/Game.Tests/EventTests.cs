@@ -25,12 +25,15 @@ namespace Game.Tests
             Assert.Equal(0, PlayerPrefs.GetInt("event_presentsOpened"));
 
             helper.claimedWelcomeReward = true;
+            PlayerPrefs.SetInt("event_presentsOpened", 9);
+            PlayerPrefs.SetInt("event_presentsOpened_lifetime", 9);
             Engine.SendMouseDown(present);
             Engine.RunFor(3);
 
-            Assert.Equal(1, PlayerPrefs.GetInt("event_presentsOpened"));
+            Assert.Equal(10, PlayerPrefs.GetInt("event_presentsOpened"));
             Assert.Equal(99, PlayerPrefs.GetInt("event_party"));
-            Assert.Equal(1, EasyMobile.GameServices.Scores["Christmas Presents"]);
+            Assert.Equal(10, EasyMobile.GameServices.Scores["Christmas Presents"]);
+            Assert.Equal(1, PlayerPrefs.GetInt("event_reward_present1")); // the tenth present unlocks the first reward
         }
 
         [Fact]
