@@ -41,6 +41,30 @@ public class SpeedUpManager : MonoBehaviour
     }
 
     /// <summary>
+    /// The green speed-up button. A point counts one tap on the selected floor, base or research
+    /// (averageClicks, which CoroutineManager turns into a faster tick, at most 7 a second) or
+    /// runs the turbo charger one second on; the tutorial's speed-up task counts each press.
+    /// </summary>
+    public void useSpeedUp()
+    {
+        if (number < 1 || speedUpSection.Length == 0)
+        {
+            return;
+        }
+        if (speedUpSection == "tower") helper.tower.toggledEntry.averageClicks++;
+        if (speedUpSection == "basement") helper.tower.toggledEntryB.averageClicks++;
+        if (speedUpSection == "research") helper.researchRevamp.toggledEntry.averageClicks++;
+        if (speedUpSection == "turbocharger") helper.charger.reduceTime_running();
+        increaseNumber(-1);
+        PlayerPrefs.SetInt("statistics_speedUps", PlayerPrefs.GetInt("statistics_speedUps", 0) + 1);
+        helper.googleManager.speedups_clicked = true;
+        if (!helper.gotAllHints && helper.taskManager.ready && helper.taskManager.currentTask.name == "task_tower02")
+        {
+            helper.taskManager.progressTask(1);
+        }
+    }
+
+    /// <summary>
     /// Hides the selection mark of every section; the next portrait click sets a new one.
     /// </summary>
     public void deselectToggles()

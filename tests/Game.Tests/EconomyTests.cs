@@ -191,9 +191,15 @@ namespace Game.Tests
             Assert.Equal(points + 2, h.speedUpManager.number);
             Assert.Equal(points + 2, PlayerPrefs.GetInt("speedUp_current_number"));
 
-            h.tower.allTowerEntries[0].GetComponent<TowerEntry>().clickPortrait();
+            h.speedUpManager.useSpeedUp(); // nothing chosen: no point is spent
+            Assert.Equal(points + 2, h.speedUpManager.number);
+            var floor = h.tower.allTowerEntries[0].GetComponent<TowerEntry>();
+            floor.clickPortrait();
             Assert.Equal("tower", h.speedUpManager.speedUpSection);
-            Assert.True(h.tower.allTowerEntries[0].GetComponent<TowerEntry>().toggle.activeSelf);
+            Assert.True(floor.toggle.activeSelf);
+            for (int i = 0; i < 3; i++) h.speedUpManager.useSpeedUp();
+            Assert.Equal(3, floor.averageClicks); // three taps this second for the floor's speed-up level
+            Assert.Equal(points - 1, h.speedUpManager.number);
 
             h.researchRevamp.allResearchEntriesUI[0].GetComponent<ResearchEntryRevamp>().clickPortrait();
             Assert.Equal("research", h.speedUpManager.speedUpSection);

@@ -231,6 +231,16 @@ namespace Game.Tests
             Assert.Equal(2, PlayerPrefs.GetInt("task_tutorial_task_tower01"));
             Assert.Equal("Use the green Speed-Ups button 30 times.", helper.taskManager.text_description.text);
             Assert.Equal("0/30", helper.taskManager.text_counter.text);
+
+            // The task selects floor 1's portrait; thirty speed-ups on it end the task and open the way to the first round.
+            Assert.Equal("tower", helper.speedUpManager.speedUpSection);
+            int points = helper.speedUpManager.getNumber();
+            for (int i = 0; i < 30; i++) helper.speedUpManager.useSpeedUp();
+            Assert.Equal(points - 30, helper.speedUpManager.getNumber());
+            Assert.True(floor1.averageClicks > 0);
+            Engine.RunFor(2f);
+            Assert.Equal(30, PlayerPrefs.GetInt("statistics_speedUps"));
+            Assert.Equal(-1, PlayerPrefs.GetInt("hint_gotHome01"));
         }
 
         // Job 28: a tutorial task's progress is saved on quit and the task resumes with it after a relaunch.
