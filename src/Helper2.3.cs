@@ -251,6 +251,10 @@ public partial class Helper2 : TalroDorHelper {
 		canvasManager.SetHeaderValue ("balance");
 		canvasManager.SetHeaderValue ("expansion");
 		checkInternetConnection ();
+		// The very first launch opens with the welcome hint.
+		if (firstStart == 0) {
+			tutorialManager.showHint ("firstVisit");
+		}
 
 		StartCoroutine (initializeAllMenus ());
 	}

@@ -215,6 +215,7 @@ namespace Game.Tests
         [Fact]
         public void TowerHintStartsTheFirstTaskWhichPaysAndLeadsOn()
         {
+            Assert.True(helper.hintReminder.transform.Find("firstVisit").gameObject.activeInHierarchy); // the first launch
             helper.uiMenuManager.triggerButton("tower");
             Engine.RunFor(1f);
             Assert.True(helper.hintReminder.transform.Find("tower01").gameObject.activeInHierarchy);
