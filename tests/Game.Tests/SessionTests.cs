@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -94,6 +95,33 @@ namespace Game.Tests
             helper.cheatCommand("x30s");
             Assert.False(WelcomeBack.gameObject.activeSelf);
             Assert.Equal(before + perSecond * 30, helper.getBalance("Dollar"));
+        }
+
+        [Fact]
+        public void AServedLatestVersionAboveTheRunningOneOpensTheUpdatePromptUnlessUpdatesAreSwitchedOff()
+        {
+            // This start had no served values: the latest version is the running one.
+            var dialog = helper.analytics.dialog_newAppVersion;
+            Assert.False(dialog.activeSelf);
+
+            string served = Path.ChangeExtension(prefsFile, ".config.json");
+            File.WriteAllText(served, "{\"android_latest_version_code\": \"1.1\"}");
+            Environment.SetEnvironmentVariable("GAME_REMOTE_CONFIG", served);
+            try
+            {
+                dialog = Relaunch().analytics.dialog_newAppVersion;
+                Assert.True(dialog.activeSelf);
+                Assert.Equal("Version 1.1 available", dialog.GetComponent<Dialog_NewVersion>().text_header.text);
+
+                PlayerPrefs.SetInt("settings_updates", 1);
+                PlayerPrefs.Save();
+                Assert.False(Relaunch().analytics.dialog_newAppVersion.activeSelf);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("GAME_REMOTE_CONFIG", null);
+                File.Delete(served);
+            }
         }
 
         [Fact]
