@@ -418,6 +418,11 @@ public class CanvasManager : TalroDorHelper
             UnityEngine.PlayerPrefs.SetInt("lastTimeSaved", 0);
             UnityEngine.PlayerPrefs.Save();
         }
+        else
+        {
+            // No absence to pay, so no welcome-back reward waits to be claimed.
+            helper.claimedWelcomeReward = true;
+        }
 
         float timeEnd = Time.realtimeSinceStartup;
     }

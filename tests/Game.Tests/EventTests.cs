@@ -20,14 +20,9 @@ namespace Game.Tests
             Object.FindObjectOfType<AdsManager>().showRewardedAd("genericParty");
             Assert.Equal(100, PlayerPrefs.GetInt("event_party"));
             var present = Object.FindObjectOfType<Event_Generic_PresentObject>().gameObject;
-            Engine.SendMouseDown(present); // the welcome-back reward is not claimed yet
-            Engine.Frame();
-            Assert.Equal(0, PlayerPrefs.GetInt("event_presentsOpened"));
-
-            helper.claimedWelcomeReward = true;
             PlayerPrefs.SetInt("event_presentsOpened", 9);
             PlayerPrefs.SetInt("event_presentsOpened_lifetime", 9);
-            Engine.SendMouseDown(present);
+            Engine.SendMouseDown(present); // an empty save has no welcome-back reward to claim first
             Engine.RunFor(3);
 
             Assert.Equal(10, PlayerPrefs.GetInt("event_presentsOpened"));
@@ -40,7 +35,6 @@ namespace Game.Tests
         public void SquashingTheTenthPumpkinUnlocksTheFirstHalloweenReward()
         {
             helper.dialogHalloween.startHalloween();
-            helper.claimedWelcomeReward = true;
             PlayerPrefs.SetInt("event_halloween_pumpkinsKilled", 9);
             Engine.RunFor(100);
 
@@ -58,7 +52,6 @@ namespace Game.Tests
         public void AfterTheSecretRewardStartingOverResetsTheCountAndDoublesEachPumpkin()
         {
             helper.dialogHalloween.startHalloween();
-            helper.claimedWelcomeReward = true;
             PlayerPrefs.SetInt("event_halloween_pumpkinsKilled", 1499);
             Engine.RunFor(100);
             Engine.SendMouseDown(Object.FindObjectOfType<BreakableObject>().gameObject);
