@@ -246,6 +246,7 @@ public partial class Helper2 : TalroDorHelper {
 			inventory.setVIP_atStart ();
 		}
 		dialogJanine.calculateFrienshipGrowth ();
+		startRunningEventRewards ();
 		setMoveUpPointsButtonText ();
 		// The header shows the loaded money and stars from the start, as after any change.
 		canvasManager.SetHeaderValue ("balance");
@@ -632,6 +633,37 @@ public partial class Helper2 : TalroDorHelper {
 		}
 		if (presentValentineActive) {
 			shopManager.managePresents ();
+		}
+	}
+
+	/// <summary>
+	/// An event's start builds its two reward lists only on its first day (stored status 0); for an
+	/// event that has already started (1 on, 2 switched off) they are built here at every launch.
+	/// </summary>
+	void startRunningEventRewards(){
+		if (PlayerPrefs.GetInt ("event_halloween20_active", 0) != 0) {
+			dialogHalloweenRewards.startFromHelper ();
+			dialogHalloweenRewards2.startFromHelper ();
+		}
+		if (PlayerPrefs.GetInt ("event_christmas_active", 0) != 0) {
+			dialogChristmasPresentRewards.startFromHelper ();
+			dialogChristmasCookieRewards.startFromHelper ();
+		}
+		if (PlayerPrefs.GetInt ("event_love_active", 0) != 0) {
+			dialogLovePresentRewards.startFromHelper ();
+			dialogLoveLetterRewards.startFromHelper ();
+		}
+		if (PlayerPrefs.GetInt ("event_easter20_active", 0) != 0) {
+			dialogEastPresentRewards.startFromHelper ();
+			dialogEastEggRewards.startFromHelper ();
+		}
+		if (PlayerPrefs.GetInt ("event_bee20_active", 0) != 0) {
+			dialogBeePresentRewards.startFromHelper ();
+			dialogBeeHoneyRewards.startFromHelper ();
+		}
+		if (PlayerPrefs.GetInt ("event_icecream20_active", 0) != 0) {
+			dialogIcePresentRewards.startFromHelper ();
+			dialogIceScoopRewards.startFromHelper ();
 		}
 	}
 

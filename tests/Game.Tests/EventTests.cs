@@ -49,6 +49,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AtTheNextLaunchTheRunningHalloweenShowsItsRewardsAndTheNextOneIsGranted()
+        {
+            PlayerPrefs.SetInt("hint_gotAllHints", 1); // past the tutorial: each launch starts Halloween
+            helper.dialogHalloween.startHalloween();
+            PlayerPrefs.SetInt("event_halloween_pumpkinsKilled", 49);
+            PlayerPrefs.SetInt("event_halloween_reward_pumpkin1", 1); // the rewards for 10 and 25
+            PlayerPrefs.SetInt("event_halloween_reward_bird1", 1);
+            Engine.Quit();
+            PlayerPrefs.SetInt("lastTimeSaved", PlayerPrefs.GetInt("lastTimeSaved") - 60); // back a minute later
+            PlayerPrefs.Save();
+
+            var back = SessionTests.Relaunch();
+            var rewards = back.dialogHalloweenRewards;
+            Assert.Equal("49/50", rewards.text_pumpkinCounterHome.text);
+            Assert.Equal("Candies", rewards.allUIEntries[2].GetComponent<Event_HW_DialogEntry>().text_title.text);
+            Assert.True(rewards.reward_bird1);
+            back.welcomeBackMenu.GetComponent<Dialog_WelcomeBack>().claimReward();
+            Engine.RunFor(100);
+            Engine.SendMouseDown(Object.FindObjectOfType<BreakableObject>().gameObject);
+            Engine.Frame();
+
+            Assert.Equal(1, PlayerPrefs.GetInt("event_halloween_reward_oSpawner1"));
+            Assert.Equal("50/100", rewards.text_pumpkinCounterHome.text);
+        }
+
+        [Fact]
         public void AfterTheSecretRewardStartingOverResetsTheCountAndDoublesEachPumpkin()
         {
             helper.dialogHalloween.startHalloween();

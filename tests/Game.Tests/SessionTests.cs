@@ -12,7 +12,7 @@ namespace Game.Tests
         static int Now() { return (int)(DateTime.Now - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Local)).TotalSeconds; }
 
         // A new process: the world and the prefs in memory are gone, the prefs file is read again.
-        static Helper2 Relaunch()
+        internal static Helper2 Relaunch()
         {
             Engine.Reset();
             PlayerPrefs.Reload();
