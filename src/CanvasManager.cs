@@ -238,6 +238,7 @@ public class CanvasManager : TalroDorHelper
         helper.taskManagerReal.saveTaskDataBeforeQuit();
         helper.charger.saveChargerBeforeQuit();
         helper.prestige.savePromoBeforeQuit();
+        helper.cityMap.saveBeforeQuit();
         helper.eventData.savebeforeQuit();
         helper.notifyManager.setNotification_comeBack();
 

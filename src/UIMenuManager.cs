@@ -310,6 +310,7 @@ public class UIMenuManager : MonoBehaviour {
         menu_more_blueprints.SetActive(false);
         menu_more_investors.SetActive(false);
         menu_more_shuffle.SetActive(false);
+        helper.cityMap.saveBeforeQuit();
         menu_more_cityMap.SetActive(false);
     }
 

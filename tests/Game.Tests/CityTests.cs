@@ -123,13 +123,17 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ParkOnAnUnlinkedSiteGetsNoVisitorsAndDeletingItFreesTheBuilding()
+        public void ParkOnAnUnlinkedSiteGetsNoVisitorsItsLinkOutlastsTheMapAndDeletingItFreesTheBuilding()
         {
             var map = OpenMapWithCityPark();
             var corner = map.allSites[0];
             Place(map, corner);
             Engine.RunFor(9f);
             Assert.StartsWith("0/100", corner.text_customers.text);
+            helper.uiMenuManager.triggerButton("home"); // on opening, each site reloads its save
+            helper.uiMenuManager.triggerButton_more("cityMap");
+            Assert.Equal("Free Site", map.allSites[3].text_emptySite_links.text); // 2.1, linked by the park
+            Assert.Equal("1/1", map.allSites[3].text_links.text);
 
             corner.click();
             map.infoButtons_delete();
