@@ -238,6 +238,7 @@ public class CanvasManager : TalroDorHelper
         helper.taskManagerReal.saveTaskDataBeforeQuit();
         helper.charger.saveChargerBeforeQuit();
         helper.prestige.savePromoBeforeQuit();
+        helper.cityMap.saveBeforeQuit();
         helper.eventData.savebeforeQuit();
         helper.notifyManager.setNotification_comeBack();
 
@@ -417,6 +418,11 @@ public class CanvasManager : TalroDorHelper
             // or quit writes a new one.
             UnityEngine.PlayerPrefs.SetInt("lastTimeSaved", 0);
             UnityEngine.PlayerPrefs.Save();
+        }
+        else
+        {
+            // No absence to pay, so no welcome-back reward waits to be claimed.
+            helper.claimedWelcomeReward = true;
         }
 
         float timeEnd = Time.realtimeSinceStartup;

@@ -20,14 +20,9 @@ namespace Game.Tests
             Object.FindObjectOfType<AdsManager>().showRewardedAd("genericParty");
             Assert.Equal(100, PlayerPrefs.GetInt("event_party"));
             var present = Object.FindObjectOfType<Event_Generic_PresentObject>().gameObject;
-            Engine.SendMouseDown(present); // the welcome-back reward is not claimed yet
-            Engine.Frame();
-            Assert.Equal(0, PlayerPrefs.GetInt("event_presentsOpened"));
-
-            helper.claimedWelcomeReward = true;
             PlayerPrefs.SetInt("event_presentsOpened", 9);
             PlayerPrefs.SetInt("event_presentsOpened_lifetime", 9);
-            Engine.SendMouseDown(present);
+            Engine.SendMouseDown(present); // an empty save has no welcome-back reward to claim first
             Engine.RunFor(3);
 
             Assert.Equal(10, PlayerPrefs.GetInt("event_presentsOpened"));
@@ -40,7 +35,6 @@ namespace Game.Tests
         public void SquashingTheTenthPumpkinUnlocksTheFirstHalloweenReward()
         {
             helper.dialogHalloween.startHalloween();
-            helper.claimedWelcomeReward = true;
             PlayerPrefs.SetInt("event_halloween_pumpkinsKilled", 9);
             Engine.RunFor(100);
 
@@ -55,10 +49,35 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AtTheNextLaunchTheRunningHalloweenShowsItsRewardsAndTheNextOneIsGranted()
+        {
+            PlayerPrefs.SetInt("hint_gotAllHints", 1); // past the tutorial: each launch starts Halloween
+            helper.dialogHalloween.startHalloween();
+            PlayerPrefs.SetInt("event_halloween_pumpkinsKilled", 49);
+            PlayerPrefs.SetInt("event_halloween_reward_pumpkin1", 1); // the rewards for 10 and 25
+            PlayerPrefs.SetInt("event_halloween_reward_bird1", 1);
+            Engine.Quit();
+            PlayerPrefs.SetInt("lastTimeSaved", PlayerPrefs.GetInt("lastTimeSaved") - 60); // back a minute later
+            PlayerPrefs.Save();
+
+            var back = SessionTests.Relaunch();
+            var rewards = back.dialogHalloweenRewards;
+            Assert.Equal("49/50", rewards.text_pumpkinCounterHome.text);
+            Assert.Equal("Candies", rewards.allUIEntries[2].GetComponent<Event_HW_DialogEntry>().text_title.text);
+            Assert.True(rewards.reward_bird1);
+            back.welcomeBackMenu.GetComponent<Dialog_WelcomeBack>().claimReward();
+            Engine.RunFor(100);
+            Engine.SendMouseDown(Object.FindObjectOfType<BreakableObject>().gameObject);
+            Engine.Frame();
+
+            Assert.Equal(1, PlayerPrefs.GetInt("event_halloween_reward_oSpawner1"));
+            Assert.Equal("50/100", rewards.text_pumpkinCounterHome.text);
+        }
+
+        [Fact]
         public void AfterTheSecretRewardStartingOverResetsTheCountAndDoublesEachPumpkin()
         {
             helper.dialogHalloween.startHalloween();
-            helper.claimedWelcomeReward = true;
             PlayerPrefs.SetInt("event_halloween_pumpkinsKilled", 1499);
             Engine.RunFor(100);
             Engine.SendMouseDown(Object.FindObjectOfType<BreakableObject>().gameObject);
