@@ -219,6 +219,11 @@ public partial class Helper2 : TalroDorHelper {
 		firstStart = PlayerPrefs.GetInt ("firstStart", 0);
 		if (firstStart == 0) {
 			PlayerPrefs.SetInt ("firstStart", 1);
+			// Floor 1's first citizen: its rent of $1 every 2 s pays levels 2 to 5 ($44) for the
+			// first task in 46 s; rounds, the other source of citizens, come later in the tutorial.
+			PlayerPrefs.SetFloat ("rev_level_1_citizens", 1);
+			// The flock starts with the pigeon (Birds.Start), which the bird shop leaves out as owned.
+			PlayerPrefs.SetInt ("birds_Pigeon", 1);
 		}
 		PlayerPrefs.SetInt ("statistics_logins", PlayerPrefs.GetInt ("statistics_logins", 0) + 1);
 		gotAllHints = PlayerPrefs.GetInt ("hint_gotAllHints", 0) == 1;

@@ -291,6 +291,8 @@ namespace Game.Tests
             entries.First(e => e.birdData.Name == "Sparrow").clickedToggle();
             Assert.Equal("Sparrow", PlayerPrefs.GetString("birds_activeBird", ""));
             Assert.False(entries.First(e => e.birdData.Name == "Crow").toggle.isOn);
+            entries.First(e => e.birdData.Name == "Pigeon").clickedToggle(); // the first bird, owned from the first launch
+            Assert.Equal("Pigeon", PlayerPrefs.GetString("birds_activeBird", ""));
         }
 
         [Fact]

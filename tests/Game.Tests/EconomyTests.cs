@@ -138,6 +138,8 @@ namespace Game.Tests
         [Fact]
         public void BasementTurnsDollarsIntoStarsOnlyWhileItCanPayTheLoss()
         {
+            PlayerPrefs.SetFloat("rev_level_1_citizens", 0); // no rent changes the dollars
+            helper.tower.updateTowerEntries();
             helper.setBalance(3, "Expansion");
             Base(1).unlock_buy();
             Assert.Equal(1f, PlayerPrefs.GetFloat("rev_maxBasement"));
@@ -146,7 +148,7 @@ namespace Game.Tests
             Engine.RunFor(4f); // no dollars for the 5 $ loss: no stars
             Assert.Equal(0, Stars, 3);
 
-            helper.setBalance(100, "Dollar");
+            helper.setBalance(100 - Dollars, "Dollar");
             Engine.RunFor(3f); // one 3 s cycle: 1 star for 5 $
             Assert.Equal(1, Stars, 3);
             Assert.Equal(95, Dollars, 3);
@@ -242,7 +244,7 @@ namespace Game.Tests
             house.buildNow(); // not ready yet
 
             Assert.Equal(5, helper.getBalance("Knowhow"));
-            Assert.True(PlayerPrefs.GetFloat("rev_level_1_citizens") > 0);
+            Assert.True(PlayerPrefs.GetFloat("rev_level_1_citizens") > 1); // more than the first launch's one
             Assert.True(PlayerPrefs.GetFloat("rev_maxLevel") >= 3);
             Assert.Equal(1, PlayerPrefs.GetInt("statistics_buildingBlueprint"));
             Assert.Equal("Not ready", house.text_button.text);
@@ -338,7 +340,7 @@ namespace Game.Tests
             rent.buyNext();
             Assert.Equal(0, PlayerPrefs.GetInt("rev_building_1_bought"));
 
-            helper.setBalance(1000, "Dollar");
+            helper.setBalance(1000 - Dollars, "Dollar");
             rent.buyNext();
 
             Assert.Equal(1, PlayerPrefs.GetInt("rev_building_1_bought"));
@@ -378,7 +380,7 @@ namespace Game.Tests
             phone.buyNext();
             Assert.Equal(0, PlayerPrefs.GetInt("rev_wishes_1_bought"));
 
-            helper.setBalance(10000, "Dollar");
+            helper.setBalance(10000 - Dollars, "Dollar");
             phone.buyNext();
             Assert.Equal(1, PlayerPrefs.GetInt("rev_wishes_smartphone_bought"));
             Assert.Equal(0, Dollars, 3);

@@ -211,7 +211,8 @@ namespace Game.Tests
             Assert.True(helper.shopMenu.activeSelf);
         }
 
-        // Job 28: the tower hint leads to the first task; five floor-1 levels finish it, pay $2000 and start the next.
+        // Job 28: the tower hint leads to the first task; five floor-1 levels, paid from the first citizen's rent within a
+        // minute, finish it, pay $2000 and start the next.
         [Fact]
         public void TowerHintStartsTheFirstTaskWhichPaysAndLeadsOn()
         {
@@ -223,12 +224,16 @@ namespace Game.Tests
             Assert.Equal("1/5", helper.taskManager.text_counter.text);
 
             var floor1 = helper.tutorialManager.towerEntry;
-            helper.setBalance(1e6, "Dollar");
-            for (int i = 0; i < 4; i++) floor1.buyNext();
+            for (int s = 0; s < 60 && floor1.upgradeLevel < 5; s++)
+            {
+                Engine.RunFor(1f);
+                floor1.buyNext();
+            }
+            Assert.Equal(5f, floor1.upgradeLevel);
             double before = helper.getBalance("Dollar");
             Engine.RunFor(2f);
 
-            Assert.Equal(2000, helper.getBalance("Dollar") - before);
+            Assert.Equal(2000 + 5, helper.getBalance("Dollar") - before, 3); // the reward and one rent at level 5
             Assert.Equal(2, PlayerPrefs.GetInt("task_tutorial_task_tower01"));
             Assert.Equal("Use the green Speed-Ups button 30 times.", helper.taskManager.text_description.text);
             Assert.Equal("0/30", helper.taskManager.text_counter.text);

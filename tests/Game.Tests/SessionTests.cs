@@ -53,6 +53,8 @@ namespace Game.Tests
         [Fact]
         public void AutosaveAndQuitKeepMoneyPlaytimeAndTheTimeForTheNextLaunch()
         {
+            PlayerPrefs.SetFloat("rev_level_1_citizens", 0); // no rent changes the money
+            helper.tower.updateTowerEntries();
             helper.dataManager.balance = 1234;
             Engine.RunFor(30f);
             Assert.Equal("1234", PlayerPrefs.GetString("balance"));
@@ -228,7 +230,7 @@ namespace Game.Tests
             Assert.Equal("New Record!", canvas.bestText.text);
             Assert.Equal(1, PlayerPrefs.GetInt("BEST_SCORE"));
             Assert.Matches(@"^\+\d+ Citizens$", canvas.result_newCitizens.text);
-            Assert.True(PlayerPrefs.GetFloat("rev_level_1_citizens") > 0);
+            Assert.True(PlayerPrefs.GetFloat("rev_level_1_citizens") > 1); // more than the first launch's one
             Assert.True(canvas.tapToContinue.activeSelf);
 
             helper.gameManager.DoStart();
