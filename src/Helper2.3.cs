@@ -323,6 +323,7 @@ public partial class Helper2 : TalroDorHelper {
 		if (kind == "Expansion") {
 			expansionSum += amount;
 			updateExpansionButtons = true;
+			tutorialManager.checkBasement ();
 			return;
 		}
 		if (kind == "Citizen") {

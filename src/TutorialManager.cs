@@ -154,11 +154,16 @@ using DG.Tweening;
 
     public void checkBasement()
 	{
-        // The basement is visible only while checkBalance(3, "Expansion") is true. Call this again
-        // to refresh it after the balance changes.
+        // The basement is visible only while checkBalance(3, "Expansion") is true. Helper2.setBalance
+        // calls this again after every change of the stars.
         if (helper.checkBalance(3, "Expansion"))
         {
             basement.SetActive(true);
+            // The first time it shows in the tutorial, the tower menu shows the tower02 hint next.
+            if (!helper.gotAllHints && PlayerPrefs.GetInt("hint_gotTower02", 0) == 0)
+            {
+                PlayerPrefs.SetInt("hint_gotTower02", -1);
+            }
         }
         else
         {

@@ -170,8 +170,7 @@ namespace Game.Tests
             Engine.RunFor(1f);
             double income = Floor(1).income;
 
-            helper.setBalance(1000, "Expansion");
-            helper.tower.showHideBasement(); // the basement opens below the floors
+            helper.setBalance(1000, "Expansion"); // the basement shows below the floors from 3 stars on
             helper.tower.setCount("10");
             Engine.RunFor(1f);
             Base(1).buyNext(); // level 11: floor 1 gets 11 * 0.5 % instead of 0.5 %
