@@ -447,8 +447,9 @@ public class TaskManager : MonoBehaviour
         if (!showNextTaskDirectly)
         {
             // Clears the stored current task so showDialog reports waiting and restartTask falls
-            // through to the next task.
+            // through to the next task, and its count so the next task does not take it over.
             this.currentTask.name = string.Empty;
+            this.currentTask.counterCur = 0;
             PlayerPrefs.SetString("task_currentTask", string.Empty);
             this.taskObject.SetActive(false);
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -71,6 +72,32 @@ namespace Game.Tests
             Assert.True(back.welcomeBackMenu.activeSelf);
             Assert.StartsWith("You were offline for 02:00:0", back.welcomeBackMenu.GetComponent<Dialog_WelcomeBack>().text_offlineTime.text);
             Assert.Equal(0, PlayerPrefs.GetInt("lastTimeSaved"));
+        }
+
+        // The tutorial's three tower upgrades give the stars that show the basement; its hint in the tower menu then
+        // starts the first base task from 0, also when the game was closed between.
+        [Fact]
+        public void AfterTheFirstTowerUpgradesTheBasementHintStartsTheFirstBaseTaskAfterARelaunch()
+        {
+            PlayerPrefs.SetInt("hint_gotTower01", 1);
+            helper.taskManager.startTask_tutorial("task_upgrade01");
+            helper.setBalance(1e6, "Dollar");
+            for (int i = 0; i < 3; i++)
+                helper.menuRevamp.menuContentBuildings.Cast<Transform>().Select(t => t.GetComponent<BuildingEntry>()).First(b => b.gameObject.activeSelf).buyNext();
+            Engine.RunFor(2f);
+            Assert.Equal(2, PlayerPrefs.GetInt("task_tutorial_task_upgrade01"));
+            Assert.True(helper.tower.basement.activeSelf); // 3 stars
+
+            Engine.Quit();
+            var back = Relaunch();
+            Assert.Equal("Unlock your first base.", back.taskManager.text_description.text);
+            Assert.Equal("0/1", back.taskManager.text_counter.text);
+            back.uiMenuManager.triggerButton("tower");
+            Engine.RunFor(1f);
+            Assert.True(back.hintReminder.transform.Find("tower02").gameObject.activeInHierarchy);
+            back.tutorialManager.closeHint("tower02");
+            Assert.Equal("Unlock your first base.", back.taskManager.text_description.text);
+            Assert.Equal("0/1", back.taskManager.text_counter.text);
         }
 
         [Fact]
