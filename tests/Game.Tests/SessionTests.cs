@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -54,6 +55,8 @@ namespace Game.Tests
         [Fact]
         public void AutosaveAndQuitKeepMoneyPlaytimeAndTheTimeForTheNextLaunch()
         {
+            PlayerPrefs.SetFloat("rev_level_1_citizens", 0); // no rent changes the money
+            helper.tower.updateTowerEntries();
             helper.dataManager.balance = 1234;
             Engine.RunFor(30f);
             Assert.Equal("1234", PlayerPrefs.GetString("balance"));
@@ -70,6 +73,32 @@ namespace Game.Tests
             Assert.True(back.welcomeBackMenu.activeSelf);
             Assert.StartsWith("You were offline for 02:00:0", back.welcomeBackMenu.GetComponent<Dialog_WelcomeBack>().text_offlineTime.text);
             Assert.Equal(0, PlayerPrefs.GetInt("lastTimeSaved"));
+        }
+
+        // The tutorial's three tower upgrades give the stars that show the basement; its hint in the tower menu then
+        // starts the first base task from 0, also when the game was closed between.
+        [Fact]
+        public void AfterTheFirstTowerUpgradesTheBasementHintStartsTheFirstBaseTaskAfterARelaunch()
+        {
+            PlayerPrefs.SetInt("hint_gotTower01", 1);
+            helper.taskManager.startTask_tutorial("task_upgrade01");
+            helper.setBalance(1e6, "Dollar");
+            for (int i = 0; i < 3; i++)
+                helper.menuRevamp.menuContentBuildings.Cast<Transform>().Select(t => t.GetComponent<BuildingEntry>()).First(b => b.gameObject.activeSelf).buyNext();
+            Engine.RunFor(2f);
+            Assert.Equal(2, PlayerPrefs.GetInt("task_tutorial_task_upgrade01"));
+            Assert.True(helper.tower.basement.activeSelf); // 3 stars
+
+            Engine.Quit();
+            var back = Relaunch();
+            Assert.Equal("Unlock your first base.", back.taskManager.text_description.text);
+            Assert.Equal("0/1", back.taskManager.text_counter.text);
+            back.uiMenuManager.triggerButton("tower");
+            Engine.RunFor(1f);
+            Assert.True(back.hintReminder.transform.Find("tower02").gameObject.activeInHierarchy);
+            back.tutorialManager.closeHint("tower02");
+            Assert.Equal("Unlock your first base.", back.taskManager.text_description.text);
+            Assert.Equal("0/1", back.taskManager.text_counter.text);
         }
 
         [Fact]
@@ -256,7 +285,7 @@ namespace Game.Tests
             Assert.Equal("New Record!", canvas.bestText.text);
             Assert.Equal(1, PlayerPrefs.GetInt("BEST_SCORE"));
             Assert.Matches(@"^\+\d+ Citizens$", canvas.result_newCitizens.text);
-            Assert.True(PlayerPrefs.GetFloat("rev_level_1_citizens") > 0);
+            Assert.True(PlayerPrefs.GetFloat("rev_level_1_citizens") > 1); // more than the first launch's one
             Assert.True(canvas.tapToContinue.activeSelf);
 
             helper.gameManager.DoStart();
