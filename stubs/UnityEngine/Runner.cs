@@ -1,9 +1,17 @@
 // Stands in for the player's screen and fingers (no Unity counterpart by this name): reads commands one
 // a line, runs frames of the game clock between them and writes what the screen shows.
-//   call <Class>.<method> [argument]   a scene button: that public method on the scene's object of that class
+//   call [<object>:] <Class>.<method> [argument]
+//                                      a scene button: that public method on the scene's object of that class, or
+//                                      with <object> (a path or name as show prints it, e.g. one row of a list) on
+//                                      the script of that object or of the nearest object above it
 //                                      (or on its GameObject, e.g. SetActive false; <Class> may also name an object)
 //   set <object> <value>               a Toggle's isOn, a Slider's or Dropdown's value
 //   tap [x y]                          press and release at a screen point (default: the middle)
+//   press [x y]                        the finger goes down there (default: the middle) and stays; no moment after
+//                                      it, so a wait holds it
+//   release [x y]                      the finger goes up there (default: where it is); press then release at
+//                                      another point is a swipe
+//   key <KeyCode>                      a key press, e.g. key Escape (the back key)
 //   click <object>                     OnMouseDown on that object's scripts
 //   wait <seconds>                     run that much game time
 //   show                               every active, non-empty Text with its object's path
@@ -22,7 +30,7 @@ namespace UnityEngine
     public static class Runner
     {
         // Game time before the first command (the intro, as a player waits for the home screen), and
-        // after every other command but wait (a moment for the screen to react).
+        // after every other command but wait and press (a moment for the screen to react).
         const float StartUp = 3f;
         const float Settle = 0.5f;
         static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
@@ -42,7 +50,7 @@ namespace UnityEngine
                 if (cmd == "quit") break;
                 try { Do(cmd, rest, output); }
                 catch (Exception e) { output.WriteLine("! " + cmd + ": " + Describe(e)); }
-                if (cmd != "wait" && !Engine.QuitRequested) Engine.RunFor(Settle);
+                if (cmd != "wait" && cmd != "press" && !Engine.QuitRequested) Engine.RunFor(Settle);
                 output.Flush();
             }
             Engine.Quit();
@@ -55,7 +63,10 @@ namespace UnityEngine
             {
                 case "call": Call(rest, output); break;
                 case "set": Set(rest, output); break;
-                case "tap": Tap(rest); break;
+                case "tap": Touch(rest, true); Touch(rest, false); break;
+                case "press": Touch(rest, true); break;
+                case "release": Touch(rest, false); break;
+                case "key": Input.SetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), rest, true)); break;
                 case "click":
                     var go = FindObject(rest);
                     if (go == null) output.WriteLine("! no object " + rest);
@@ -70,6 +81,14 @@ namespace UnityEngine
 
         static void Call(string rest, TextWriter output)
         {
+            GameObject named = null;
+            int colon = rest.IndexOf(": ");
+            if (colon > 0)
+            {
+                named = FindObject(rest.Substring(0, colon).Trim());
+                if (named == null) { output.WriteLine("! no object " + rest.Substring(0, colon)); return; }
+                rest = rest.Substring(colon + 2).Trim();
+            }
             int sp = rest.IndexOf(' ');
             string target = sp < 0 ? rest : rest.Substring(0, sp);
             string arg = sp < 0 ? null : rest.Substring(sp + 1).Trim();
@@ -80,9 +99,10 @@ namespace UnityEngine
             Component obj = null;
             foreach (var g in Engine.AllGameObjects)
                 foreach (var c in g.GetComponents<Component>())
-                    if (c.GetType().Name == cls && (obj == null || (!obj.gameObject.activeInHierarchy && g.activeInHierarchy))) obj = c;
+                    if (c.GetType().Name == cls && (named == null || named.transform.IsChildOf(g.transform))
+                        && (obj == null || (!obj.gameObject.activeInHierarchy && g.activeInHierarchy))) obj = c;
             // A button can also target a GameObject (SetActive): the script's own, or an object by name.
-            var go = obj != null ? obj.gameObject : FindObject(cls);
+            var go = obj != null ? obj.gameObject : named ?? FindObject(cls);
             if (go == null) { output.WriteLine("! no object of class " + cls); return; }
             string answer = obj == null ? "no method" : Invoke(obj, method, arg, output, target);
             if (answer == "no method") answer = Invoke(go, method, arg, output, target);
@@ -165,14 +185,13 @@ namespace UnityEngine
             else output.WriteLine("! " + name + " is no toggle, slider or dropdown");
         }
 
-        static void Tap(string rest)
+        // The finger down or up at a screen point (default: a press in the middle, a release where it is), then a frame.
+        static void Touch(string rest, bool down)
         {
-            var pos = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+            var pos = down ? new Vector3(Screen.width / 2f, Screen.height / 2f, 0f) : Input.mousePosition;
             var parts = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             if (parts.Length >= 2) pos = new Vector3(float.Parse(parts[0], Inv), float.Parse(parts[1], Inv), 0f);
-            Input.SetPointer(pos, true);
-            Engine.Frame();
-            Input.SetPointer(pos, false);
+            Input.SetPointer(pos, down);
             Engine.Frame();
         }
 
