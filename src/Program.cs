@@ -208,6 +208,7 @@ public static class Program
         wallet.wallet_note_container = Obj("Notes", wallet.transform);
         for (int i = 0; i < page / 3; i++) Kids(Obj("Note " + (i + 1), wallet.wallet_note_container.transform), ":Image", "0/0/0:Image", "0/0/1:Text", "0/1:Text");
         Hide(wallet, "titleDropdown"); // opened by the title button
+        Make<SwipeDetect>("SwipeDetect", canvas.transform); // reads touches whatever menu is open; turns the wallet's pages
 
         var blueprints = Make<BlueprintManager>("Blueprints", canvas.transform);
         blueprints.menuContentBlueprint = Rows<BlueprintEntry2>(Obj("Owned", blueprints.transform).transform, "Blueprint", 24);

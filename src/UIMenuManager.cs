@@ -307,6 +307,7 @@ public class UIMenuManager : MonoBehaviour {
         // secretary stay as they are.
         menu_more.SetActive(false);
         menu_more_wallet.SetActive(false);
+        helper.menuOpen = string.Empty;
         menu_more_blueprints.SetActive(false);
         menu_more_investors.SetActive(false);
         menu_more_shuffle.SetActive(false);
@@ -668,6 +669,7 @@ public class UIMenuManager : MonoBehaviour {
         if (kind == "wallet")
         {
             menu_more_wallet.SetActive(true);
+            helper.menuOpen = "wallet";
             helper.wallet.showWalletSection("fromMenu");
             button_upgrades_pushed.SetActive(false);
         }
