@@ -203,7 +203,7 @@ public class Dialog_WelcomeBack : MonoBehaviour
 		helper.playSound ("shuffle");
 		PlayerPrefs.SetInt ("statistics_shuffles", PlayerPrefs.GetInt ("statistics_shuffles", 0) + 1);
 		int startPoint = 0;
-		string fullString = helper.formMoney (numbers);
+		string fullString = helper.formMoney (numbers).Replace (System.Globalization.NumberFormatInfo.CurrentInfo.NumberGroupSeparator, "");
 		string localString = "";
 		if (fullString.Contains (" ")) {
 			localString = fullString.Split (' ') [0];

@@ -690,7 +690,7 @@ public class EventManager : MonoBehaviour {
 		if(button == 2)
 			value = reward02_value;
 
-		string moneyString = helper.formMoney(value);
+		string moneyString = helper.formMoney(value).Replace(System.Globalization.NumberFormatInfo.CurrentInfo.NumberGroupSeparator, string.Empty);
 		string min = string.Empty;
 		if(moneyString.Contains(" "))
 		{

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -108,12 +109,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ShufflingTheRewardCostsADieThenTenGoldAndIsRefusedWithoutEither()
+        public void ShufflingTheRewardKeepsItsDigitsCostsADieThenTenGoldAndIsRefusedWithoutEither()
         {
             PlayerPrefs.SetString("missingOfflineReward", "0_123456_0");
             PlayerPrefs.SetString("key", "1");
             PlayerPrefs.SetInt("gold", 19);
             helper.cheatCommand("x2h");
+            var log = new System.IO.StringWriter();
+            var stderr = Console.Error;
+            Console.SetError(log); // the game's log: an exception in the shuffle lands here
 
             WelcomeBack.shuffleReward();
             Engine.RunFor(1f);
@@ -125,6 +129,12 @@ namespace Game.Tests
             Engine.RunFor(1f);
             Assert.Equal(9, PlayerPrefs.GetInt("gold"));
             Assert.Equal(2, PlayerPrefs.GetInt("statistics_shuffles"));
+            Console.SetError(stderr);
+            Assert.DoesNotContain("Exception", log.ToString());
+
+            WelcomeBack.claimReward(); // "123,456" is shuffled without its separator
+            Engine.RunFor(10f);
+            Assert.Equal("123456", string.Concat(helper.getBalance("Dollar").ToString().OrderBy(c => c)));
         }
 
         [Fact]
