@@ -43,7 +43,7 @@ public class SpeedUpManager : MonoBehaviour
     /// <summary>
     /// The green speed-up button. A point counts one tap on the selected floor, base or research
     /// (averageClicks, which CoroutineManager turns into a faster tick, at most 7 a second) or
-    /// runs the turbo charger one second on; the tutorial's speed-up task counts each press.
+    /// charges the turbo charger one second on; the tutorial's speed-up task counts each press.
     /// </summary>
     public void useSpeedUp()
     {
@@ -54,7 +54,7 @@ public class SpeedUpManager : MonoBehaviour
         if (speedUpSection == "tower") helper.tower.toggledEntry.averageClicks++;
         if (speedUpSection == "basement") helper.tower.toggledEntryB.averageClicks++;
         if (speedUpSection == "research") helper.researchRevamp.toggledEntry.averageClicks++;
-        if (speedUpSection == "turbocharger") helper.charger.reduceTime_running();
+        if (speedUpSection == "turbocharger") helper.charger.reduceTime_charging_turbo();
         increaseNumber(-1);
         PlayerPrefs.SetInt("statistics_speedUps", PlayerPrefs.GetInt("statistics_speedUps", 0) + 1);
         helper.googleManager.speedups_clicked = true;

@@ -212,8 +212,14 @@ namespace Game.Tests
             PlayerPrefs.SetFloat("rev_maxBasement", 10);
             PlayerPrefs.SetInt("charges_unlockedBase", 1);
             PlayerPrefs.SetInt("charges_available", 4);
+            PlayerPrefs.SetInt("speedUp_current_number", 10);
             var h = Relaunch();
             var charger = h.charger; // shown: unlocked and 10 bases
+            var left = System.TimeSpan.Parse(charger.text_timer.text); // charging 4/10
+            charger.clickPortrait();
+            for (int i = 0; i < 3; i++) h.speedUpManager.useSpeedUp();
+            Assert.Equal(left.TotalSeconds - 3, System.TimeSpan.Parse(charger.text_timer.text).TotalSeconds);
+
             charger.startTurbo(true); // no base chosen
             Assert.Equal(0, PlayerPrefs.GetInt("statistics_chargerStarted"));
 
