@@ -413,6 +413,8 @@ public class Birds : TalroDorHelper {
 	public void scareAll(){
 		if(landedBirds >= 1){
 			spotsCubeStart.ScareAll();
+			PlayerPrefs.SetInt("statistics_birdsClicked", PlayerPrefs.GetInt("statistics_birdsClicked", 0) + landedBirds);
+			helper.googleManager.bird_clicked = true;
 
 			int scareTimeValue = PlayerPrefs.GetInt("birds_scareTime",20);
 			int maxTimeValue = PlayerPrefs.GetInt("birds_maxTime",5) * 60;

@@ -263,11 +263,16 @@ namespace Game.Tests
 
             Engine.RunFor(12f);
             Assert.Equal(3, helper.birds.landedBirds);
+            EasyMobile.GameServices.Init();
             helper.birds.scareAll();
             Engine.RunFor(1.5f);
             Assert.Equal(2f, coroutines.expansionBoost);
             Assert.StartsWith("x2 for 00:5", coroutines.expansionMultiplierText.text); // 20 s a bird
             Assert.Equal(0, helper.birds.landedBirds);
+            Assert.Equal(3, PlayerPrefs.GetInt("statistics_birdsClicked"));
+            Engine.RunFor(3f); // the leaderboard and achievements are reported every 3 s
+            Assert.Equal(3, EasyMobile.GameServices.Scores["Scared Birds "]);
+            Assert.True(EasyMobile.GameServices.AchievementProgress["Tap Tap Birds "] >= 3);
         }
 
         [Fact]
