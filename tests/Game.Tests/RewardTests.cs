@@ -343,18 +343,27 @@ namespace Game.Tests
             Assert.Equal("Ready to claim!", gift.text_present.text);
         }
 
-        // Job 30: her quiz pays the friendship and the second reward it shows for the right answer only.
+        // Job 30: friendship that reaches her first story makes its questions available, and her quiz pays
+        // the friendship and the second reward it shows for the right answer only.
         [Fact]
-        public void SecretaryQuizPaysOnlyForTheRightAnswer()
+        public void SecretaryFirstStoryOpensTheQuizWhichPaysOnlyForTheRightAnswer()
         {
-            PlayerPrefs.SetInt("janine_question_count", 10);
+            PlayerPrefs.SetString("friendshipJanine", "Janine");
+            PlayerPrefs.SetInt("janine_friendship", 9);
+            helper.uiMenuManager.menu_more_secretary.SetActive(true);
+            helper.dialogJanine.allTimers[0].openPresent();
+            helper.dialogJanine.clickable_collectPresent(1); // +1 reaches the first story's 10
+            Engine.RunFor(1.5f);
+            Assert.Equal(1, PlayerPrefs.GetInt("janine_reward_1"));
+            Assert.Equal(3, PlayerPrefs.GetInt("janine_question_count"));
+
             var quiz = helper.dialogJanine.go_aDialog.GetComponent<Janine_QuestionDialog>();
             quiz.gameObject.SetActive(true);
             quiz.checkAnswer(RightAnswer(quiz) % 4 + 1);
             Assert.Equal("No, that's wrong.", quiz.text_comment1.text);
             quiz.exitButton();
             Engine.RunFor(2f);
-            Assert.Equal(0, PlayerPrefs.GetInt("janine_friendship"));
+            Assert.Equal(10, PlayerPrefs.GetInt("janine_friendship"));
 
             quiz.gameObject.SetActive(true);
             string[] second = quiz.text_reward.text.Split('\n')[1].Split(new[] { ' ' }, 2); // e.g. "5 Golden Bricks"
@@ -364,7 +373,7 @@ namespace Game.Tests
             quiz.exitButton();
             Engine.RunFor(2f);
             Assert.False(quiz.gameObject.activeSelf);
-            Assert.Equal(1, PlayerPrefs.GetInt("janine_friendship"));
+            Assert.Equal(11, PlayerPrefs.GetInt("janine_friendship"));
             Assert.Equal(expected, helper.getBalance(kind));
         }
 
@@ -372,7 +381,7 @@ namespace Game.Tests
         static int RightAnswer(Janine_QuestionDialog quiz)
         {
             string right = GameDataEditor.GDEDataManager.GetAllItems<GameDataEditor.GDErevJanineQuestionsData>()
-                .First(q => q.Question == quiz.text_question.text).Answer1;
+                .First(q => q.Question == quiz.text_question.text && q.QuestionId <= PlayerPrefs.GetInt("janine_question_count")).Answer1;
             var answers = new[] { quiz.text_answer1, quiz.text_answer2, quiz.text_answer3, quiz.text_answer4 };
             return System.Array.FindIndex(answers, a => a.text == right) + 1;
         }
