@@ -154,6 +154,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheTenthLovePresentUnlocksTheFirstPresentReward()
+        {
+            helper.loveTime = true;
+            helper.dialogLove.startEvent();
+            helper.claimedWelcomeReward = true;
+            PlayerPrefs.SetInt("event_presentsOpened", 9);
+            Engine.RunFor(100);
+
+            Engine.SendMouseDown(Object.FindObjectOfType<Event_Generic_PresentObject>().gameObject);
+            Engine.RunFor(3);
+
+            Assert.Equal(10, PlayerPrefs.GetInt("event_presentsOpened"));
+            Assert.Equal(1, PlayerPrefs.GetInt("event_reward_present1"));
+            Assert.True(helper.eventData.reward_present1); // presents appear more often
+            Assert.Equal("10/25", helper.dialogLovePresentRewards.text_counterHome.text);
+        }
+
+        [Fact]
         public void LoveLettersRaiseCoupleLoveAndWriteTheFirstDiaryPage()
         {
             helper.loveTime = true;
