@@ -231,6 +231,45 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void EggPointsUnlockAHenAndHoneyAHiveThatEachGiveOnceAndThenWait()
+        {
+            helper.easterTime = true;
+            helper.dialogEaster.startEvent();
+            var eggs = helper.dialogEastEggRewards;
+            eggs.gameObject.SetActive(true); // the player opens the egg dialog
+            Engine.Frame();
+            PlayerPrefs.SetInt("event_easter_eggPoints", 570);
+            eggs.addEggpoints(2); // 30 points reach the hen's 600
+            var hen = eggs.go_present1.GetComponent<Event_East_Egg_Present>();
+            hen.openPresent();
+            Assert.Equal("Eggsited Hen", hen.text_dialog_title.text);
+            eggs.clickable_collectPresent(1);
+            Engine.RunFor(3);
+            Assert.True(Enumerable.Range(1, 9).Sum(n => PlayerPrefs.GetInt("event_easter_egg_count_" + n)) > 0);
+            Assert.StartsWith("Ready in 03:59:5", hen.text_present.text);
+            hen.openPresent(); // not ready yet
+            Assert.False(hen.presentDialog.activeSelf);
+
+            helper.beeTime = true;
+            helper.dialogBee.startEvent();
+            var bees = helper.dialogBeeHoneyRewards;
+            bees.gameObject.SetActive(true); // the player opens the honey dialog
+            Engine.Frame();
+            PlayerPrefs.SetInt("event_bee_honey", 590);
+            PlayerPrefs.SetInt("event_bee_bees", 10);
+            bees.toggle3Changed(true); // use all
+            bees.clickable_Currency("bee"); // 10 honey reach the hive's 600
+            var hive = bees.go_hive1.GetComponent<Event_Bee_Special_Hive>();
+            hive.openPresent();
+            Assert.Equal("Bee Hive", hive.text_dialog_title.text);
+            int got = int.Parse(hive.text_beeReward.text);
+            bees.clickable_collectPresent(1);
+            Engine.RunFor(3);
+            Assert.Equal(got, PlayerPrefs.GetInt("event_bee_bees"));
+            Assert.StartsWith("Ready in 03:59:5", hive.text_present.text);
+        }
+
+        [Fact]
         public void DeliveringIceScoresScoopsAndToppingsBoostTheDelivery()
         {
             helper.icecreamTime = true;
