@@ -279,13 +279,14 @@ namespace Game.Tests
             Assert.Equal(1, PlayerPrefs.GetInt("rev_blueprint_hotel01_status"));
             Assert.Equal("Hotel", bm.allBlueprintEntries[3].GetComponent<BlueprintEntry2>().text_name.text);
 
-            var glass = bm.allBlueprintEntries[2].GetComponent<BlueprintEntry2>(); // 20 know-how, 5 uses
-            glass.donateBlueprint();
+            var house = bm.allBlueprintEntries[0].GetComponent<BlueprintEntry2>(); // an owned plan: 5 know-how, 10 uses
+            Assert.Equal("10/10 left", house.text_life.text);
+            house.donateBlueprint();
             bm.donateBlueprint();
 
-            Assert.Equal(100, helper.getBalance("Knowhow"));
-            Assert.Equal(2, PlayerPrefs.GetInt("rev_blueprint_tower01_status"));
-            Assert.DoesNotContain(bm.allBlueprints2_owned, b => b.Ident == "tower01");
+            Assert.Equal(50, helper.getBalance("Knowhow"));
+            Assert.Equal(2, PlayerPrefs.GetInt("rev_blueprint_house01_status"));
+            Assert.DoesNotContain(bm.allBlueprints2_owned, b => b.Ident == "house01");
         }
 
         // ---- 13. research -----------------------------------------------------------------------
@@ -347,6 +348,7 @@ namespace Game.Tests
             Assert.Equal("3", PlayerPrefs.GetString("rev_level_1_rent_multiplier"));
             Assert.Equal("Rent x30", Floor(1).text_rentPercent.text);
             Assert.False(rent.gameObject.activeSelf); // no further upgrade to show in its row
+
         }
 
         [Fact]
