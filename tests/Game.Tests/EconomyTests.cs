@@ -333,7 +333,7 @@ namespace Game.Tests
         // ---- 14. building and city upgrades -----------------------------------------------------
 
         [Fact]
-        public void BuildingUpgradeCostsDollarsGivesAStarAndMultipliesTheFloorRent()
+        public void BuildingUpgradeCostsDollarsGivesAStarAndMultipliesTheFloorRentAsQuickBuyDoes()
         {
             var rent = Row<BuildingEntry>(helper.menuRevamp.menuContentBuildings, b => b.upgradeData.Name == "Floor 1 rent I"); // 1000 $, x3
             rent.buyNext();
@@ -349,6 +349,17 @@ namespace Game.Tests
             Assert.Equal("Rent x30", Floor(1).text_rentPercent.text);
             Assert.False(rent.gameObject.activeSelf); // no further upgrade to show in its row
 
+            // Quick buy takes the next ones in order while the dollars last: floor 1 rent x2, floor 2 rent x3, floor 1 space x2.
+            helper.setBalance(10000 + 20000 + 100000, "Dollar");
+            helper.uiMenuManager.triggerButton("upgrades");
+            helper.uiMenuManager.quickBuy_buttonDown();
+            helper.uiMenuManager.quickBuy_buttonUp();
+            Engine.RunFor(1f);
+            Assert.Equal(1, PlayerPrefs.GetInt("rev_building_4_bought"));
+            Assert.Equal(0, PlayerPrefs.GetInt("rev_building_5_bought"));
+            Assert.Equal("6", PlayerPrefs.GetString("rev_level_1_rent_multiplier"));
+            Assert.Equal("3", PlayerPrefs.GetString("rev_level_2_rent_multiplier"));
+            Assert.Equal("2", PlayerPrefs.GetString("rev_level_1_space_multiplier"));
         }
 
         [Fact]
