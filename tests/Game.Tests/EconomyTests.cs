@@ -286,13 +286,14 @@ namespace Game.Tests
             Assert.Equal(1, PlayerPrefs.GetInt("rev_blueprint_hotel01_status"));
             Assert.Equal("Hotel", bm.allBlueprintEntries[3].GetComponent<BlueprintEntry2>().text_name.text);
 
-            var glass = bm.allBlueprintEntries[2].GetComponent<BlueprintEntry2>(); // 20 know-how, 5 uses
-            glass.donateBlueprint();
+            var house = bm.allBlueprintEntries[0].GetComponent<BlueprintEntry2>(); // an owned plan: 5 know-how, 10 uses
+            Assert.Equal("10/10 left", house.text_life.text);
+            house.donateBlueprint();
             bm.donateBlueprint();
 
-            Assert.Equal(100, helper.getBalance("Knowhow"));
-            Assert.Equal(2, PlayerPrefs.GetInt("rev_blueprint_tower01_status"));
-            Assert.DoesNotContain(bm.allBlueprints2_owned, b => b.Ident == "tower01");
+            Assert.Equal(50, helper.getBalance("Knowhow"));
+            Assert.Equal(2, PlayerPrefs.GetInt("rev_blueprint_house01_status"));
+            Assert.DoesNotContain(bm.allBlueprints2_owned, b => b.Ident == "house01");
         }
 
         // ---- 13. research -----------------------------------------------------------------------
@@ -339,7 +340,7 @@ namespace Game.Tests
         // ---- 14. building and city upgrades -----------------------------------------------------
 
         [Fact]
-        public void BuildingUpgradeCostsDollarsGivesAStarAndMultipliesTheFloorRent()
+        public void BuildingUpgradeCostsDollarsGivesAStarAndMultipliesTheFloorRentAsQuickBuyDoes()
         {
             var rent = Row<BuildingEntry>(helper.menuRevamp.menuContentBuildings, b => b.upgradeData.Name == "Floor 1 rent I"); // 1000 $, x3
             rent.buyNext();
@@ -354,6 +355,18 @@ namespace Game.Tests
             Assert.Equal("3", PlayerPrefs.GetString("rev_level_1_rent_multiplier"));
             Assert.Equal("Rent x30", Floor(1).text_rentPercent.text);
             Assert.False(rent.gameObject.activeSelf); // no further upgrade to show in its row
+
+            // Quick buy takes the next ones in order while the dollars last: floor 1 rent x2, floor 2 rent x3, floor 1 space x2.
+            helper.setBalance(10000 + 20000 + 100000, "Dollar");
+            helper.uiMenuManager.triggerButton("upgrades");
+            helper.uiMenuManager.quickBuy_buttonDown();
+            helper.uiMenuManager.quickBuy_buttonUp();
+            Engine.RunFor(1f);
+            Assert.Equal(1, PlayerPrefs.GetInt("rev_building_4_bought"));
+            Assert.Equal(0, PlayerPrefs.GetInt("rev_building_5_bought"));
+            Assert.Equal("6", PlayerPrefs.GetString("rev_level_1_rent_multiplier"));
+            Assert.Equal("3", PlayerPrefs.GetString("rev_level_2_rent_multiplier"));
+            Assert.Equal("2", PlayerPrefs.GetString("rev_level_1_space_multiplier"));
         }
 
         [Fact]
