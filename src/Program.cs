@@ -34,6 +34,7 @@ public static class Program
         var canvas = Make<CanvasManager>("Canvas");
         canvas.gameObject.AddComponent<AudioSource>();
         var helper = Make<Helper2>("GameManager");
+        helper.audioSource = helper.gameObject.AddComponent<AudioSource>(); // the game's sounds, stopped by the sound setting
         foreach (var t in new[] { typeof(GDEManager), typeof(DataManager), typeof(AnalyticsManager), typeof(GoogleManager),
             typeof(NotifyManager), typeof(CounterManager), typeof(SynergyManager), typeof(SpriteManager), typeof(Event_Generic_Data),
             typeof(CoroutineManager), typeof(EventManager), typeof(AdsManager), typeof(boostCash) })
@@ -152,6 +153,7 @@ public static class Program
             b.buildingLevel = i;
             Obj("Avatar (1)", b.transform);
             Part(b, "progressBar").AddComponent<Image>();
+            Part(b, "slider").GetComponent<Slider>().onValueChanged.AddListener(b.sliderChanged); // the production slider
         }
         Make<ChargerEntry>("Charger", tower.transform);
         Hide(Make<MoveUpMenu>("MoveUpMenu", tower.transform), "moveUpMenu");

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.UI (uGUI): the widgets the scripts use. They hold their state and draw nothing.
+// Stand-in for UnityEngine.UI (uGUI): the widgets the scripts use. They hold their state and draw nothing; a
+// Slider calls its onValueChanged listeners (UnityEngine.Events) when its value changes.
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
@@ -56,11 +57,25 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
+        public class SliderEvent : UnityEngine.Events.UnityEvent<float> { }
+
         float min, max = 1, val;
 
-        public float minValue { get { return min; } set { min = value; val = Clamp(val); } }
-        public float maxValue { get { return max; } set { max = value; val = Clamp(val); } }
-        public float value { get { return val; } set { val = Clamp(value); } }
+        // As in uGUI, a value that changes (set, or clamped by a new range) calls the listeners with it.
+        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
+        public float minValue { get { return min; } set { min = value; this.value = val; } }
+        public float maxValue { get { return max; } set { max = value; this.value = val; } }
+        public float value
+        {
+            get { return val; }
+            set
+            {
+                float v = Clamp(value);
+                if (v == val) return;
+                val = v;
+                onValueChanged.Invoke(v);
+            }
+        }
 
         float Clamp(float v) { return v < min ? min : v > max ? max : v; }
     }
@@ -153,6 +168,16 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine.Events
 {
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    // The listeners of a widget's event, called in the order added.
+    public class UnityEvent<T0>
+    {
+        readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
+
+        public void AddListener(UnityAction<T0> call) { calls.Add(call); }
+        public void Invoke(T0 arg0) { foreach (var call in calls.ToArray()) call(arg0); }
+    }
 }
 
 namespace UnityEngine.SocialPlatforms

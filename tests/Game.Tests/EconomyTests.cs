@@ -179,6 +179,27 @@ namespace Game.Tests
             Assert.Equal(income * 1.055 / 1.005, Floor(1).income, 3);
         }
 
+        [Fact]
+        public void MovingTheBasementSliderSetsItsIncomeAtTheFirstMoveAndIsKeptAfterARelaunch()
+        {
+            PlayerPrefs.SetFloat("rev_maxBasement", 1); // a saved game with base 1 at level 4
+            PlayerPrefs.SetFloat("rev_basement_1_level", 4);
+            var back = Relaunch();
+            back.uiMenuManager.triggerButton("tower");
+            back.tower.showHideBasement(); // the basement opens below the floors
+            var b = back.tower.allBasementEntries[0].GetComponent<BasementEntry>();
+            double full = b.income;
+
+            b.slider.value = 2; // as the runner's set moves it
+            Assert.Equal(full / 2, b.income, 6); // 4^(2/4) instead of 4^(4/4)
+            Assert.Equal("50.0%", b.text_production.text);
+
+            Engine.Quit();
+            b = Relaunch().tower.allBasementEntries[0].GetComponent<BasementEntry>();
+            Assert.Equal(2f, b.slider.value);
+            Assert.Equal(full / 2, b.income, 6);
+        }
+
         // ---- 11. speed-ups and turbo charger ----------------------------------------------------
 
         [Fact]

@@ -247,6 +247,12 @@ namespace Game.Tests
             var settings = helper.dialogSettings;
             settings.toggleChanged_music(false);
             settings.toggleChanged_stacking(true);
+            settings.toggleChanged_sound(false);
+            Assert.False(settings.soundSetting);
+            Assert.Equal(1, PlayerPrefs.GetInt("settings_sound"));
+            settings.toggleChanged_sound(true);
+            Assert.True(settings.soundSetting);
+            Assert.Equal(0, PlayerPrefs.GetInt("settings_sound"));
             Assert.Equal(1, PlayerPrefs.GetInt("settings_music"));
             Assert.True(settings.fastStacking);
             PlayerPrefs.SetInt("gold", 55);
