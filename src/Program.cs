@@ -28,7 +28,7 @@ public static class Program
         SceneWiring.Unwired.UnionWith(("Tower.toggledEntry Tower.toggledEntryB ResearchRevamp.toggledEntry BlueprintManager.currentEntry " +
             "Prestige.currentPromoEntry CityMap.current_cityMap_select CityMap.current_cityMap_site CityMap_site.neighborBig " +
             "TowerEntry.nextFloor Event_Generic_Spawner.target Event_HW_PumpkinSpawner.target GamemodeEntry.helper OutfitEntry.helper " +
-            "Event_Generic_PresentObject.spawnerSkript FlockChild.landingSpot LandingSpot.landingChild").Split(' '));
+            "Event_Generic_PresentObject.spawnerSkript FlockChild.landingSpot LandingSpot.landingChild Event_East_Egg_Clickable.arrow1 Event_East_Egg_Clickable.arrow2").Split(' '));
 
         // Awake runs in this order, Start too: the canvas first, the data (GDEManager) before the lists that read it.
         var canvas = Make<CanvasManager>("Canvas");
@@ -98,6 +98,9 @@ public static class Program
         }
         canvas.cubePodium = podium;
         canvas.cameraContainer = cameraContainer;
+        var podiumAlpha = Obj("podAlpha", podium.transform); // a part tinted like the tower, at its own alpha
+        podiumAlpha.AddComponent<Renderer>();
+        podiumAlpha.AddComponent<SetAlphaPodium>();
 
         // Birds: two flocks, the landing spots on the podium and on the tower, one prefab per kind.
         var birds = Make<Birds>("Birds");
@@ -190,6 +193,22 @@ public static class Program
             s.gold_price = new[] { 10, 50, 80, 150 }[i];
             return s;
         }).ToArray();
+        // The VIP boost cards, one per boost the inventory holds: each stronger guest doubles the price, 12 hours cost five times 1 hour.
+        var boostKinds = "2x1h 2x12h 10x1h 10x12h 25x1h 25x12h 100x1h 100x12h".Split(' ');
+        for (int i = 0; i < boostKinds.Length; i++)
+        {
+            var card = Make<Shop_Boosts>("Boost " + boostKinds[i], shop.snap_boosts);
+            card.kind = boostKinds[i];
+            card.gold_price = new[] { 10, 50, 20, 100, 40, 200, 80, 400 }[i];
+        }
+        // The events' offer panels, by the offer each event sells; the event boost raises the second line of an offer.
+        foreach (var (t, n) in new[] { (typeof(Event_HW_OfferBoost), 2), (typeof(Event_XMas_OfferBoost), 3), (typeof(Event_Love_OfferBoost), 4),
+            (typeof(Event_East_OfferBoost), 5), (typeof(Event_Bee_OfferBoost), 6) })
+        {
+            var offer = Make(t, "specialOffer0" + n, shop.transform);
+            Set(shop, "specialOffer0" + n, offer.gameObject);
+            Part(offer, "text_offer2").AddComponent<Tool_EventBoostText>();
+        }
         int kindsOfBirds = GDEDataManager.GetAllItems<GDErevBirdsData>().Count(b => !b.Extra);
         birds.shop_menuContent = Rows<Shop_Birds>(Obj("Birds", shop.transform).transform, "Shop_Cosmetics", kindsOfBirds - 1);
         var birdDialog = Obj("BirdDialog", canvas.transform, false);
@@ -243,9 +262,23 @@ public static class Program
         }
         sites[4].neededConnectionsCounter = 0;
         sites[4].bool_isInitialAvailable = true;
+        // The big special site outside the grid: the middle site of each edge links to it on its outer side.
+        var big = Make<CityMap_specialBig>("Big", cityMap.menuContent);
+        big.siteBigNumber = 1;
+        foreach (var (i, side) in new[] { (1, "n"), (5, "e"), (7, "s"), (3, "w") })
+        {
+            sites[i].neighborBig = big;
+            sites[i].neighborBigDirection = side;
+            big.neighbors.Add(sites[i]);
+        }
 
         // Managers with a part on the home screen.
         var flags = Make<FlagManager>("FlagManager", canvas.transform);
+        foreach (var f in typeof(FlagManager).GetFields().Where(f => f.FieldType == typeof(GameObject)))
+        {
+            var flag = Part(flags, f.Name).AddComponent<Flag>(); // a badge that shakes now and then
+            flag.flagObject = flag.transform;
+        }
         var tasks = Make<TaskManager>("TaskManager", canvas.transform);
         // A panel's texts sit inside it, so they show and hide with it.
         var tasksReal = Make<TaskManagerReal>("TaskManagerReal", canvas.transform);
@@ -316,7 +349,7 @@ public static class Program
             f.SetValue(inventory, g);
         }
         inventory.iconContainer = Obj("icons", inventory.transform).transform;
-        foreach (var k in "2x1h 2x12h 10x1h 10x12h 25x1h 25x12h 100x1h 100x12h".Split(' ')) Obj(k, inventory.iconContainer);
+        foreach (var k in boostKinds) Obj(k, inventory.iconContainer);
         Hide(inventory, "entry_active board_object overwriteDialog vip_dialog"); // shown while a VIP stays / when asked
         var janine = canvas.GetComponentInChildren<Janine_Dialog>(true);
         // The quiz opens over any screen (the random event starts it), so it sits on the canvas, not in her dialog.
@@ -327,7 +360,16 @@ public static class Program
         janine.allTimers[0].present_factor = 0.25f;
         janine.allTimers[1].present_number = 4;
         janine.allTimers[1].present_factor = 1f;
-        foreach (var timer in janine.allTimers) Hide(timer, "presentDialog");
+        foreach (var timer in janine.allTimers)
+        {
+            Hide(timer, "presentDialog");
+            Kids(Make<Tool_Melnitz>("button_thanks", timer.presentDialog.transform).gameObject, "0:Text"); // "Thanks, <her name>"
+        }
+        // Her name heads her dialog, her picture wears her outfit; beside the home quote she dresses for the season.
+        Make<Text>("text_name", janine.transform).gameObject.AddComponent<Tool_Melnitz2>().text = "#";
+        Make<Tool_HalloweenMelnitz>("Melnitz", janine.transform);
+        Make<Tool_AvatarOutfits>("Avatar", FirstOf<QuoteManager>().transform);
+        canvas.GetComponentInChildren<Dialog_Diary>(true).gameObject.AddComponent<Tool_MenuSound>(); // the diary opens with a page sound
         var events = FirstOf<EventManager>();
         Under(events, "randomMenu", "text_quote text_title text_news text_shuffleNumber text_shuffleLimit text_button01 text_button02 shuffleObject shuffleGold luckObject go_doubleUp");
         Under(events, "luckObject", "text_luckText");
@@ -368,6 +410,26 @@ public static class Program
         var eggLists = new[] { eggs.go_present1, eggs.go_present2, eggs.go_present3 }.Select(p => Part(p.GetComponent<Event_East_Egg_Present>(), "eggContainer").transform);
         foreach (var list in eggLists.Append(Part(eggs, "order_eggContainer").transform))
             for (int i = 1; i <= 9; i++) Kids(Obj("egg" + i, list), "0:Text");
+        // The egg store: a button per kind, kinds 1-3 from the start and in each row an expansion shows the kinds it adds
+        // to the orders. An arrow trades eggs of a kind for one egg of the next dearer kind: as many as the two kinds'
+        // order weights differ, rounded up.
+        var store = Part(eggs, "go_eggContainer").transform;
+        Event_East_Egg_Clickable cheaper = null;
+        foreach (var (row, rowKinds) in new[] { (store, "1 3:10 2:3"), (Part(eggs, "go_eggs2", store).transform, "6:2 4:2"), (Part(eggs, "go_eggs25", store).transform, "5:3"),
+            (Part(eggs, "go_eggs3", store).transform, "9:2 7:2"), (Part(eggs, "go_eggs35", store).transform, "8:2") })
+            foreach (var k in rowKinds.Split(' ').Select(x => x.Split(':')))
+            {
+                var egg = Make<Event_East_Egg_Clickable>("Egg " + k[0], row);
+                egg.egg_number = int.Parse(k[0]);
+                if (cheaper != null)
+                {
+                    cheaper.arrow1 = Make<Event_East_Egg_Arrow>("Arrow " + cheaper.egg_number + " to " + k[0], row);
+                    cheaper.arrow1.go_from = cheaper;
+                    cheaper.arrow1.go_to = egg;
+                    cheaper.arrow1.eggsNeeded = int.Parse(k[1]);
+                }
+                cheaper = egg;
+            }
         // Bee exchangers and second jar are shown and hidden with their panel; the sweets refiller and the
         // ice rows write into texts below their images.
         var bees = FirstOf<Event_Bee_Dialog_Rewards2>();
@@ -443,6 +505,7 @@ public static class Program
         Hide(helper, "achievementPopup cheatMenuObject VSSHARE");
         Hide(FirstOf<AdsManager>(), "waitingDialog"); // shown while an ad loads
         Hide(FirstOf<boostCash>(), "boostTowerMenu waitingDialog"); // the cash boost menu opens from the tower
+        Under(Make<Tool_AdSkips>("Tool_AdSkips", FirstOf<boostCash>().boostTowerMenu.transform), "go_toggle", "toggle text_toggle"); // beside its ad button
 
         Engine.EndSceneLoad();
     }

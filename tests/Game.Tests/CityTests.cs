@@ -140,6 +140,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void BigSiteBoostBoughtForGoldRaisesItsFourLinkedNeighbours()
+        {
+            PlayerPrefs.SetString("cityMap_siteBig1_save", "0_4"); // level 0, all four neighbours linked
+            helper.setBalance(100, "Gold");
+            helper.uiMenuManager.triggerButton_more("cityMap");
+            Engine.RunFor(1.5f);
+            var map = helper.cityMap;
+            var big = map.GetComponentInChildren<CityMap_specialBig>();
+            Assert.Equal("+10%", map.allSites[1].text_factor.text);
+
+            big.buyBoost();
+            Assert.Equal(0, helper.getBalance("Gold"));
+            Assert.Equal("1_4", PlayerPrefs.GetString("cityMap_siteBig1_save", ""));
+            Assert.Equal("Add +30%", big.text_nextReward.text);
+            Assert.Equal("+30%", map.allSites[7].text_factor.text);
+            Assert.Equal("", map.allSites[4].text_factor.text); // the centre is no neighbour
+        }
+
+        [Fact]
         public void ClaimingInvestorsRestartsTheCityKeepingInvestorsGoldAndWishes()
         {
             helper.setBalance(1e6, "Dollar");
@@ -294,10 +313,18 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void VipInvitationBoostsCashAndStarsForItsHoursAndASecondOneAsksToReplaceIt()
+        public void VipCardsBoughtForGoldBoostCashAndStarsForTheirHoursAndASecondOneAsksToReplaceIt()
         {
             PlayerPrefs.SetInt("vip_chance_svip", 0); // no Super VIP roll
-            helper.setBalance(2, "Boost2x1h");
+            var card = helper.shopManager.snap_boosts.GetComponentsInChildren<Shop_Boosts>().First(c => c.kind == "2x1h");
+            helper.setBalance(2 * card.gold_price, "Gold");
+            for (int i = 0; i < 2; i++)
+            {
+                card.buy(); // asks first
+                helper.shopManager.confirmSafetyDialog();
+            }
+            Assert.Equal(0, helper.getBalance("Gold"));
+            Assert.Equal(2, PlayerPrefs.GetInt("boost_2x1h_count", 0));
             var inventory = helper.inventory;
             inventory.gameObject.SetActive(true);
             inventory.activateBoost("2x1h");

@@ -195,6 +195,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void EggsTradedAndDeliveredIntoTheFirstOrderPayItsEggPointsAndBringTheNext()
+        {
+            helper.easterTime = true;
+            helper.dialogEaster.startEvent();
+            PlayerPrefs.SetInt("event_easter_egg_count_1", 20);
+            var eggs = helper.dialogEastEggRewards;
+            eggs.gameObject.SetActive(true); // the first order: 10 eggs of kind 1, 1 of kind 3
+            Engine.Frame();
+            var store = eggs.go_eggContainer.GetComponentsInChildren<Event_East_Egg_Clickable>();
+            Event_East_Egg_Clickable egg1 = store.First(e => e.egg_number == 1), egg3 = store.First(e => e.egg_number == 3);
+
+            egg1.arrow1.use(); // 10 eggs of kind 1 for one of kind 3
+            Assert.Equal("1 Eggs", egg3.text_egg_count.text);
+            for (int i = 0; i < 10; i++) egg1.use();
+            egg3.use();
+            Engine.RunFor(2);
+
+            Assert.Equal(33, PlayerPrefs.GetInt("event_easter_eggPoints")); // 10 x 1 and 12 for the eggs, 11 for the order
+            Assert.Equal(2, PlayerPrefs.GetInt("event_easter_egg_order_counter"));
+            Assert.Equal(0, PlayerPrefs.GetInt("event_easter_egg_count_3"));
+            Assert.Equal("0 Eggs", egg1.text_egg_count.text);
+        }
+
+        [Fact]
         public void BeesMakeHoneyThatUnlocksTheFirstHoneyReward()
         {
             helper.beeTime = true;
