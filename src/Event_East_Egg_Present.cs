@@ -336,7 +336,7 @@ public class Event_East_Egg_Present : MonoBehaviour
         // multipliers apply.
         int howManyEggs = (int)(rnd.Next(10, 51) * ((100f + eggAmountInt) / 100));
         howManyEggs = (int)(howManyEggs * multiplier_globalEgg * multiplier_gift4 * multiplier_gift7);
-        rewardString += "#1_" + howManyEggs;
+        rewardString += (rewardString.Length > 0 ? "#" : "") + "1_" + howManyEggs;
 
         uncryptReward();
     }
