@@ -20,6 +20,7 @@ namespace Game.Tests
             PlayerPrefs.Reload();
             Helper2.timeDiff = 0; // the game keeps the offline seconds in a static
             EasyMobile.InAppPurchasing.AnswerPaidForTest = false;
+            EasyMobile.GameServices.SignOut(); // a new process starts signed out
             GameDataEditor.GDEDataManager.Init("gde_data", false);
         }
 

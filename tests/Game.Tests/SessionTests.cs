@@ -167,6 +167,8 @@ namespace Game.Tests
         [Fact]
         public void ShufflingTheRewardKeepsItsDigitsCostsADieThenTenGoldAndIsRefusedWithoutEither()
         {
+            PlayerPrefs.SetFloat("rev_level_1_citizens", 0); // no rent adds to the reward
+            helper.tower.updateTowerEntries();
             PlayerPrefs.SetString("missingOfflineReward", "0_123456_0");
             PlayerPrefs.SetString("key", "1");
             PlayerPrefs.SetInt("gold", 19);
@@ -188,9 +190,10 @@ namespace Game.Tests
             Console.SetError(stderr);
             Assert.DoesNotContain("Exception", log.ToString());
 
+            double before = helper.getBalance("Dollar");
             WelcomeBack.claimReward(); // "123,456" is shuffled without its separator
             Engine.RunFor(10f);
-            Assert.Equal("123456", string.Concat(helper.getBalance("Dollar").ToString().OrderBy(c => c)));
+            Assert.Equal("123456", string.Concat(Math.Round(helper.getBalance("Dollar") - before).ToString().OrderBy(c => c)));
         }
 
         [Fact]
