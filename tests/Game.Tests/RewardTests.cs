@@ -279,6 +279,8 @@ namespace Game.Tests
         [Fact]
         public void TimedTaskIsOfferedAcceptedAndPaysWhenDone()
         {
+            PlayerPrefs.SetFloat("rev_level_1_citizens", 0); // no rent beside a dollar reward
+            helper.tower.updateTowerEntries();
             var tasks = helper.taskManagerReal;
             tasks.timeUp_ready();
             tasks.showDialog();
@@ -303,6 +305,8 @@ namespace Game.Tests
         [Fact]
         public void TimedTaskCountsOnlyWhileRunningAndFailsUnpaidWhenTimeRunsOut()
         {
+            PlayerPrefs.SetFloat("rev_level_1_citizens", 0); // no rent beside a dollar reward
+            helper.tower.updateTowerEntries();
             var tasks = helper.taskManagerReal;
             tasks.timeUp_ready();
             tasks.progressTask(1000);
