@@ -413,9 +413,8 @@ public class Wallet : MonoBehaviour {
 
 	public void turnPage(string direction){
 		helper.playSound("turnPage");
-		if (direction == "right") {
-			// No bounds check happens here. setTurnPageImage disables the button at either end:
-			// right from 16 on, and left at 0 or below.
+		// Turns only where the page buttons can: setTurnPageImage disables right from 16 on, and left at 0 or below.
+		if (direction == "right" && sectionNumber < 16) {
 			sectionNumber++;
 			showWalletSection ("fromMenu");
 			if (cr_hand != null) {
@@ -426,7 +425,7 @@ public class Wallet : MonoBehaviour {
 			}
 		
 		}
-		if (direction == "left") {
+		if (direction == "left" && sectionNumber > 0) {
 			sectionNumber--;
 			showWalletSection ("fromMenu");
 		}

@@ -76,11 +76,16 @@ namespace Game.Tests
             // A finger moved right turns to the next page, moved left back; within 0.5 s only, and only in the open wallet.
             var shows = Play("call UIMenuManager.triggerButton_more wallet\npress 100 960\nrelease 900 960\nshow\npress 900 960\nrelease 100 960\nshow\n" +
                 "press 100 960\nwait 0.6\nrelease 900 960\nshow\n" +
-                "call UIMenuManager.triggerButton home\npress 100 960\nrelease 900 960\ncall UIMenuManager.triggerButton_more wallet\nshow\nquit\n").Split("> show");
+                "call UIMenuManager.triggerButton home\npress 100 960\nrelease 900 960\ncall UIMenuManager.triggerButton_more wallet\nshow\n" +
+                "press 900 960\nrelease 100 960\ncall UIMenuManager.triggerButton home\ncall UIMenuManager.triggerButton_more wallet\nshow\n" +
+                "call Wallet.showWalletSection family\npress 100 960\nrelease 900 960\ncall UIMenuManager.triggerButton home\ncall UIMenuManager.triggerButton_more wallet\nshow\nquit\n").Split("> show");
             Assert.Contains("Wallet/wallet_section: Houses", shows[1]);
             Assert.Contains("Wallet/wallet_section: Gadgets", shows[2]);
             Assert.Contains("Wallet/wallet_section: Gadgets", shows[3]);
             Assert.Contains("Wallet/wallet_section: Gadgets", shows[4]); // a swipe at home turned no page of the closed wallet
+            Assert.Contains("Wallet/wallet_section: Gadgets", shows[5]); // no page before the first, and the wallet opens again
+            Assert.Contains("Wallet/wallet_section: My Family", shows[6]); // none after the last
+            Assert.DoesNotContain("Exception", string.Concat(shows));
         }
 
         [Fact]
