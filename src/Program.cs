@@ -319,7 +319,11 @@ public static class Program
             typeof(Event_East_Dialog_Easter), typeof(Event_East_Dialog_Rewards), typeof(Event_East_Dialog_Rewards2),
             typeof(Event_Bee_Dialog_Bee), typeof(Event_Bee_Dialog_Rewards), typeof(Event_Bee_Dialog_Rewards2),
             typeof(Event_Ice_Dialog_Icecream), typeof(Event_Ice_Dialog_Rewards), typeof(Event_Ice_Dialog_Rewards2) };
-        foreach (var t in dialogs) Make(t, t.Name, canvas.transform, false);
+        foreach (var t in dialogs)
+        {
+            var d = Make(t, t.Name, canvas.transform, false);
+            if (t.GetField("dialog") != null) Set(d, "dialog", d.gameObject); // an event dialog opens itself, as a surprise does
+        }
         var result = canvas.GetComponentInChildren<BuildResultMenu>(true);
         result.menuContent = Obj("Floors", result.transform).transform;
         for (int i = 11; i >= 1; i--) Kids(Obj("Con " + i, result.menuContent), "0:Image", "1:Image", "2:Image", "3:Text", "4:Text");

@@ -32,13 +32,23 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SquashingTheTenthPumpkinUnlocksTheFirstHalloweenReward()
+        public void PumpkinsWaitWhileTheHalloweenDialogIsOpenAndTheTenthUnlocksTheFirstReward()
         {
-            helper.dialogHalloween.startHalloween();
+            var dialog = helper.dialogHalloween;
+            dialog.startHalloween();
             PlayerPrefs.SetInt("event_halloween_pumpkinsKilled", 9);
             Engine.RunFor(100);
+            dialog.openDialog(); // the home screen's Halloween button
+            Assert.True(dialog.text_pumpkinCounter.gameObject.activeInHierarchy);
+            Assert.Equal("Pumpkin Counter: 9", dialog.text_pumpkinCounter.text);
+            var pumpkin = Object.FindObjectOfType<BreakableObject>().gameObject;
+            Engine.SendMouseDown(pumpkin);
+            Engine.Frame();
+            Assert.Equal(9, PlayerPrefs.GetInt("event_halloween_pumpkinsKilled"));
 
-            Engine.SendMouseDown(Object.FindObjectOfType<BreakableObject>().gameObject);
+            dialog.gameObject.SetActive(false); // its close button
+            helper.uiMenuManager.openCloseEventDialog(false);
+            Engine.SendMouseDown(pumpkin);
             Engine.Frame();
 
             Assert.True(helper.halloweenActive);
