@@ -148,6 +148,7 @@ public static class Program
             above = floor;
             Obj("Avatar", floor.transform);
             Part(floor, "progressBar").AddComponent<Image>(); // the charger recolours the bar
+            Under(floor, "unlock", "text_unlock_rent text_unlock_citizens text_unlock_costValue text_unlock_costUnit");
         }
         tower.basement = Obj("Basement", tower.transform);
         for (int i = 1; i <= Count<GDEbasementData>(); i++)
@@ -157,6 +158,7 @@ public static class Program
             Obj("Avatar (1)", b.transform);
             Part(b, "progressBar").AddComponent<Image>();
             Part(b, "slider").GetComponent<Slider>().onValueChanged.AddListener(b.sliderChanged); // the production slider
+            Under(b, "unlock", "text_unlock_expansion text_unlock_cost text_unlock_costValue text_unlock_costUnit");
         }
         Make<ChargerEntry>("Charger", tower.transform);
         Hide(Make<MoveUpMenu>("MoveUpMenu", tower.transform), "moveUpMenu");
@@ -178,6 +180,7 @@ public static class Program
         shop.dr_menuContent = Rows<DailyRewardEntry>(Obj("DailyRewards", shop.transform).transform, "Day", Count<GDErevDailyRewardData>());
         // Each day is a tinted card: DailyRewardEntry colours the parent of image_background (the row).
         foreach (Transform day in shop.dr_menuContent) day.gameObject.AddComponent<Image>();
+        Under(shop, "safetyDialog", "text_safetyDialog");
         Hide(shop, "dr_dialog rr_dialog safetyDialog goldNeededDialog internetNeededDialog");
         // The store scrolls vertically under a masked viewport; SnapToChild centres a section of its content there.
         shop.scrollRect = Make<ScrollRect>("Scroll View", shop.transform);
@@ -235,6 +238,7 @@ public static class Program
         blueprints.menuContentBlueprint = Rows<BlueprintEntry2>(Obj("Owned", blueprints.transform).transform, "Blueprint", 24);
         blueprints.menuContentBlueprints_buyMore = Rows<BlueprintEntry2>(Obj("BuyMore", blueprints.transform).transform, "Blueprint", Count<GDErevBlueprints2Data>());
         blueprints.menuContentBlueprintUpgrades = Rows<BlueprintUpgradeEntry>(Obj("Upgrades", blueprints.transform).transform, "BlueU", 9);
+        Under(blueprints, "safetyDialog", "text_safetyDialog");
 
         var prestige = Make<Prestige>("Investors", canvas.transform);
         prestige.menuContentPrestige = Rows<PrestigeEntry>(Obj("Upgrades", prestige.transform).transform, "Prestige", Count<GDErevPrestigeUpgradesData>());
@@ -266,6 +270,7 @@ public static class Program
         // The big special site outside the grid: the middle site of each edge links to it on its outer side.
         var big = Make<CityMap_specialBig>("Big", cityMap.menuContent);
         big.siteBigNumber = 1;
+        Under(big, "site_grayedOut", "text_emptySite_links");
         foreach (var (i, side) in new[] { (1, "n"), (5, "e"), (7, "s"), (3, "w") })
         {
             sites[i].neighborBig = big;
@@ -359,6 +364,7 @@ public static class Program
         var janine = canvas.GetComponentInChildren<Janine_Dialog>(true);
         // The quiz opens over any screen (the random event starts it), so it sits on the canvas, not in her dialog.
         janine.go_aDialog = Make<Janine_QuestionDialog>("QuestionDialog", canvas.transform, false).gameObject;
+        Under(janine.go_aDialog.GetComponent<Janine_QuestionDialog>(), "go_comment", "text_comment1 text_comment2");
         janine.allTimers = new List<Janine_Timers> { Make<Janine_Timers>("bowling", janine.transform), Make<Janine_Timers>("movie", janine.transform) };
         // The 8-hour gift is present 1, the 36-hour gift present 4 (Janine_Timers.collectPresent); the factors are a guess.
         janine.allTimers[0].present_number = 1;
@@ -439,6 +445,7 @@ public static class Program
         // ice rows write into texts below their images.
         var bees = FirstOf<Event_Bee_Dialog_Rewards2>();
         foreach (var f in "image_exchange image_exchange2 image_jar2".Split(' ')) Part(bees, f, Obj(f + " panel", bees.transform).transform);
+        Under(bees, "go_jarDialog", "text_jarDialog_honey text_jarDialog_footer text_jarDialog_adSkips").SetActive(false); // a jar opens it
         Kids(Part(FirstOf<Dialog_HalloweenRewards2>(), "image_refiller"), "0:Text");
         foreach (Transform row in FirstOf<Event_Ice_Dialog_Rewards2>().menuContent) Under(row.GetComponent<Event_Ice_DialogEntry2>(), "image_bgLeft", "text_unlock text_title");
         Hide(FirstOf<Event_Ice_Dialog_Rewards2>(), "go_toppingsDialog"); // opened by a delivery once toppings are unlocked

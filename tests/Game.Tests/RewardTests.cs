@@ -192,9 +192,12 @@ namespace Game.Tests
             var shop = helper.shopManager;
             var saver = shop.timeSavers[0]; // 2h for 10 Gold
             PlayerPrefs.SetInt("gold", 15);
+            helper.uiMenuManager.triggerButton("store");
             saver.buy();
             Assert.Equal("Do you want to buy the 2h Time Saver for 10 Golden Bricks?", shop.text_safetyDialog.text);
+            Assert.True(shop.text_safetyDialog.gameObject.activeInHierarchy);
             shop.closeSafetyDialog();
+            Assert.False(shop.text_safetyDialog.gameObject.activeInHierarchy); // the question goes with its dialog
             Assert.Equal(15, PlayerPrefs.GetInt("gold"));
 
             saver.buy();
@@ -370,11 +373,13 @@ namespace Game.Tests
             quiz.gameObject.SetActive(true);
             quiz.checkAnswer(RightAnswer(quiz) % 4 + 1);
             Assert.Equal("No, that's wrong.", quiz.text_comment1.text);
+            Assert.True(quiz.text_comment1.gameObject.activeInHierarchy);
             quiz.exitButton();
             Engine.RunFor(2f);
             Assert.Equal(10, PlayerPrefs.GetInt("janine_friendship"));
 
             quiz.gameObject.SetActive(true);
+            Assert.False(quiz.text_comment1.gameObject.activeInHierarchy); // the next question shows without the last comment
             string[] second = quiz.text_reward.text.Split('\n')[1].Split(new[] { ' ' }, 2); // e.g. "5 Golden Bricks"
             string kind = second[1] == "Golden Bricks" ? "Gold" : second[1] == "Dice" ? "Key" : "Wheel";
             double expected = helper.getBalance(kind) + int.Parse(second[0]);
