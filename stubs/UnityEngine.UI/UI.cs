@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.UI (uGUI): the widgets the scripts use. They hold their state and draw nothing; a
-// Slider calls its onValueChanged listeners (UnityEngine.Events) when its value changes.
+// Toggle or Slider calls its onValueChanged listeners (UnityEngine.Events) when its value changes.
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
@@ -52,7 +52,22 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable
     {
-        public bool isOn { get; set; }
+        public class ToggleEvent : UnityEngine.Events.UnityEvent<bool> { }
+
+        bool on;
+
+        // As in uGUI, an isOn that changes calls the listeners with it.
+        public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
+        public bool isOn
+        {
+            get { return on; }
+            set
+            {
+                if (value == on) return;
+                on = value;
+                onValueChanged.Invoke(value);
+            }
+        }
     }
 
     public class Slider : Selectable
