@@ -1,5 +1,5 @@
 // Stand-in for DOTween (DG.Tweening): the DO... shortcuts on engine and UI objects and the chained
-// settings (SetEase, SetLoops, OnComplete...). Each shortcut tweens from the value at start.
+// settings (SetEase, SetLoops, OnComplete...), Play and Pause. Each shortcut tweens from the value at start.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -23,6 +23,13 @@ namespace DG.Tweening
         public static T SetId<T>(this T t, object id) where T : Tween { t.id = id; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
         public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { t.onKill = action; return t; }
+    }
+
+    // Play and Pause are extensions, as in DOTween: on a tween that is null (not made yet) they do nothing.
+    public static class TweenExtensions
+    {
+        public static T Play<T>(this T t) where T : Tween { if (t != null && t.active) t.playing = true; return t; }
+        public static T Pause<T>(this T t) where T : Tween { if (t != null) t.playing = false; return t; }
     }
 
     public static class ShortcutExtensions

@@ -32,8 +32,6 @@ namespace DG.Tweening
         internal Sequence sequence;         // set when nested in a sequence, which then drives it
 
         public bool IsPlaying() { return active && playing; }
-        public void Play() { if (active) playing = true; }
-        public void Pause() { playing = false; }
 
         // Kill(true) puts the tween at its end, then calls OnComplete and OnKill. A tween that loops
         // for ever has no end, so it stays where it is and only OnKill is called.
