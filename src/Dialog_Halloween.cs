@@ -170,6 +170,9 @@ public class Dialog_Halloween : MonoBehaviour
 	// spawner are still shown below.
 	if(active == 1) {toggleChanged(true);}
 	if(active == 2) {toggleChanged(false);}
+	// The flag applies only to the calls that follow startHalloween (setting the toggle calls
+	// toggleChanged again); later manual switches always change the outfit.
+	startAutomatic = false;
 
     button_pumpkin.SetActive(true);
     pumpkinSpawner.SetActive(true);
@@ -220,9 +223,6 @@ public class Dialog_Halloween : MonoBehaviour
       graphic_melnitz_achievement.SetActive(true);
       
       print("halloween toggleChanged: "+helper.halloweenActive);
-      // The flag applies only to the call that follows startHalloween; later manual switches
-      // always change the outfit.
-      startAutomatic = false;
     }
 
     public void openDialog()

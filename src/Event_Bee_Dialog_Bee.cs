@@ -172,6 +172,8 @@ public class Event_Bee_Dialog_Bee : MonoBehaviour {
 		if (eventStatus == 2) {
 			toggleChanged (false);
 		}
+		// Cleared after toggleChanged, not in it: setting the toggle calls it again, and both calls keep a chosen outfit.
+		startAutomatic = false;
 
 		button_event.SetActive(true);
 	}
@@ -224,9 +226,6 @@ public class Event_Bee_Dialog_Bee : MonoBehaviour {
 
 		graphic_melnitz_achievement.SetActive (false);
 		graphic_melnitz_achievement.SetActive (true);
-
-		// Set back to false so a later manual toggle changes the outfit.
-		startAutomatic = false;
 
 		// Recalculated last, after beeActive has been updated.
 		helper.prestige.setTotalPrestigeBonus ();

@@ -39,7 +39,7 @@ public class Event_East_Dialog_Easter : MonoBehaviour
     public void startEvent()
     {
         // Marks this as the initializing call, so toggleChanged leaves a previously chosen outfit
-        // alone. toggleChanged clears the flag again.
+        // alone. It is cleared again below.
         startAutomatic = true;
 
         int activeStatus = PlayerPrefs.GetInt("event_easter20_active", 0);
@@ -211,6 +211,8 @@ public class Event_East_Dialog_Easter : MonoBehaviour
         {
             toggleChanged(false);
         }
+        // Cleared after toggleChanged, not in it: setting the toggle calls it again, and both calls keep a chosen outfit.
+        startAutomatic = false;
 
         // Button event at podium
         button_event.SetActive(true);
@@ -278,7 +280,6 @@ public class Event_East_Dialog_Easter : MonoBehaviour
         graphic_melnitz_achievement.SetActive(false);
         graphic_melnitz_achievement.SetActive(true);
 
-        startAutomatic = false;
         helper.prestige.setTotalPrestigeBonus();
     }
 

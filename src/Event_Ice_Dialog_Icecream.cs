@@ -100,6 +100,8 @@ public class Event_Ice_Dialog_Icecream : MonoBehaviour {
 		if (eventStatus == 2) {
 			toggleChanged (false);
 		}
+		// Cleared after toggleChanged, not in it: setting the toggle calls it again, and both calls keep a chosen outfit.
+		startAutomatic = false;
 
 		button_event.SetActive(true);
 	}
@@ -149,8 +151,6 @@ public class Event_Ice_Dialog_Icecream : MonoBehaviour {
 
 		graphic_melnitz_achievement.SetActive (false);
 		graphic_melnitz_achievement.SetActive (true);
-
-		startAutomatic = false;
 
 		helper.prestige.setTotalPrestigeBonus ();
 	}

@@ -108,6 +108,8 @@ public class Event_Love_Dialog_Love : MonoBehaviour {
 		if (eventStatus == 2) {
 			toggleChanged (false);
 		}
+		// Cleared after toggleChanged, not in it: setting the toggle calls it again, and both calls keep a chosen outfit.
+		startAutomatic = false;
 
 		button_event.SetActive(true);
 	}
@@ -157,8 +159,6 @@ public class Event_Love_Dialog_Love : MonoBehaviour {
 
 		graphic_melnitz_achievement.SetActive (false);
 		graphic_melnitz_achievement.SetActive (true);
-
-		startAutomatic = false;
 
 		helper.prestige.setTotalPrestigeBonus ();
 	}

@@ -102,6 +102,8 @@ public class Event_XMas_Dialog_Christmas : MonoBehaviour {
 		if (eventStatus == 2) {
 			toggleChanged (false);
 		}
+		// Cleared after toggleChanged, not in it: setting the toggle calls it again, and both calls keep a chosen outfit.
+		startAutomatic = false;
 
 		button_event.SetActive(true);
 	}
@@ -151,8 +153,6 @@ public class Event_XMas_Dialog_Christmas : MonoBehaviour {
 
 		graphic_melnitz_achievement.SetActive (false);
 		graphic_melnitz_achievement.SetActive (true);
-
-		startAutomatic = false;
 
 		helper.prestige.setTotalPrestigeBonus ();
 	}
