@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using GameDataEditor;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>
@@ -156,7 +157,13 @@ public static class Program
             b.buildingLevel = i;
             Obj("Avatar (1)", b.transform);
             Part(b, "progressBar").AddComponent<Image>();
-            Part(b, "slider").GetComponent<Slider>().onValueChanged.AddListener(b.sliderChanged); // the production slider
+            // The production slider and switch start full and on, the row's own defaults (setContent).
+            var slider = Part(b, "slider").GetComponent<Slider>();
+            slider.value = 1;
+            slider.onValueChanged.AddListener(b.sliderChanged);
+            var toggle = Part(b, "toggle").GetComponent<Toggle>();
+            toggle.isOn = true;
+            toggle.onValueChanged.AddListener(b.toggleChanged);
         }
         Make<ChargerEntry>("Charger", tower.transform);
         Hide(Make<MoveUpMenu>("MoveUpMenu", tower.transform), "moveUpMenu");
@@ -235,6 +242,7 @@ public static class Program
         blueprints.menuContentBlueprint = Rows<BlueprintEntry2>(Obj("Owned", blueprints.transform).transform, "Blueprint", 24);
         blueprints.menuContentBlueprints_buyMore = Rows<BlueprintEntry2>(Obj("BuyMore", blueprints.transform).transform, "Blueprint", Count<GDErevBlueprints2Data>());
         blueprints.menuContentBlueprintUpgrades = Rows<BlueprintUpgradeEntry>(Obj("Upgrades", blueprints.transform).transform, "BlueU", 9);
+        Bind(blueprints, "energyToggle"); // the energy boost
 
         var prestige = Make<Prestige>("Investors", canvas.transform);
         prestige.menuContentPrestige = Rows<PrestigeEntry>(Obj("Upgrades", prestige.transform).transform, "Prestige", Count<GDErevPrestigeUpgradesData>());
@@ -443,6 +451,13 @@ public static class Program
         EventSurprise<Event_Love_Dialog_Rewards, Event_Love_Dialog_Surprise>();
         EventSurprise<Event_East_Dialog_Rewards, Event_East_Dialog_Surprise>();
         EventSurprise<Event_Bee_Dialog_Rewards, Event_Bee_Dialog_Surprise>();
+        // Each event's on/off toggle and each reward list's hide toggle.
+        foreach (var d in new Component[] { FirstOf<Dialog_Halloween>(), FirstOf<Event_XMas_Dialog_Christmas>(), FirstOf<Event_Love_Dialog_Love>(),
+            FirstOf<Event_East_Dialog_Easter>(), FirstOf<Event_Bee_Dialog_Bee>(), FirstOf<Event_Ice_Dialog_Icecream>() })
+            Bind(d, "toggle");
+        foreach (var d in new Component[] { FirstOf<Dialog_HalloweenRewards>(), FirstOf<Event_XMas_Dialog_Rewards>(), FirstOf<Event_East_Dialog_Rewards>(),
+            FirstOf<Event_Bee_Dialog_Rewards>(), FirstOf<Event_Ice_Dialog_Rewards>() })
+            Bind(d, "toggleGraphic");
         FirstOf<Dialog_HalloweenRewards>().surpriseDialog = Obj("Dialog_HalloweenSurprise", canvas.transform, false);
         // The podium's present spawners (shown by the present events) and pumpkin spawners (Halloween): each keeps one
         // to tap at its spot; later ones are copies of the plain or a rarer, richer kind.
@@ -475,7 +490,14 @@ public static class Program
         // The rating's five stars; the settings' own dialogs start hidden.
         var rate = FirstOf<Dialog_Rate>();
         rate.stars = Enumerable.Range(1, 5).Select(i => Make<Image>("Star " + i, rate.transform)).ToArray();
-        Hide(FirstOf<Dialog_Settings>(), "dialog_notReady dialog_funFacts dialog_newGameExtreme dialog_googlePlay pleaseWait dialog_check");
+        var settings = FirstOf<Dialog_Settings>();
+        Hide(settings, "dialog_notReady dialog_funFacts dialog_newGameExtreme dialog_googlePlay pleaseWait dialog_check");
+        // Its toggles start as a new game has them (all on but fast stacking), so loading unchanged settings calls no handler.
+        foreach (var k in "music sound lefthand prestige baseLoss adSkips stacking notifications updates".Split(' '))
+        {
+            Part(settings, "toggle_" + k).GetComponent<Toggle>().isOn = k != "stacking";
+            Bind(settings, "toggle_" + k, "toggleChanged_" + k);
+        }
 
         // The navigation: the menus and dialogs that the menu buttons and scripts open.
         var ui = Make<UIMenuManager>("UIMenuManager", canvas.transform);
@@ -506,7 +528,9 @@ public static class Program
         Hide(helper, "achievementPopup cheatMenuObject VSSHARE");
         Hide(FirstOf<AdsManager>(), "waitingDialog"); // shown while an ad loads
         Hide(FirstOf<boostCash>(), "boostTowerMenu waitingDialog"); // the cash boost menu opens from the tower
-        Under(Make<Tool_AdSkips>("Tool_AdSkips", FirstOf<boostCash>().boostTowerMenu.transform), "go_toggle", "toggle text_toggle"); // beside its ad button
+        var adSkips = Make<Tool_AdSkips>("Tool_AdSkips", FirstOf<boostCash>().boostTowerMenu.transform);
+        Under(adSkips, "go_toggle", "toggle text_toggle"); // beside its ad button
+        Bind(adSkips, "toggle");
 
         Engine.EndSceneLoad();
     }
@@ -637,6 +661,13 @@ public static class Program
         var p = s.GetType().GetField(parent) != null ? Part(s, parent) : Obj(parent, s.transform);
         foreach (var name in fields.Split(' ')) Part(s, name, p.transform);
         return p;
+    }
+
+    // The toggle field of s calls s's handler with its new value when it changes, as the scene binds its onValueChanged.
+    static void Bind(Component s, string toggle, string handler = "toggleChanged")
+    {
+        var call = (UnityAction<bool>)Delegate.CreateDelegate(typeof(UnityAction<bool>), s, handler);
+        Part(s, toggle).GetComponent<Toggle>().onValueChanged.AddListener(call);
     }
 
     // The named fields of s start hidden.
