@@ -181,24 +181,39 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void MovingTheBasementSliderSetsItsIncomeAtTheFirstMoveAndIsKeptAfterARelaunch()
+        public void ABasementUnlockedAfterARelaunchMakesStarsAndKeepsItsSliderAndSwitchAfterTheNext()
         {
-            PlayerPrefs.SetFloat("rev_maxBasement", 1); // a saved game with base 1 at level 4
-            PlayerPrefs.SetFloat("rev_basement_1_level", 4);
+            helper.setBalance(3, "Expansion"); // the basement shows below the floors, base 1 still locked
+            helper.uiMenuManager.triggerButton("tower");
+            Engine.Quit(); // its row saves its slider and switch
+            PlayerPrefs.SetFloat("rev_level_1_citizens", 100); // a tower that pays the base's loss at full production
             var back = Relaunch();
             back.uiMenuManager.triggerButton("tower");
-            back.tower.showHideBasement(); // the basement opens below the floors
             var b = back.tower.allBasementEntries[0].GetComponent<BasementEntry>();
+            b.unlock_buy();
+            back.setBalance(100, "Expansion");
+            for (int i = 0; i < 3; i++) b.buyNext(); // level 4
+            double stars = back.getBalance("Expansion");
+            Engine.RunFor(3f);
+            Assert.Equal(stars + 4, back.getBalance("Expansion"), 3); // 4^(4/4) stars a 3 s cycle
             double full = b.income;
 
             b.slider.value = 2; // as the runner's set moves it
             Assert.Equal(full / 2, b.income, 6); // 4^(2/4) instead of 4^(4/4)
             Assert.Equal("50.0%", b.text_production.text);
+            b.toggle.isOn = false; // and switches it off
+            stars = back.getBalance("Expansion");
+            Engine.RunFor(6f);
+            Assert.Equal(stars, back.getBalance("Expansion"));
 
             Engine.Quit();
-            b = Relaunch().tower.allBasementEntries[0].GetComponent<BasementEntry>();
+            back = Relaunch();
+            b = back.tower.allBasementEntries[0].GetComponent<BasementEntry>();
             Assert.Equal(2f, b.slider.value);
             Assert.Equal(full / 2, b.income, 6);
+            Assert.False(b.toggle.isOn);
+            Engine.RunFor(6f);
+            Assert.Equal(stars, back.getBalance("Expansion"), 3);
         }
 
         // ---- 11. speed-ups and turbo charger ----------------------------------------------------

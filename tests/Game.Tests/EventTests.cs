@@ -56,6 +56,8 @@ namespace Game.Tests
             PlayerPrefs.SetInt("event_halloween_pumpkinsKilled", 49);
             PlayerPrefs.SetInt("event_halloween_reward_pumpkin1", 1); // the rewards for 10 and 25
             PlayerPrefs.SetInt("event_halloween_reward_bird1", 1);
+            PlayerPrefs.SetString("outfit_currentOutfit", "chic"); // an outfit the player chose since
+            PlayerPrefs.SetInt("outfit_hasChoosen", 1);
             Engine.Quit();
             PlayerPrefs.SetInt("lastTimeSaved", PlayerPrefs.GetInt("lastTimeSaved") - 60); // back a minute later
             PlayerPrefs.Save();
@@ -65,6 +67,7 @@ namespace Game.Tests
             Assert.Equal("49/50", rewards.text_pumpkinCounterHome.text);
             Assert.Equal("Candies", rewards.allUIEntries[2].GetComponent<Event_HW_DialogEntry>().text_title.text);
             Assert.True(rewards.reward_bird1);
+            Assert.Equal("chic", PlayerPrefs.GetString("outfit_currentOutfit")); // the automatic start keeps it
             back.welcomeBackMenu.GetComponent<Dialog_WelcomeBack>().claimReward();
             Engine.RunFor(100);
             Engine.SendMouseDown(Object.FindObjectOfType<BreakableObject>().gameObject);
@@ -347,10 +350,10 @@ namespace Game.Tests
             var settings = helper.dialogSettings;
             settings.toggleChanged_music(false);
             settings.toggleChanged_stacking(true);
-            settings.toggleChanged_sound(false);
+            settings.toggle_sound.isOn = false; // switched with its toggle, as the runner's set does
             Assert.False(settings.soundSetting);
             Assert.Equal(1, PlayerPrefs.GetInt("settings_sound"));
-            settings.toggleChanged_sound(true);
+            settings.toggle_sound.isOn = true;
             Assert.True(settings.soundSetting);
             Assert.Equal(0, PlayerPrefs.GetInt("settings_sound"));
             Assert.Equal(1, PlayerPrefs.GetInt("settings_music"));
