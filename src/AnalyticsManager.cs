@@ -928,7 +928,7 @@ public class AnalyticsManager : MonoBehaviour
         FirebaseRemoteConfig.ActivateFetched();
         completionHandler(true);
       }
-    });
+    }, TaskScheduler.FromCurrentSynchronizationContext());
   }  
 
   /// <summary>

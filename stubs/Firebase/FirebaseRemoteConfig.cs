@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text.Json;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace Firebase.RemoteConfig
@@ -66,7 +67,8 @@ namespace Firebase.RemoteConfig
     // A completed fetch: the work runs at once, and an exception in it faults the task. Its
     // continuation runs at once on the calling thread (not on a pool thread), so the game's handler
     // runs in step with the frame that started the fetch; an exception in the handler ends up in the
-    // returned task, as with Task.ContinueWith.
+    // returned task, as with Task.ContinueWith. With a scheduler it runs at once too where that
+    // scheduler may run it inline (one made from the calling thread's synchronization context).
     public class FetchTask : Task
     {
         FetchTask(Action work) : base(work)
@@ -83,6 +85,11 @@ namespace Firebase.RemoteConfig
         public new Task ContinueWith(Action<Task> continuationAction)
         {
             return base.ContinueWith(continuationAction, TaskContinuationOptions.ExecuteSynchronously);
+        }
+
+        public new Task ContinueWith(Action<Task> continuationAction, TaskScheduler scheduler)
+        {
+            return base.ContinueWith(continuationAction, CancellationToken.None, TaskContinuationOptions.ExecuteSynchronously, scheduler);
         }
     }
 

@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Threading;
 
 namespace UnityEngine
 {
@@ -22,6 +23,7 @@ namespace UnityEngine
         static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<KeyValuePair<Object, double>> pendingDestroy = new List<KeyValuePair<Object, double>>();
         const double Eps = 1e-6;
+        static readonly MainThreadContext mainThread = new MainThreadContext();
 
         internal static double now, levelStart, deltaTime = 1.0 / 30;
         internal static int frameCount;
@@ -178,6 +180,7 @@ namespace UnityEngine
 
         public static void BeginSceneLoad()
         {
+            UseMainThreadContext();
             if (loading) return;
             loading = true;
             loadedObjects = new List<GameObject>();
@@ -201,6 +204,7 @@ namespace UnityEngine
         // ---- the frame ----------------------------------------------------------------------
         public static void Frame()
         {
+            UseMainThreadContext();
             int fps = Application.targetFrameRate <= 0 ? 30 : Application.targetFrameRate;
             deltaTime = 1.0 / fps;
             now += deltaTime;
@@ -214,6 +218,7 @@ namespace UnityEngine
                 if (b.running && b.started && Alive(b)) Call(b, HooksOf(b).FixedUpdate);
             foreach (var b in snap)
                 if (b.running && b.started && Alive(b)) Call(b, HooksOf(b).Update);
+            mainThread.RunPosted();
 
             Fall();
             RunInvokes();
@@ -230,6 +235,41 @@ namespace UnityEngine
             objects.RemoveAll(g => g.destroyed);
             comps.RemoveAll(c => c.destroyed);
             scripts.RemoveAll(c => c.destroyed);
+        }
+
+        // As Unity's main thread, the thread that runs the frames has a synchronization context
+        // (UnitySynchronizationContext): what is posted to it runs after the next frame's Update, so
+        // a TaskScheduler made from it runs a task's continuation there. A context the host already
+        // set (a test runner's) is kept.
+        static void UseMainThreadContext()
+        {
+            if (SynchronizationContext.Current == null) SynchronizationContext.SetSynchronizationContext(mainThread);
+        }
+
+        sealed class MainThreadContext : SynchronizationContext
+        {
+            readonly Queue<KeyValuePair<SendOrPostCallback, object>> posted = new Queue<KeyValuePair<SendOrPostCallback, object>>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                lock (posted) posted.Enqueue(new KeyValuePair<SendOrPostCallback, object>(d, state));
+            }
+
+            internal void Clear()
+            {
+                lock (posted) posted.Clear();
+            }
+
+            internal void RunPosted()
+            {
+                KeyValuePair<SendOrPostCallback, object>[] now;
+                lock (posted) { now = posted.ToArray(); posted.Clear(); }
+                foreach (var p in now)
+                {
+                    try { p.Key(p.Value); }
+                    catch (Exception e) { Debug.LogException(e); }
+                }
+            }
         }
 
         // The only physics: a body with gravity falls, without collisions (the cut-off pieces of a slab).
@@ -281,7 +321,7 @@ namespace UnityEngine
             loadedObjects.Clear(); loadedComps.Clear();
             loading = false; building = 0; reloadRequested = false; QuitRequested = false;
             foreach (var co in coroutines) co.done = true;
-            coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear();
+            coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear(); mainThread.Clear();
             now = 0; levelStart = 0; frameCount = 0;
             Input.Reset();
         }
