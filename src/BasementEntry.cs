@@ -878,11 +878,11 @@ public class BasementEntry : MonoBehaviour
         for (int i = 0; lossPerSecond > steps[0] && i < upgradeLevel; i++)
         {
             if (lossPerSecond > steps[2])
-                slider.value = slider.value - vals[2];
+                slider.value = Mathf.Max(1f, slider.value - vals[2]);
             else if (lossPerSecond > steps[1])
-                slider.value = slider.value - vals[1];
+                slider.value = Mathf.Max(1f, slider.value - vals[1]);
             else if (lossPerSecond > steps[0])
-                slider.value = slider.value - vals[0];
+                slider.value = Mathf.Max(1f, slider.value - vals[0]);
             if (slider.value <= 1)
                 break;  
             // Loss is recomputed after every step, so the next comparison uses the reduced slider
