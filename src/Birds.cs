@@ -114,9 +114,9 @@ public class Birds : TalroDorHelper {
 			Transform child = shop_allBirdEntries[i];
 
 			// Shop entries are offset by one: entry i shows allBirds[i+1], so allBirds[0] never
-			// appears in the shop. An entry is hidden once that bird's unlock flag is 1 or i runs
+			// appears in the shop. An entry is hidden once that bird's unlock flag is 1 or i+1 runs
 			// past the list.
-			if( i > allBirds.Count-1 || PlayerPrefs.GetInt("birds_"+allBirds[i+1].Name,0) == 1){
+			if( i+1 > allBirds.Count-1 || PlayerPrefs.GetInt("birds_"+allBirds[i+1].Name,0) == 1){
 				child.gameObject.SetActive(false);
 			}else{
 				child.gameObject.SetActive(true);
