@@ -224,6 +224,7 @@ public class BlueprintEntry2 : MonoBehaviour {
             helper.setBalance("blueprint_reload", -10d, "Gold");
             // A reload restores the full Life count for a fixed 10 gold.
             remainingUses = Int32.Parse(blueprintData_clone.Life);
+            PlayerPrefs.SetInt("rev_blueprint_" + blueprintData_clone.Ident + "_remainingUses", remainingUses);
             text_life.text = remainingUses + "/" + blueprintData_clone.Life + " left";
 
             button_reload.gameObject.SetActive(false);
@@ -358,7 +359,7 @@ public class BlueprintEntry2 : MonoBehaviour {
         // Using energy spends one building from buildings_left. The default is gEnergy plus
         // knowhow_energy when nothing is saved yet. energyUsed then boosts floor space and
         // know-how for this build.
-        if (helper.blueprintManager.energyStatus == 1 && PlayerPrefs.GetInt("buildings_left", helper.gEnergy + PlayerPrefs.GetInt("knowhow_energy", 0)) > 0) {
+        if (helper.blueprintManager.energyStatus == 1 && blueprintData_clone.Time == remainingTime && (remainingUses > 0 || remainingUses == -1) && PlayerPrefs.GetInt("buildings_left", helper.gEnergy + PlayerPrefs.GetInt("knowhow_energy", 0)) > 0) {
             PlayerPrefs.SetInt("buildings_left", PlayerPrefs.GetInt("buildings_left", helper.gEnergy + PlayerPrefs.GetInt("knowhow_energy", 0)) - 1);
             helper.canvasManager.SetHeaderValue("buildings_left");
             helper.blueprintManager.energyUsed = true;
