@@ -29,6 +29,10 @@ public class BlueprintUpgradeEntry : MonoBehaviour {
 	public void setContent(GameDataEditor.GDErevBlueUpgradesData data)
 	{
 		upgradeData = data;
+		if(helper == null)
+		{
+			helper = GameObject.Find("GameManager").GetComponent<Helper2>();
+		}
 		// Cost is the data's Cost string scaled by the global blueprint modifier; a non-numeric
 		// Cost makes double.Parse throw.
 		cost = double.Parse(upgradeData.Cost) * helper.gBlueprintMod;
