@@ -115,7 +115,7 @@ public class BlueprintUpgradeEntry : MonoBehaviour {
 	{
 		print("Give blueprint upgrade reward for "+upgradeData.Name);
 		string category = upgradeData.Category;
-		float value = float.Parse(upgradeData.Value);
+		float value = float.Parse(upgradeData.Value, System.Globalization.CultureInfo.InvariantCulture);
 		if(category == "Max Floors")
 		{
 			PlayerPrefs.SetFloat("knowhow_maxFloors", PlayerPrefs.GetFloat("knowhow_maxFloors", 0) + value);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -137,13 +138,13 @@ public class BuildingEntry : MonoBehaviour
         // floors get a stored multiplier that applies once they exist.
         if (upgradeData.Level == 11)
         {
-            helper.luxuryEntry.GetComponent<LuxuryEntry>().giveUpgradeReward(upgradeData.Kind, float.Parse(upgradeData.Value));
+            helper.luxuryEntry.GetComponent<LuxuryEntry>().giveUpgradeReward(upgradeData.Kind, float.Parse(upgradeData.Value, CultureInfo.InvariantCulture));
         }
         else if (upgradeData.Level <= maxValueTower)
         {
             // Levels are 1-based, and the entry list is 0-based.
             Transform entry = helper.tower.allTowerEntries[upgradeData.Level-1];
-            entry.GetComponent<TowerEntry>().giveUpgradeReward(upgradeData.Kind, float.Parse(upgradeData.Value));
+            entry.GetComponent<TowerEntry>().giveUpgradeReward(upgradeData.Kind, float.Parse(upgradeData.Value, CultureInfo.InvariantCulture));
         }
         else
         {
@@ -163,7 +164,7 @@ public class BuildingEntry : MonoBehaviour
         // printResult reads. Repeated buys multiply, so 1.5 then 2 gives 3.
         string key = "rev_level_" + upgradeData.Level + "_" + upgradeData.Kind.ToLower() + "_multiplier";
         float value = float.Parse(PlayerPrefs.GetString(key, "1"));
-        PlayerPrefs.SetString(key, (value* float.Parse(upgradeData.Value)).ToString());
+        PlayerPrefs.SetString(key, (value* float.Parse(upgradeData.Value, CultureInfo.InvariantCulture)).ToString());
     }
 
     string getDescription()

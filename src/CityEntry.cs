@@ -231,7 +231,7 @@ public class CityEntry : MonoBehaviour
 	private void giveReward(int multiplier)
 	{
 		string key = upgradeData.Kind;
-		float value = float.Parse(upgradeData.Value);
+		float value = float.Parse(upgradeData.Value, System.Globalization.CultureInfo.InvariantCulture);
 
 		if (multiplier > 1)
 		{

@@ -541,7 +541,7 @@ public partial class Prestige : MonoBehaviour {
 				PlayerPrefs.SetInt("rev_prestige_" +data.Name+ "_bought",1);
 
 				float value = System.Single.Parse(data.Value);
-				float newLoss = System.Single.Parse(data.Loss) * helper.gInvestorLossMod;
+				float newLoss = System.Single.Parse(data.Loss, System.Globalization.CultureInfo.InvariantCulture) * helper.gInvestorLossMod;
 
 				if(data.Category == "Allboost")
 				{

@@ -133,7 +133,7 @@ public class PrestigeEntry : MonoBehaviour
         float rewardValue = float.Parse(upgradeData.Value);
         // The loss factor is also scaled by the investor loss modifier, matching the altered
         // description text.
-        float rewardLoss = float.Parse(upgradeData.Loss) * helper.gInvestorLossMod;
+        float rewardLoss = float.Parse(upgradeData.Loss, System.Globalization.CultureInfo.InvariantCulture) * helper.gInvestorLossMod;
 
         if (rewardCategory == "Allboost")
         {
