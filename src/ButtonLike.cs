@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 public class ButtonLike : TalroDorButtonBase
@@ -10,11 +11,17 @@ public class ButtonLike : TalroDorButtonBase
     public override void OnClicked()
     {
         print("OnClicked "+name);
-        // The web address opens as well when at most one second of level time passed across the
-        // app link call.
-        float t = Time.timeSinceLevelLoad;
+        StartCoroutine(OpenLinks());
+    }
+
+    private IEnumerator OpenLinks()
+    {
+        // The web address opens as well when at most one second of real time passed across the
+        // app link call and the following frame.
+        float t = Time.realtimeSinceStartup;
         Application.OpenURL(facebookApp);
-        if (Time.timeSinceLevelLoad - t <= 1f)
+        yield return null;
+        if (Time.realtimeSinceStartup - t <= 1f)
         {
             Application.OpenURL(facebookAddress);
         }
