@@ -115,7 +115,7 @@ public class CanvasManager : TalroDorHelper
     public Vector3 biggestSize;
 
     private int build_time_max = 900;
-    private int build_time_value;
+    private int build_time_value = 900;
     public bool build_time_coroutine_active = false;
     public Coroutine cr_build_time;
 
