@@ -716,6 +716,7 @@ public class ChargerEntry : MonoBehaviour
             if (split[0] == "charging")
             {
                 int chargingTime = int.Parse(split[1]);
+                this.charging_time_cur = chargingTime;
 
                 this.charges_available = PlayerPrefs.GetInt("charges_available", 0);
                 this.charges_available -= this.charges_used;
@@ -753,7 +754,7 @@ public class ChargerEntry : MonoBehaviour
                 {
                     timediff -= this.charging_time_cur;
                     this.charges_available += 1;
-                    this.charging_time_cur = (this.charges_available + this.charges_used) * timeMultiplier * (100 - this.timeReducer) / 100;
+                    this.charging_time_cur = (this.charges_available + this.charges_used) * timeMultiplier * (100 - this.timeReducer) / 100 * this.helper.gChargerTimeMod;
                 }
                 // A charger that is already full keeps its countdown; otherwise the leftover
                 // seconds are taken off the charge in progress.
