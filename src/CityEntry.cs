@@ -438,10 +438,15 @@ public class CityEntry : MonoBehaviour
 				// i + 1 levels were bought, so giveReward applies i + 1 times the bonus in one
 				// call.
 				int levelAdjusted = level + i + 1;
+				bool firstLevel = level == 0;
 
 				level = levelAdjusted;
 				PlayerPrefs.SetInt("rev_city_" + upgradeDataList[0].Id + "_level", levelAdjusted);
 				giveReward(i + 1);
+				if (firstLevel)
+				{
+					helper.gdeManager.allCityUpgrades_selection.Add(upgradeData.Id,upgradeData);
+				}
 				
 				helper.playCashSound();
 				break;
