@@ -257,9 +257,8 @@ public class CityMap_site : MonoBehaviour
 		
 		int_hasChangedNeighbors = int_hasChangedNeighbors - 1;
 		
-		// The check runs after the decrement from at most 10, so it can only be true if the
-		// counter held 11 or more.
-		if (int_hasChangedNeighbors == 10)
+		// The first propagation after a reset schedules the safety reset back to 10.
+		if (int_hasChangedNeighbors == 9)
 		{
 			Invoke ("safety_Neighbor", 0.1f);
 		}
@@ -691,9 +690,9 @@ public class CityMap_site : MonoBehaviour
 			numberPostFix = "t";
 		}
 		
-		s_now = f_now.ToString("0.0");
-		// Drops a trailing ".0" so 2000 shows "2k". This assumes '.' is the decimal separator in
-		// the current culture.
+		s_now = f_now.ToString("0.0", System.Globalization.CultureInfo.InvariantCulture);
+		// Drops a trailing ".0" so 2000 shows "2k". The invariant culture makes '.' the decimal
+		// separator.
 		if (s_now.Split('.')[1] == "0")
 		{
 			s_now = s_now.Split('.')[0];
