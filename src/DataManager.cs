@@ -21,7 +21,7 @@ public class DataManager : MonoBehaviour
 	
 	public void saveData()
 	{
-		PlayerPrefs.SetString("balance", balance.ToString());
-		PlayerPrefs.SetString("expansion", expansion.ToString());
+		PlayerPrefs.SetString("balance", balance.ToString("R"));
+		PlayerPrefs.SetString("expansion", expansion.ToString("R"));
 	}
 }
