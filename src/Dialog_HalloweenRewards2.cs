@@ -822,6 +822,7 @@ public class Dialog_HalloweenRewards2 : MonoBehaviour
     bool clickhold_buttonPressed;
     int clickhold_amount;
     int clickhold_counter;
+    Coroutine clickhold_routine;
 
     public void buttonDown(string kind)
     {
@@ -831,16 +832,20 @@ public class Dialog_HalloweenRewards2 : MonoBehaviour
         // frame until the button is released.
         clickhold_time = Time.time;
 
-        StartCoroutine(cr_slowUpdate(kind));
+        clickhold_routine = StartCoroutine(cr_slowUpdate(kind));
     }
 
     public void buttonUp(string kind)
     {
         clickhold_buttonPressed = false;
         clickhold_counter = 0;
-        // Releasing relies on clickhold_buttonPressed being false to end the loop in
-        // cr_slowUpdate.
-        StopCoroutine(cr_slowUpdate(kind));
+        // Releasing stops the running loop in cr_slowUpdate, including one still waiting out the
+        // hold delay.
+        if (clickhold_routine != null)
+        {
+            StopCoroutine(clickhold_routine);
+            clickhold_routine = null;
+        }
     }
 
     IEnumerator cr_slowUpdate(string kind)

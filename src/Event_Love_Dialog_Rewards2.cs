@@ -78,6 +78,7 @@ public class Event_Love_Dialog_Rewards2 : MonoBehaviour {
 	private bool clickhold_buttonPressed = false;
 	private int clickhold_amount=0;
 	private int clickhold_counter=0;
+	private Coroutine clickhold_routine;
 
 	public Toggle toggle2Graphic;	
 	public Toggle toggle3Graphic;
@@ -852,13 +853,16 @@ public class Event_Love_Dialog_Rewards2 : MonoBehaviour {
 
 		clickhold_buttonPressed = true;
 		clickhold_time = Time.time;
-		StartCoroutine(cr_slowUpdate(kind));
+		clickhold_routine = StartCoroutine(cr_slowUpdate(kind));
 	}
 
 	public void buttonUp(string kind) {
 		clickhold_buttonPressed = false;
 		clickhold_counter = 0;
-		StopCoroutine(cr_slowUpdate(kind));
+		if (clickhold_routine != null) {
+			StopCoroutine(clickhold_routine);
+			clickhold_routine = null;
+		}
 	}
 
 	/// <summary>

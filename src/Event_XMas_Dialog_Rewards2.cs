@@ -56,6 +56,7 @@ public class Event_XMas_Dialog_Rewards2 : MonoBehaviour
 	private bool clickhold_buttonPressed = false;
 	private int clickhold_amount = 0;
 	private int clickhold_counter = 0;
+	private Coroutine clickhold_routine;
 	public Toggle toggle2Graphic;
 	public Toggle toggle3Graphic;
 	private bool toggle3Active;
@@ -596,16 +597,20 @@ public class Event_XMas_Dialog_Rewards2 : MonoBehaviour
 		
 		clickhold_buttonPressed = true;
 		clickhold_time = Time.time;
-		StartCoroutine(cr_slowUpdate(kind));
+		clickhold_routine = StartCoroutine(cr_slowUpdate(kind));
     }
 
     public void buttonUp(string kind)
     {
 		clickhold_buttonPressed = false;
 		clickhold_counter = 0;
-		// StopCoroutine is handed a newly built enumerator, so it cannot stop the running loop;
-		// the loop ends because clickhold_buttonPressed is false.
-		StopCoroutine(cr_slowUpdate(kind));
+		// Releasing stops the running loop in cr_slowUpdate, including one still waiting out the
+		// hold delay.
+		if (clickhold_routine != null)
+		{
+			StopCoroutine(clickhold_routine);
+			clickhold_routine = null;
+		}
     }
 	
 	private IEnumerator cr_slowUpdate(string kind)
