@@ -229,7 +229,7 @@ public class Dialog_WelcomeBack : MonoBehaviour
 		for (int i = 0; i < 10; i++) {
 			string temp = shuffleNumbers (localString);
 			if (startPoint > 0 && numbers.ToString ().Contains ("E")) {
-				temp = temp.Insert (1, ".");
+				temp = temp.Insert (1, System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
 			}
 			currentShowing = double.Parse (temp + additional);
 			if (kind == 1) {

@@ -725,7 +725,7 @@ public class EventManager : MonoBehaviour {
 			// digit so that the mantissa parses correctly.
 			if(shifter > 0 && value.ToString().Contains("E"))
 			{
-				r_shuffle = r_shuffle.Insert(1,".");
+				r_shuffle = r_shuffle.Insert(1,System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator);
 			}
 			reward_intermidiate = double.Parse(r_shuffle + factor);
 			if(button == 1){
