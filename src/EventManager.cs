@@ -85,7 +85,7 @@ public class EventManager : MonoBehaviour {
 
 	/// <summary>
 	/// The menu only opens outside a game, when it is not already visible, and after all hints have
-	/// been seen. Otherwise it simply reschedules.
+	/// been seen. Otherwise it returns a lucky count used for this wait and reschedules.
 	/// </summary>
 	public IEnumerator cr_waitForNext()
 	{
@@ -96,6 +96,8 @@ public class EventManager : MonoBehaviour {
 		}
 		else
 		{
+			if(waitSeconds == 1)
+				PlayerPrefs.SetInt("randomEvent_luckyCount", PlayerPrefs.GetInt("randomEvent_luckyCount",0) + 1);
 			calculateNextAppearance();
 		}
 		
