@@ -216,9 +216,9 @@ public class Event_East_Dialog_Easter : MonoBehaviour
 
         // Button event at podium
         button_event.SetActive(true);
-        // Activated unconditionally after toggleChanged, so the podium clickable ends up visible
-        // even when the event is inactive.
-        helper.eventData.podiumEventClickable.SetActive(true);
+        // Follows the active state applied by toggleChanged, so the podium clickable is only
+        // visible while the event is active.
+        helper.eventData.podiumEventClickable.SetActive(helper.easterActive);
     }
 
     /// <summary>
