@@ -327,7 +327,7 @@ public class Event_East_Dialog_Rewards2 : MonoBehaviour
 	void getOrder_current()
 	{
 		currentOrder_string = PlayerPrefs.GetString("event_easter_egg_order",string.Empty);
-		if(currentOrder_string == string.Empty)
+		if(currentOrder_string == string.Empty || currentOrder_string.EndsWith("*"))
 		{
 			getOrder_new();
 		}
@@ -632,10 +632,12 @@ public class Event_East_Dialog_Rewards2 : MonoBehaviour
 			for(int e = 0;e<possibleValues.Count;e++)
 			{
 				// Each kind takes a random count up to what the remaining budget buys, at most 50.
-				// Zero counts are skipped and at most five kinds make an order. If every count is
-				// 0, the order part is empty and uncryptOrder fails parsing it.
+				// Zero counts are skipped and at most five kinds make an order. If every earlier
+				// count is 0, the last kind takes at least one egg so the order is never empty.
 				int maxValue_rnd = maxEggs / possibleValues[e][1];
 				int newAmount = rnd.Next(0,maxValue_rnd+1);
+				if(newAmount == 0 && itemCounter == 0 && e == possibleValues.Count - 1)
+				{newAmount = rnd.Next(1,maxValue_rnd+1);}
 				if(newAmount > 50)
 				{newAmount = 50;}
 				if(newAmount>0)
