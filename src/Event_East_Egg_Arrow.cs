@@ -16,6 +16,7 @@ public class Event_East_Egg_Arrow : MonoBehaviour
 	float clickhold_time;
 	bool clickhold_buttonPressed;
 	int clickhold_counter;
+	Coroutine clickhold_routine;
 
 	public void OnEnable()
 	{
@@ -66,14 +67,18 @@ public class Event_East_Egg_Arrow : MonoBehaviour
 		clickhold_buttonPressed = true;
 		clickhold_time = Time.time;
 		go_from.helper.playClickSound();
-		StartCoroutine(cr_slowUpdate());
+		clickhold_routine = StartCoroutine(cr_slowUpdate());
 	}
 
 	public void buttonUp()
 	{
 		clickhold_buttonPressed = false;
 		clickhold_counter = 0;
-		StopCoroutine(cr_slowUpdate());
+		if(clickhold_routine != null)
+		{
+			StopCoroutine(clickhold_routine);
+			clickhold_routine = null;
+		}
 	}
 
 	void SlowUpdate()
