@@ -25,6 +25,7 @@ public class Event_East_Egg_Clickable : MonoBehaviour
 	bool clickhold_buttonPressed;
 	int clickhold_amount;
 	int clickhold_counter;
+	Coroutine clickhold_routine;
 
 	public void OnEnable()
 	{
@@ -110,14 +111,16 @@ public class Event_East_Egg_Clickable : MonoBehaviour
 		clickhold_buttonPressed = true;
 		clickhold_time = Time.time;
 		helper.playClickSound();
-		StartCoroutine(cr_slowUpdate());
+		clickhold_routine = StartCoroutine(cr_slowUpdate());
 	}
 
 	public void buttonUp()
 	{
 		clickhold_buttonPressed = false;
 		clickhold_counter = 0;
-		StopCoroutine(cr_slowUpdate());
+		if(clickhold_routine != null)
+		{StopCoroutine(clickhold_routine);}
+		clickhold_routine = null;
 	}
 
 	void SlowUpdate()
