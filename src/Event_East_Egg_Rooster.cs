@@ -23,7 +23,7 @@ public class Event_East_Egg_Rooster : MonoBehaviour
 
     public void setContent()
     {
-        timeLeft = PlayerPrefs.GetInt("event_easter_rooster_time", 0);
+        if (!timer_running) timeLeft = PlayerPrefs.GetInt("event_easter_rooster_time", 0);
         uses = PlayerPrefs.GetInt("event_easter_rooster_uses", 0);
         uses_max = PlayerPrefs.GetInt("event_easter_rooster_uses_max", 5);
         reduceTime = PlayerPrefs.GetInt("event_easter_rooster_reduceTime", 10);
