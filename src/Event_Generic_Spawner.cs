@@ -291,9 +291,10 @@ public class Event_Generic_Spawner : MonoBehaviour {
 		if (target != null) {
 			Destroy (target.gameObject);
 		}
-		// Stops the falling check as well, so from here on only the respawn coroutine runs.
+		// Stops every running coroutine, then starts the respawn and the falling check again.
 		StopAllCoroutines ();
 		StartCoroutine (cr_sceduleRespawn ());
+		StartCoroutine (cr_checkFalling ());
 		spawned = false;
 	}
 
