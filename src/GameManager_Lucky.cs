@@ -915,12 +915,12 @@ public class GameManager_Lucky : TalroDorHelper
         // Results are computed once, by the right die, which settles after the left.
         if (kind == "right")
         {
+            shakeDone = true;
+            dropDone = true;
+
             lucky_calculateResults();
             lucky_setTexts();
             lucky_setPosition();
-
-            shakeDone = true;
-            dropDone = true;
         }
 
         yield break;
@@ -1089,7 +1089,7 @@ public class GameManager_Lucky : TalroDorHelper
     /// </summary>
     public void lucky_button_middle()
     {
-        if (count_dice > 0)
+        if (count_dice > 0 && shakeDone)
         {
             count_dice = count_dice - 1;
             text_middle_action.text = "Add more (" + count_dice + ")";
@@ -1197,8 +1197,8 @@ public class GameManager_Lucky : TalroDorHelper
     }
 
     /// <summary>
-    /// Widens the top and moving cubes by 0.08 on x and z. Rolls and drops stay blocked for one
-    /// frame while the tweens start.
+    /// Widens the top and moving cubes by 0.08 on x and z. Rolls and drops stay blocked until
+    /// the tweens finish.
     /// </summary>
     private IEnumerator lucky_grow()
     {
@@ -1213,7 +1213,7 @@ public class GameManager_Lucky : TalroDorHelper
 
         giveKnowhow("combo");
 
-        yield return null;
+        yield return new WaitForSeconds(0.5f);
 
         shakeDone = true;
         dropDone = true;
