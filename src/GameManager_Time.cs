@@ -599,6 +599,7 @@ public class GameManager_Time : TalroDorHelper
             }
 
             SpawnNewCube();
+            this.tween.OnKill(null);
             this.tween.Kill(true);
 
             perfectCount = 0;
@@ -612,8 +613,8 @@ public class GameManager_Time : TalroDorHelper
             go.transform.position = pos;
 
             // With cheat set, DOSize snaps the block onto lastCube, so every block here takes the
-            // perfect branch. The DOSize call here is direct because the tween was already killed
-            // above.
+            // perfect branch. The DOSize call here is direct because the tween's OnKill was
+            // cleared above, so the kill does not run it a second time.
             forcedPerfect = true;
             // DOSize applies time_sizeChange only on the perfect branch, so each auto-stacked
             // block grows or shrinks by it.
