@@ -182,7 +182,7 @@ public class GamemodeEntry : MonoBehaviour {
         }
         // counter_max must be an integer string or int.Parse throws. The "regular" kind starts
         // with status 1, so it never passes this check.
-        if(status == 0 && amount >= int.Parse(counter_max)){
+        if(status == 0 && counter_max != "0" && amount >= int.Parse(counter_max)){
             // The key is built from kind and must match the "_unlocked" keys read in getStatus, or
             // the unlock is lost on the next load.
             PlayerPrefs.SetInt("mode_" + kind + "_unlocked", 1);
