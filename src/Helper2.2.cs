@@ -369,7 +369,7 @@ public partial class Helper2 : TalroDorHelper {
 		if (vipExpansionBoost > 0) {
 			vipExpansionModifier = PlayerPrefs.GetFloat ("birds_modifier", 2);
 		}
-		int originalAssistantVipBoost = PlayerPrefs.GetInt ("boost_vip_time", 0);
+		int originalAssistantVipBoost = originalVipBoost;
 		float originalAssistantVipMultiplier = 1;
 		if (originalAssistantVipBoost > 0) {
 			originalAssistantVipMultiplier = PlayerPrefs.GetFloat ("vip_modifier", 1);
@@ -401,7 +401,7 @@ public partial class Helper2 : TalroDorHelper {
 				PlayerPrefs.SetInt ("boost_expansion_time", buff_expansion_time);
 			}
 			/* VIP boost saving */
-			buff_expansion_time = PlayerPrefs.GetInt ("boost_vip_time", 0);
+			buff_expansion_time = originalVipBoost;
 			if (buff_expansion_time > 0) {
 				float vipMod = PlayerPrefs.GetFloat ("vip_modifier", 1);
 				int vipOffline = Math.Min(timeDiff, buff_expansion_time);
