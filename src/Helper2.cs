@@ -4,7 +4,8 @@ public partial class Helper2 : TalroDorHelper
     public string formMoney(float money)
     {
         string output = string.Empty;
-        string moneyString = money.ToString("F");
+        bool negative = money < 0;
+        string moneyString = Mathf.Abs(money).ToString("F");
 
         // "F" always adds a point and two decimals, so subtracting 3 leaves the integer digit
         // count.
@@ -14,7 +15,7 @@ public partial class Helper2 : TalroDorHelper
         // Below 4 integer digits the two-decimal text is returned unchanged.
         if (stepLowerZeros < 4)
         {
-            return moneyString;
+            return negative ? "-" + moneyString : moneyString;
         }
 
         if (stepLowerZeros % 3 == 1)
@@ -113,7 +114,7 @@ public partial class Helper2 : TalroDorHelper
             output = string.Empty + moneyString;
         }
 
-        return output;
+        return negative ? "-" + output : output;
     }
 
     // here string as section for the huge numbers
@@ -122,7 +123,7 @@ public partial class Helper2 : TalroDorHelper
         bool negative = false;
         
         string totalMoney = string.Empty;
-        string moneyString = money.ToString();
+        string moneyString = money.ToString(System.Globalization.CultureInfo.InvariantCulture);
         // The sign is removed first so that the length and digit logic only see digits; it is
         // added back at the end.
         if (moneyString.StartsWith("-"))
@@ -173,7 +174,7 @@ public partial class Helper2 : TalroDorHelper
             }
             else if (moneyString.Contains("-"))
             {
-                stepLowerZeros = int.Parse(moneyString.Split('-')[1]) + 1;
+                return System.Math.Round( money, 2 ).ToString();
             }
 
             // moneyStringLength now holds the integer digit count, not the length of the text, so
