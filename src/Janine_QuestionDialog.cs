@@ -182,7 +182,7 @@ public class Janine_QuestionDialog : MonoBehaviour
         int qID = 0;
         int qC = 0;
         int tries = 0;
-        int tries_max = allQuestions.Count - 1;
+        int tries_max = allQuestions.Count;
         string past = PlayerPrefs.GetString("janine_question_past", string.Empty);
         string[] pastArray = past.Split('#');
 
@@ -191,8 +191,7 @@ public class Janine_QuestionDialog : MonoBehaviour
         while (newQuestion == -1 && tries < 100) {
             tries++;
 
-            // The upper bound is exclusive, so the last list entry is never drawn, even before any
-            // rejection.
+            // The upper bound is exclusive, so entries from tries_max onward are never drawn.
             newQuestion = rnd.Next(0, tries_max);
             qID = allQuestions[newQuestion].QuestionId;
             qC = allQuestions[newQuestion].Count;
