@@ -92,6 +92,7 @@ public class LoveEntry : MonoBehaviour
 			// counter is removed.
 			if (buyable) {
 				helper.flagManager.setFlagCounter ("yourself", -1);
+				buyable = false;
 			}
 
 			// The key uses the lowercased upgrade name, while saveKeyValues writes keys from the
