@@ -94,7 +94,7 @@ public class LuxuryEntry : MonoBehaviour
 			space = 1;
 		}
 
-		luxuryCitizens += newCitizens * space;
+		luxuryCitizens = (System.Convert.ToDouble (PlayerPrefs.GetString ("rev_luxury_citizens", "0")) + newCitizens) * space;
 
 		text_citizens.text = helper.formMoney (luxuryCitizens);
 		// Dividing by space stores the count before scaling, e.g. 300 shown at space 3 stores 100.
