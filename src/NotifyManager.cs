@@ -1,6 +1,7 @@
 using UnityEngine;
 using EasyMobile;
 using System;
+using System.Collections.Generic;
 
 /// <summary>
 /// Schedules and cancels local notifications through Easy Mobile. Each kind is found again only by
@@ -9,6 +10,11 @@ using System;
 public class NotifyManager : MonoBehaviour
 {
     public Helper2 helper;
+
+    private string taskKeepId;
+    private string boostKeepId;
+    private string dailyRewardKeepId;
+    private readonly List<string> comeBackKeepIds = new List<string>();
 
     void Start()
     {
@@ -28,7 +34,7 @@ public class NotifyManager : MonoBehaviour
         helper.addDebugPrint("#notify# setNotification_task with time = " + time);
 
         // The cancel runs in a callback that may come after the new reminder is scheduled. That
-        // callback matches any title containing "task", so it can also remove the new one.
+        // callback matches any title containing "task" but skips the one scheduled here.
         cancelNotification_task();
 
         // This clears every delivered notification, not just task reminders.
@@ -47,7 +53,7 @@ public class NotifyManager : MonoBehaviour
 
             TimeSpan tSpan = TimeSpan.FromSeconds(restTime);
 
-            Notifications.ScheduleLocalNotification(tSpan, content);
+            taskKeepId = Notifications.ScheduleLocalNotification(tSpan, content);
             helper.addDebugPrint("#notify# notification was scheduled with restTime = " + restTime);
             
 
@@ -59,6 +65,7 @@ public class NotifyManager : MonoBehaviour
     public void cancelNotification_task()
     {
         helper.addDebugPrint("#notify# cancelNotification_task");
+        taskKeepId = null;
 
         Notifications.GetPendingLocalNotifications(cancelNotification_task_callback);
     }
@@ -73,7 +80,7 @@ public class NotifyManager : MonoBehaviour
 
             // The match is case sensitive. "Your task in Sky Tower Tycoon" matches, and a title
             // with "Task" would not.
-            if (content.title.Contains("task"))
+            if (content.title.Contains("task") && request.id != taskKeepId)
             {
                
                 Notifications.CancelPendingLocalNotification(request.id);
@@ -108,7 +115,7 @@ public class NotifyManager : MonoBehaviour
 
         TimeSpan tSpan = TimeSpan.FromSeconds(time);
 
-        Notifications.ScheduleLocalNotification(tSpan, content);
+        boostKeepId = Notifications.ScheduleLocalNotification(tSpan, content);
         helper.addDebugPrint("#notify# notification was scheduled with time = " + time);
 
         GetPendingLocalNotifications();
@@ -118,6 +125,7 @@ public class NotifyManager : MonoBehaviour
     public void cancelNotification_boost()
     {
         helper.addDebugPrint("#notify# cancelNotification_boost");
+        boostKeepId = null;
 
         Notifications.GetPendingLocalNotifications(cancelNotification_boost_callback);
     }
@@ -135,7 +143,7 @@ public class NotifyManager : MonoBehaviour
             helper.addDebugPrint("#notify# --- triggerDate = " + request.nextTriggerDate.ToShortTimeString());
 
             // Matches the lower case "boost" in "Our ad cash boost is about to expire!".
-            if (content.title.Contains("boost"))
+            if (content.title.Contains("boost") && request.id != boostKeepId)
             {
                 helper.addDebugPrint("#notify# ------ this is a boost title - cancel it");
                 Notifications.CancelPendingLocalNotification(request.id);
@@ -192,7 +200,7 @@ public class NotifyManager : MonoBehaviour
 
         TimeSpan tSpan = TimeSpan.FromSeconds(time);
 
-        Notifications.ScheduleLocalNotification(tSpan, content);
+        dailyRewardKeepId = Notifications.ScheduleLocalNotification(tSpan, content);
         helper.addDebugPrint("#notify# notification was scheduled with time = " + time);
 
         GetPendingLocalNotifications();
@@ -202,6 +210,7 @@ public class NotifyManager : MonoBehaviour
     public void cancelNotification_dailyReward()
     {
         helper.addDebugPrint("#notify# cancelNotification_dailyReward");
+        dailyRewardKeepId = null;
 
         Notifications.GetPendingLocalNotifications(cancelNotification_dailyReward);
     }
@@ -219,7 +228,7 @@ public class NotifyManager : MonoBehaviour
             helper.addDebugPrint("#notify# --- triggerDate = " + request.nextTriggerDate.ToShortTimeString());
 
             // Matches "Daily" in "🎁 Daily Reward". The match is case sensitive.
-            if (content.title.Contains("Daily"))
+            if (content.title.Contains("Daily") && request.id != dailyRewardKeepId)
             {
                 helper.addDebugPrint("#notify# ------ this is a daily reward title - cancel it");
                 Notifications.CancelPendingLocalNotification(request.id);
@@ -253,7 +262,7 @@ public class NotifyManager : MonoBehaviour
         // 172800 seconds is 2 × 86400, which is two days.
         TimeSpan tSpan = TimeSpan.FromSeconds(172800);      //after 2 days
 
-        Notifications.ScheduleLocalNotification(tSpan, content);
+        comeBackKeepIds.Add(Notifications.ScheduleLocalNotification(tSpan, content));
 
 
 
@@ -264,7 +273,7 @@ public class NotifyManager : MonoBehaviour
 
         tSpan = TimeSpan.FromSeconds(432000);               //after 5 days
 
-        Notifications.ScheduleLocalNotification(tSpan, content);
+        comeBackKeepIds.Add(Notifications.ScheduleLocalNotification(tSpan, content));
 
 
 
@@ -275,13 +284,14 @@ public class NotifyManager : MonoBehaviour
 
         tSpan = TimeSpan.FromSeconds(864000);               //after 10 days
 
-        Notifications.ScheduleLocalNotification(tSpan, content);
+        comeBackKeepIds.Add(Notifications.ScheduleLocalNotification(tSpan, content));
 
     }
 
 
     public void cancelNotification_comeBack()
     {
+        comeBackKeepIds.Clear();
         Notifications.GetPendingLocalNotifications(cancelNotification_comeBack);
     }
 
@@ -296,7 +306,7 @@ public class NotifyManager : MonoBehaviour
 
             // Matches "rich" in the first two titles and "miss" in the third. The match is case
             // sensitive, so "Miss" in the default name does not count.
-            if (content.title.Contains("rich") || content.title.Contains("miss"))
+            if ((content.title.Contains("rich") || content.title.Contains("miss")) && !comeBackKeepIds.Contains(request.id))
             {
                 helper.addDebugPrint("#notify# ------ this is a comeBack title - cancel it");
                 Notifications.CancelPendingLocalNotification(request.id);
