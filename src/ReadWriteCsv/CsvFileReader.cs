@@ -22,9 +22,9 @@ namespace ReadWriteCsv{
         /// </summary>
         public bool ReadRow(CsvRow row)
         {
-            // A null result at end of stream and a blank line both end reading with false.
+            // A null result at end of stream ends reading with false; a blank line gives an empty row.
             row.LineText = ReadLine();
-            if (String.IsNullOrEmpty(row.LineText))
+            if (row.LineText == null)
                 return false;
 
             int pos = 0;
@@ -81,16 +81,26 @@ namespace ReadWriteCsv{
                 rows++;
                 // Eat up to and including next comma
                 while (pos < row.LineText.Length && row.LineText[pos] != ',') pos++;
-                // A trailing comma is consumed without adding an empty last field, so "a," gives
-                // one field.
+                // A trailing comma is consumed and adds an empty last field, so "a," gives
+                // two fields.
                 if (pos < row.LineText.Length)
+                {
                     pos++;
+                    if (pos == row.LineText.Length)
+                    {
+                        if (rows < row.Count)
+                            row[rows] = "";
+                        else
+                            row.Add("");
+                        rows++;
+                    }
+                }
             }
             // Delete any unused items
             while (row.Count > rows)
                 row.RemoveAt(rows);
-            // Return true if any columns read
-            return (row.Count > 0);
+            // Return true since a line was read
+            return true;
         }
     }
 }
