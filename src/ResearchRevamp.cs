@@ -471,6 +471,8 @@ public class ResearchRevamp : MonoBehaviour
 
                         PlayerPrefs.SetFloat("rev_synergy_of_basement_" + target + "_from_floor_" + source, plus);
 
+                        synergyAdded = true;
+
                     }
                     else if (entry.Type.StartsWith("level"))
                     {
@@ -607,6 +609,9 @@ public class ResearchRevamp : MonoBehaviour
                 GDErevResearchData entry = helperList[i];
                 allResearches_copy.Remove(entry);
             }
+
+            // Entries finished earlier through normal play are dropped as well.
+            allResearches_copy.RemoveAll(e => PlayerPrefs.GetInt("rev_research_" + e.Name + "_finished", 0) == 2);
 
             // Purchased entries are dropped, the list becomes the new queue and a fresh copy is
             // taken, keeping the same split as in Start.
