@@ -92,10 +92,12 @@ public class SynergyManager : MonoBehaviour {
 		if(synergyValue_sum == 1){
 			synergyValue_sum = 0;
 		}
-		// Only positive results are written; a zero result, such as a base at level 0, leaves the
-		// previous sum for that floor in place.
+		// Positive results are written; a zero result, such as a base at level 0, resets any
+		// previous sum for that floor to zero.
 		if(synergyValue_sum>0){
 			synergySum_of_floor_from_basements[floor] = synergyValue_sum;
+		} else if(synergySum_of_floor_from_basements.ContainsKey(floor)){
+			synergySum_of_floor_from_basements[floor] = 0;
 		}
 	}
 	
@@ -162,6 +164,8 @@ public class SynergyManager : MonoBehaviour {
 		}
 		if(synergyValue_sum>0){
 			synergySum_of_basement_from_floors[basement] = synergyValue_sum;
+		} else if(synergySum_of_basement_from_floors.ContainsKey(basement)){
+			synergySum_of_basement_from_floors[basement] = 0;
 		}
 	}
 }
