@@ -178,7 +178,7 @@ public class Tower : MonoBehaviour
         {
             towerEntry.GetComponent<TowerEntry>().updateContent();
         }
-        else if (floor > maxTower && floor < maxLevel)
+        else if (floor > maxTower && floor <= maxLevel)
         {
             towerEntry.GetComponent<TowerEntry>().unlock_setContent();
         }
