@@ -768,7 +768,7 @@ public class Dialog_Settings : MonoBehaviour {
 
 			// Part 2 is opened first, so on platforms that handle one mailto at a time the last
 			// one opened, part 1, is the one the player sees. Only part 2 carries the system info.
-			body = helper.dialogRate.MyEscapeURL("This is your player state. Please send both parts to me. This is part 2 of 2.\n\n" + s2) + helper.uiMenuManager.getSystemInfo();
+			body = helper.dialogRate.MyEscapeURL("This is your player state. Please send both parts to me. This is part 2 of 2.\n\n" + s2) + helper.dialogRate.MyEscapeURL(helper.uiMenuManager.getSystemInfo());
 			Application.OpenURL("mailto:" + toEmail + "?subject=" + subject + "&body=" + body);
 
 			body = helper.dialogRate.MyEscapeURL("This is your player state. Please send both parts to me. This is part 1 of 2.\n\n" + s1);

@@ -756,7 +756,7 @@ public class UIMenuManager : MonoBehaviour {
             string email = "support@studio.example";
             string subject = helper.dialogRate.MyEscapeURL("Bug Report for Sky Tower Tycoon");
             string body = helper.dialogRate.MyEscapeURL("Thank you for reporting a bug. Please describe the bug and also the steps you did before it occurred:")
-                + getSystemInfo();
+                + helper.dialogRate.MyEscapeURL(getSystemInfo());
             Application.OpenURL("mailto:" + email + "?subject=" + subject + "&body=" + body);
             print(body);
         }
