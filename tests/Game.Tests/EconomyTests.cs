@@ -332,6 +332,20 @@ namespace Game.Tests
             Assert.DoesNotContain(bm.allBlueprints2_owned, b => b.Ident == "house01");
         }
 
+        [Fact]
+        public void AReloadedBlueprintKeepsItsUsesAfterARelaunch()
+        {
+            PlayerPrefs.SetInt("rev_blueprint_house01_remainingUses", 0);
+            PlayerPrefs.SetInt("gold", 10);
+            var house = Relaunch().blueprintManager.allBlueprintEntries[0].GetComponent<BlueprintEntry2>();
+            Assert.Equal("0/10 left", house.text_life.text);
+            house.buyReload();
+            Assert.Equal(0, PlayerPrefs.GetInt("gold"));
+
+            house = Relaunch().blueprintManager.allBlueprintEntries[0].GetComponent<BlueprintEntry2>();
+            Assert.Equal("10/10 left", house.text_life.text);
+        }
+
         // ---- 13. research -----------------------------------------------------------------------
 
         [Fact]
