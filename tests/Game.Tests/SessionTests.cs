@@ -261,6 +261,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AQuitWithFullEnergyLeavesAWholeCountdownForTheNextBuilding()
+        {
+            Engine.Quit();
+            var canvas = Relaunch().canvasManager;
+            PlayerPrefs.SetInt("buildings_left", 4);
+            canvas.SetHeaderValue("buildings_left");
+            Engine.RunFor(2f);
+            Assert.Equal("4", canvas.header_build_left.text);
+        }
+
+        [Fact]
         public void RefillingEnergyAsksFirstThenSpendsThirtyGoldAndNeedsThem()
         {
             var bm = helper.blueprintManager;
