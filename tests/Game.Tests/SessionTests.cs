@@ -272,6 +272,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AChargeInProgressGoesOnFromItsSavedCountdownAfterTimeAway()
+        {
+            PlayerPrefs.SetFloat("rev_maxBasement", 10);
+            PlayerPrefs.SetInt("charges_unlockedBase", 1);
+            PlayerPrefs.SetInt("charges_available", 4); // a new charge would take 4 minutes
+            PlayerPrefs.SetString("charges_save", "charging_100");
+            PlayerPrefs.SetInt("lastTimeSaved", Now() - 10);
+            PlayerPrefs.Save();
+            var charger = Relaunch().charger;
+            Assert.InRange(TimeSpan.Parse(charger.text_timer.text).TotalSeconds, 80, 90);
+        }
+
+        [Fact]
         public void RefillingEnergyAsksFirstThenSpendsThirtyGoldAndNeedsThem()
         {
             var bm = helper.blueprintManager;
