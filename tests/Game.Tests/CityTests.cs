@@ -123,6 +123,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AParkBoughtWholeByQuickBuyIsOfferedOnTheMap()
+        {
+            helper.setBalance(1e9, "Expansion");
+            Engine.RunFor(1f);
+            helper.menuRevamp.allCityUpgradesEntries[0].GetComponent<CityEntry>().quickBuy(); // all five levels from level 0
+            helper.uiMenuManager.triggerButton_more("cityMap");
+            Assert.Equal("Park", helper.cityMap.go_selection_buildings[0].GetComponent<CityMap_select>().text_name.text);
+        }
+
+        [Fact]
         public void ParkOnAnUnlinkedSiteGetsNoVisitorsItsLinkOutlastsTheMapAndDeletingItFreesTheBuilding()
         {
             var map = OpenMapWithCityPark();
