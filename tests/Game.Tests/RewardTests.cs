@@ -50,6 +50,22 @@ namespace Game.Tests
             Assert.False(events.randomMenu.activeSelf);
         }
 
+        // Job 24: a queued event that falls due during a round waits for the round to end.
+        [Fact]
+        public void LuckyModeKeepsTheQueuedEventWhileARoundIsPlayed()
+        {
+            var events = helper.eventManager;
+            PlayerPrefs.SetInt("hint_gotAllHints", 1);
+            events.startLuckyMode(2);
+            events.close();
+            helper.ingame = true;
+            Engine.RunFor(5f);
+            Assert.False(events.randomMenu.activeSelf);
+            helper.ingame = false;
+            Engine.RunFor(1.5f);
+            Assert.True(events.randomMenu.activeSelf);
+        }
+
         // Job 24: a shuffle costs a die, or 10 Gold once the dice are gone; without either it is refused.
         [Fact]
         public void ShufflingAnOfferCostsADieThenTenGold()
