@@ -131,6 +131,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TappingASweetAgainBeforeTheHoldDelayGivesOneMore()
+        {
+            helper.dialogHalloween.startHalloween();
+            var kids = helper.dialogHalloweenRewards2;
+            kids.gameObject.SetActive(true);
+            PlayerPrefs.SetInt("event_hw_sweetsA", 100);
+            kids.buttonDown("A");
+            kids.buttonUp("A");
+            Engine.RunFor(0.05f);
+            kids.buttonDown("A"); // the second tap, still inside the first one's hold delay
+            Engine.RunFor(0.05f);
+            kids.buttonUp("A");
+            Engine.RunFor(1f);
+            Assert.Equal(98, PlayerPrefs.GetInt("event_hw_sweetsA"));
+        }
+
+        [Fact]
         public void SweetsDispenserPaysDoubleForAnAdAndThenWaitsFourHours()
         {
             helper.dialogHalloween.startHalloween();
