@@ -239,6 +239,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnEggEventSwitchedOffStaysOffThePodiumAtTheNextStart()
+        {
+            helper.easterTime = true;
+            helper.dialogEaster.startEvent();
+            helper.dialogEaster.toggleChanged(false); // the player switches the event off
+            helper.dialogEaster.startEvent(); // the next launch
+            Assert.False(helper.eventData.podiumEventClickable.activeSelf);
+        }
+
+        [Fact]
         public void EggExchangePaysGoldAndRaisesItsPriceUntilEggsRunShort()
         {
             helper.easterTime = true;
