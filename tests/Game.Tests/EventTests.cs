@@ -296,6 +296,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnOrderSavedWithoutEggsIsReplacedByANewOneWhenTheEggDialogOpens()
+        {
+            helper.easterTime = true;
+            helper.dialogEaster.startEvent();
+            PlayerPrefs.SetInt("event_easter_egg_order_counter", 11);
+            PlayerPrefs.SetString("event_easter_egg_order", "Anna_3_0*"); // an 11th order whose random counts all came out 0
+            var eggs = helper.dialogEastEggRewards;
+            eggs.gameObject.SetActive(true);
+            Engine.Frame();
+
+            Assert.Equal(12, PlayerPrefs.GetInt("event_easter_egg_order_counter"));
+            Assert.Matches(@"\*\d+_0_\d+_0", PlayerPrefs.GetString("event_easter_egg_order"));
+        }
+
+        [Fact]
         public void BeesMakeHoneyThatUnlocksTheFirstHoneyReward()
         {
             helper.beeTime = true;
