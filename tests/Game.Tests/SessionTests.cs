@@ -440,6 +440,8 @@ namespace Game.Tests
             int dice = InBrackets(lucky.text_middle_action.text); // the rolls are random: doublets give dice, a 13 a drop
             lucky.lucky_button_middle();
             Assert.Equal(dice - 1, InBrackets(lucky.text_middle_action.text));
+            lucky.lucky_button_middle(); // the dice are still rolling: no die is spent
+            Assert.Equal(dice - 1, InBrackets(lucky.text_middle_action.text));
             Engine.RunFor(2f);
             lucky.lucky_dropSwitch("right");
             Assert.Equal("Switch to Left", lucky.text_left_action.text);
