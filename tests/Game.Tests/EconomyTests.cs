@@ -159,6 +159,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AVipGuestWhoLeavesDuringTheAbsenceBoostsTheOfflineStarsOnlyForItsHour()
+        {
+            PlayerPrefs.SetFloat("rev_level_1_citizens", 0); // no rent changes the dollars
+            helper.tower.updateTowerEntries();
+            helper.setBalance(3, "Expansion");
+            Base(1).unlock_buy();
+            helper.setBalance(1e6, "Dollar");
+            PlayerPrefs.SetInt("boost_vip_time", 3600); // a 2x VIP guest for one more hour
+            PlayerPrefs.SetFloat("vip_modifier", 2);
+            helper.coroutineManager.restartBoosts();
+            Engine.RunFor(2f);
+
+            helper.cheatCommand("x2h"); // 2400 cycles of 1 star, the first half doubled
+            Assert.Equal("★" + helper.formMoney(2400 * 1.5), helper.welcomeBackMenu.GetComponent<Dialog_WelcomeBack>().text_xpIncome.text);
+        }
+
+        [Fact]
         public void BasementLevelsRaiseTheFloorIncomeOnceTheSynergyIsResearched()
         {
             helper.cheatCommand("bs12b");
