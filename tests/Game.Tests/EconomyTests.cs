@@ -404,6 +404,35 @@ namespace Game.Tests
             Assert.Equal("$9", Floor(1).text_costValue.text);
         }
 
+        [Fact]
+        public void FullQuickBuyOfTheFloorToBaseSynergyRaisesTheBaseIncome()
+        {
+            helper.cheatCommand("bs12b");
+            helper.setBalance(3, "Expansion");
+            helper.uiMenuManager.triggerButton("tower");
+            Base(1).unlock_buy();
+            foreach (var r in GameDataEditor.GDEDataManager.GetAllItems<GameDataEditor.GDErevResearchData>().TakeWhile(r => r.Name != "Service Shaft"))
+                PlayerPrefs.SetInt("rev_research_" + r.Name + "_finished", 2); // the twelve before it are done
+            Engine.RunFor(1f);
+            double income = Base(1).income;
+
+            helper.setBalance(26572050 + 53144100, "Expansion"); // Service Shaft (down_1_1_0.5) and nothing after it
+            helper.uiMenuManager.triggerButton("research");
+            helper.uiMenuManager.quickBuy_buttonDown();
+            helper.uiMenuManager.quickBuy_buttonUp();
+            Engine.RunFor(1f);
+            Assert.Equal(2, PlayerPrefs.GetInt("rev_research_Service Shaft_finished"));
+
+            helper.setBalance(1000, "Dollar");
+            helper.uiMenuManager.triggerButton("tower");
+            helper.tower.setCount("10");
+            Engine.RunFor(1f);
+            Floor(1).buyNext(); // level 11: base 1 gets 11 * 0.5 %
+            Engine.RunFor(1f);
+            Assert.Equal(11f, PlayerPrefs.GetFloat("rev_level_1_level"));
+            Assert.Equal(income * 1.055, Base(1).income, 3);
+        }
+
         // ---- 14. building and city upgrades -----------------------------------------------------
 
         [Fact]
