@@ -29,6 +29,10 @@ public class BlueprintUpgradeEntry : MonoBehaviour {
 	public void setContent(GameDataEditor.GDErevBlueUpgradesData data)
 	{
 		upgradeData = data;
+		if(helper == null)
+		{
+			helper = GameObject.Find("GameManager").GetComponent<Helper2>();
+		}
 		// Cost is the data's Cost string scaled by the global blueprint modifier; a non-numeric
 		// Cost makes double.Parse throw.
 		cost = double.Parse(upgradeData.Cost) * helper.gBlueprintMod;
@@ -111,7 +115,7 @@ public class BlueprintUpgradeEntry : MonoBehaviour {
 	{
 		print("Give blueprint upgrade reward for "+upgradeData.Name);
 		string category = upgradeData.Category;
-		float value = float.Parse(upgradeData.Value);
+		float value = float.Parse(upgradeData.Value, System.Globalization.CultureInfo.InvariantCulture);
 		if(category == "Max Floors")
 		{
 			PlayerPrefs.SetFloat("knowhow_maxFloors", PlayerPrefs.GetFloat("knowhow_maxFloors", 0) + value);

@@ -159,6 +159,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AVipGuestWhoLeavesDuringTheAbsenceBoostsTheOfflineStarsOnlyForItsHour()
+        {
+            PlayerPrefs.SetFloat("rev_level_1_citizens", 0); // no rent changes the dollars
+            helper.tower.updateTowerEntries();
+            helper.setBalance(3, "Expansion");
+            Base(1).unlock_buy();
+            helper.setBalance(1e6, "Dollar");
+            PlayerPrefs.SetInt("boost_vip_time", 3600); // a 2x VIP guest for one more hour
+            PlayerPrefs.SetFloat("vip_modifier", 2);
+            helper.coroutineManager.restartBoosts();
+            Engine.RunFor(2f);
+
+            helper.cheatCommand("x2h"); // 2400 cycles of 1 star, the first half doubled
+            Assert.Equal("★" + helper.formMoney(2400 * 1.5), helper.welcomeBackMenu.GetComponent<Dialog_WelcomeBack>().text_xpIncome.text);
+        }
+
+        [Fact]
         public void BasementLevelsRaiseTheFloorIncomeOnceTheSynergyIsResearched()
         {
             helper.cheatCommand("bs12b");
@@ -332,6 +349,20 @@ namespace Game.Tests
             Assert.DoesNotContain(bm.allBlueprints2_owned, b => b.Ident == "house01");
         }
 
+        [Fact]
+        public void AReloadedBlueprintKeepsItsUsesAfterARelaunch()
+        {
+            PlayerPrefs.SetInt("rev_blueprint_house01_remainingUses", 0);
+            PlayerPrefs.SetInt("gold", 10);
+            var house = Relaunch().blueprintManager.allBlueprintEntries[0].GetComponent<BlueprintEntry2>();
+            Assert.Equal("0/10 left", house.text_life.text);
+            house.buyReload();
+            Assert.Equal(0, PlayerPrefs.GetInt("gold"));
+
+            house = Relaunch().blueprintManager.allBlueprintEntries[0].GetComponent<BlueprintEntry2>();
+            Assert.Equal("10/10 left", house.text_life.text);
+        }
+
         // ---- 13. research -----------------------------------------------------------------------
 
         [Fact]
@@ -371,6 +402,35 @@ namespace Game.Tests
             Assert.Equal(0.9f, PlayerPrefs.GetFloat("rev_reserach_cheaper_floors"), 4);
             Engine.RunFor(1f);
             Assert.Equal("$9", Floor(1).text_costValue.text);
+        }
+
+        [Fact]
+        public void FullQuickBuyOfTheFloorToBaseSynergyRaisesTheBaseIncome()
+        {
+            helper.cheatCommand("bs12b");
+            helper.setBalance(3, "Expansion");
+            helper.uiMenuManager.triggerButton("tower");
+            Base(1).unlock_buy();
+            foreach (var r in GameDataEditor.GDEDataManager.GetAllItems<GameDataEditor.GDErevResearchData>().TakeWhile(r => r.Name != "Service Shaft"))
+                PlayerPrefs.SetInt("rev_research_" + r.Name + "_finished", 2); // the twelve before it are done
+            Engine.RunFor(1f);
+            double income = Base(1).income;
+
+            helper.setBalance(26572050 + 53144100, "Expansion"); // Service Shaft (down_1_1_0.5) and nothing after it
+            helper.uiMenuManager.triggerButton("research");
+            helper.uiMenuManager.quickBuy_buttonDown();
+            helper.uiMenuManager.quickBuy_buttonUp();
+            Engine.RunFor(1f);
+            Assert.Equal(2, PlayerPrefs.GetInt("rev_research_Service Shaft_finished"));
+
+            helper.setBalance(1000, "Dollar");
+            helper.uiMenuManager.triggerButton("tower");
+            helper.tower.setCount("10");
+            Engine.RunFor(1f);
+            Floor(1).buyNext(); // level 11: base 1 gets 11 * 0.5 %
+            Engine.RunFor(1f);
+            Assert.Equal(11f, PlayerPrefs.GetFloat("rev_level_1_level"));
+            Assert.Equal(income * 1.055, Base(1).income, 3);
         }
 
         // ---- 14. building and city upgrades -----------------------------------------------------

@@ -131,6 +131,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TappingASweetAgainBeforeTheHoldDelayGivesOneMore()
+        {
+            helper.dialogHalloween.startHalloween();
+            var kids = helper.dialogHalloweenRewards2;
+            kids.gameObject.SetActive(true);
+            PlayerPrefs.SetInt("event_hw_sweetsA", 100);
+            kids.buttonDown("A");
+            kids.buttonUp("A");
+            Engine.RunFor(0.05f);
+            kids.buttonDown("A"); // the second tap, still inside the first one's hold delay
+            Engine.RunFor(0.05f);
+            kids.buttonUp("A");
+            Engine.RunFor(1f);
+            Assert.Equal(98, PlayerPrefs.GetInt("event_hw_sweetsA"));
+        }
+
+        [Fact]
         public void SweetsDispenserPaysDoubleForAnAdAndThenWaitsFourHours()
         {
             helper.dialogHalloween.startHalloween();
@@ -222,6 +239,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnEggEventSwitchedOffStaysOffThePodiumAtTheNextStart()
+        {
+            helper.easterTime = true;
+            helper.dialogEaster.startEvent();
+            helper.dialogEaster.toggleChanged(false); // the player switches the event off
+            helper.dialogEaster.startEvent(); // the next launch
+            Assert.False(helper.eventData.podiumEventClickable.activeSelf);
+        }
+
+        [Fact]
         public void EggExchangePaysGoldAndRaisesItsPriceUntilEggsRunShort()
         {
             helper.easterTime = true;
@@ -266,6 +293,21 @@ namespace Game.Tests
             Assert.Equal(2, PlayerPrefs.GetInt("event_easter_egg_order_counter"));
             Assert.Equal(0, PlayerPrefs.GetInt("event_easter_egg_count_3"));
             Assert.Equal("0 Eggs", egg1.text_egg_count.text);
+        }
+
+        [Fact]
+        public void AnOrderSavedWithoutEggsIsReplacedByANewOneWhenTheEggDialogOpens()
+        {
+            helper.easterTime = true;
+            helper.dialogEaster.startEvent();
+            PlayerPrefs.SetInt("event_easter_egg_order_counter", 11);
+            PlayerPrefs.SetString("event_easter_egg_order", "Anna_3_0*"); // an 11th order whose random counts all came out 0
+            var eggs = helper.dialogEastEggRewards;
+            eggs.gameObject.SetActive(true);
+            Engine.Frame();
+
+            Assert.Equal(12, PlayerPrefs.GetInt("event_easter_egg_order_counter"));
+            Assert.Matches(@"\*\d+_0_\d+_0", PlayerPrefs.GetString("event_easter_egg_order"));
         }
 
         [Fact]

@@ -261,6 +261,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AQuitWithFullEnergyLeavesAWholeCountdownForTheNextBuilding()
+        {
+            Engine.Quit();
+            var canvas = Relaunch().canvasManager;
+            PlayerPrefs.SetInt("buildings_left", 4);
+            canvas.SetHeaderValue("buildings_left");
+            Engine.RunFor(2f);
+            Assert.Equal("4", canvas.header_build_left.text);
+        }
+
+        [Fact]
+        public void AChargeInProgressGoesOnFromItsSavedCountdownAfterTimeAway()
+        {
+            PlayerPrefs.SetFloat("rev_maxBasement", 10);
+            PlayerPrefs.SetInt("charges_unlockedBase", 1);
+            PlayerPrefs.SetInt("charges_available", 4); // a new charge would take 4 minutes
+            PlayerPrefs.SetString("charges_save", "charging_100");
+            PlayerPrefs.SetInt("lastTimeSaved", Now() - 10);
+            PlayerPrefs.Save();
+            var charger = Relaunch().charger;
+            Assert.InRange(TimeSpan.Parse(charger.text_timer.text).TotalSeconds, 80, 90);
+        }
+
+        [Fact]
         public void RefillingEnergyAsksFirstThenSpendsThirtyGoldAndNeedsThem()
         {
             var bm = helper.blueprintManager;
@@ -415,6 +439,8 @@ namespace Game.Tests
             Engine.RunFor(2f);
             int dice = InBrackets(lucky.text_middle_action.text); // the rolls are random: doublets give dice, a 13 a drop
             lucky.lucky_button_middle();
+            Assert.Equal(dice - 1, InBrackets(lucky.text_middle_action.text));
+            lucky.lucky_button_middle(); // the dice are still rolling: no die is spent
             Assert.Equal(dice - 1, InBrackets(lucky.text_middle_action.text));
             Engine.RunFor(2f);
             lucky.lucky_dropSwitch("right");
