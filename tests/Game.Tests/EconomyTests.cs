@@ -135,13 +135,19 @@ namespace Game.Tests
 
         // ---- 10. basements and synergy ----------------------------------------------------------
 
-        [Fact]
-        public void BasementTurnsDollarsIntoStarsOnlyWhileItCanPayTheLoss()
+        // Base 1 unlocked for its 3 stars, with floor 1's rent at zero so that only the base changes the dollars.
+        void UnlockBaseOneWithNoRent()
         {
-            PlayerPrefs.SetFloat("rev_level_1_citizens", 0); // no rent changes the dollars
+            PlayerPrefs.SetFloat("rev_level_1_citizens", 0);
             helper.tower.updateTowerEntries();
             helper.setBalance(3, "Expansion");
             Base(1).unlock_buy();
+        }
+
+        [Fact]
+        public void BasementTurnsDollarsIntoStarsOnlyWhileItCanPayTheLoss()
+        {
+            UnlockBaseOneWithNoRent();
             Assert.Equal(1f, PlayerPrefs.GetFloat("rev_maxBasement"));
             Assert.Equal(0, Stars, 3);
 
@@ -161,10 +167,7 @@ namespace Game.Tests
         [Fact]
         public void AVipGuestWhoLeavesDuringTheAbsenceBoostsTheOfflineStarsOnlyForItsHour()
         {
-            PlayerPrefs.SetFloat("rev_level_1_citizens", 0); // no rent changes the dollars
-            helper.tower.updateTowerEntries();
-            helper.setBalance(3, "Expansion");
-            Base(1).unlock_buy();
+            UnlockBaseOneWithNoRent();
             helper.setBalance(1e6, "Dollar");
             PlayerPrefs.SetInt("boost_vip_time", 3600); // a 2x VIP guest for one more hour
             PlayerPrefs.SetFloat("vip_modifier", 2);
