@@ -292,10 +292,9 @@ public partial class Prestige : MonoBehaviour
 
         foreach (KeyValuePair<string, float> entry in keepMisc_float)
         {
-			// Zero floats are left out and read back at their default, which is not zero for keys
-			// like "educated_citizens_idea_rate" (1.5).
-			if(entry.Value != 0)
-            	playerstate += entry.Key + ">" + entry.Value + ";";
+			// Zero floats are kept too, as the default of keys like "educated_citizens_idea_rate"
+			// (1.5) is not zero.
+            playerstate += entry.Key + ">" + entry.Value + ";";
         }
         if (playerstate.EndsWith(";"))
             playerstate = playerstate.Remove(playerstate.Length - 1);

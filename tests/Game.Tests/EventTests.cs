@@ -446,6 +446,7 @@ namespace Game.Tests
             PlayerPrefs.SetInt("playtime_all", 4000);
             PlayerPrefs.SetInt("gold", 123);
             PlayerPrefs.SetString("key", "7");
+            PlayerPrefs.SetFloat("rev_basement_1_save_sliderValue", 0f);
             settings.google_showDialog();
             Engine.RunFor(3);
             settings.google_game_save();
@@ -462,6 +463,7 @@ namespace Game.Tests
             Assert.NotSame(helper, GameObject.Find("GameManager").GetComponent<Helper2>());
             Assert.Equal(123, PlayerPrefs.GetInt("gold"));
             Assert.Equal("7", PlayerPrefs.GetString("key"));
+            Assert.Equal(0f, PlayerPrefs.GetFloat("rev_basement_1_save_sliderValue", 1f));
             Assert.False(PlayerPrefs.HasKey("unsaved"));
         }
 
