@@ -71,7 +71,6 @@ public class Wallet : MonoBehaviour {
 		sectionHeaders = gdeManager.sectionHeaders;
 		sectionNotes = gdeManager.sectionNotes;
 		sectionNotesArray = gdeManager.sectionNotesArray;
-		setTurnPageImage ();
 		setFlavour ();
 		// Must run before the ownership loop. It renames family entries and stores a matching
 		// "rev_love_<name>_bought" key, which the loop then looks up.
@@ -89,6 +88,7 @@ public class Wallet : MonoBehaviour {
 			// into the section arrays.
 			sectionNumber = gdeManager.sectionNumber [sectionName] - 1; // if section number would be 5, key 5 does not exist anymore
 		}
+		setTurnPageImage ();
 		// The hand hint keeps running until the player turns right once. turnPage then stores
 		// firstVisitWallet = 1.
 		if (PlayerPrefs.GetInt ("firstVisitWallet", 0) == 0) {

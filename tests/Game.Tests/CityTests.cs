@@ -70,6 +70,9 @@ namespace Game.Tests
             helper.wallet.turnPage("right");
             Assert.Equal("Houses", helper.wallet.wallet_section.text);
             Assert.Equal("0 / " + helper.gdeManager.wallet_sections["house"].Count, helper.wallet.wallet_counter.text);
+            helper.wallet.turnPage("left");
+            helper.wallet.showWalletSection("house");
+            Assert.True(helper.wallet.wallet_button_left.interactable);
         }
 
         [Fact]
