@@ -177,9 +177,9 @@ public class Event_Bee_Special_Jar : MonoBehaviour
         status = "WaitStart";
         // These waits are in seconds, as the timer takes one off each second.
         if (present_number == 1)
-            timeLeft = 4;
+            timeLeft = 14401; //4 hours
         if (present_number == 2)
-            timeLeft = 16;
+            timeLeft = 57601; //16 hours
         if (!timer_running)
             InvokeRepeating("reduceTimer", 0, 1);
         setGraphic();
